@@ -1,0 +1,33 @@
+using System;
+
+namespace WaterResource.Data.Entity
+{
+    public class ThongTinSoLuongNuocMat
+{
+    public int Id { get; set; }
+    public Nullable<int> BasinCode { get; set; }
+    public Nullable<int> RiverCode { get; set; }
+    public Nullable<int> StationId { get; set; }
+    public Nullable<double> WNamTB { get; set; }
+    public Nullable<double> WNamKyTruoc { get; set; }
+    public Nullable<double> WNamBaoCao { get; set; }
+    public Nullable<double> WNamThayDoi { get; set; }
+    public Nullable<double> WLuTB { get; set; }
+    public Nullable<double> WLuKyTruoc { get; set; }
+    public Nullable<double> WLuBaoCao { get; set; }
+    public Nullable<double> WLuThayDoi { get; set; }
+    public Nullable<double> WCanTB { get; set; }
+    public Nullable<double> WCanKyTruoc { get; set; }
+    public Nullable<double> WCanBaoCao { get; set; }
+    public Nullable<double> WCanThayDoi { get; set; }
+    public string DuLieuThuThap { get; set; }
+    public string Description { get; set; }
+    public Nullable<System.DateTime> CreatedTime { get; set; }
+    public Nullable<System.DateTime> ModifiedTime { get; set; }
+    public string CreatedUser { get; set; }
+    public string ModifiedUser { get; set; }
+    public Nullable<bool> Status { get; set; }
+    public Nullable<bool> IsDeleted { get; set; }
+
+    }
+}

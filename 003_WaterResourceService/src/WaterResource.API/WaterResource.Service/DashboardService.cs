@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using WaterResource.Data.Dto;
+using WaterResource.Data.Entity;
+
+
+namespace WaterResource.Service
+{
+    public class DashboardService
+    {
+        private Entities db = new Entities();
+        private UserRightService userRightService = new UserRightService();
+
+        private readonly string user = HttpContext.Current.User.Identity.Name;
+
+        public PageResponseDto<DashboardDto> GetAll(string Keyword, int PageIndex, int PageSize)
+        {
+            var result = 0;
+            var query = db.Dashboards.OrderByDescending(t => t.Id).Where(x => x.IsDeleted == false);
+
+            if (!string.IsNullOrEmpty(Keyword))
+            {
+                var mykeyword = Keyword.ToLower();
+                query = query.Where(x => x.Name.ToLower().Contains(mykeyword));
+            }
+
+            result = query.Count();
+            if (PageSize > 0)
+            {
+                if (PageIndex < 1)
+                {
+                    PageIndex = 1;
+                }
+                query = query.Skip((PageIndex - 1) * PageSize).Take(PageSize);
+            }
+            var list = query.ToList().Select(s => new DashboardDto(s, false)).ToList();
+            return new PageResponseDto<DashboardDto>(list, result);
+        }
+
+        public List<UserDashboardDto> GetAllForUser(int PortalId, string UserName)
+        {
+            var query = db.Dashboards.Where(x => x.PortalId==0 & x.IsDeleted == false);
+
+            return query.ToList().Select(s => new UserDashboardDto(s, UserName)).ToList();
+        }
+
+        public List<RoleDashboardDto> GetAllForRole(int PortalId, string RoleName)
+        {
+            var query = db.Dashboards.Where(x => x.PortalId == 0 & x.IsDeleted == false);
+
+            return query.ToList().Select(s => new RoleDashboardDto(s, RoleName)).ToList();
+        }
+
+        public DashboardDto GetById(int Id)
+        {
+            var query = db.Dashboards.Where(x => x.Id == Id).FirstOrDefault();
+
+            return new DashboardDto(query, true);
+        }
+
+        public string Save(DashboardDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                var IsNew = false;
+                if (dto.Id > 0)
+                {
+                    IsNew = true;
+                }
+
+                var entity = new Dashboard();
+                entity = dto.ToDashboard();
+                if (!IsNew)
+                {
+                    entity.IsDeleted = false;
+                    if (!(entity.PortalId >= 0))
+                    {
+                        entity.PortalId = 0;
+                    }
+                    if (!(entity.ParentId >= 0))
+                    {
+                        entity.ParentId = 0;
+                    }
+                    db.Dashboards.Add(entity);
+                    db.SaveChanges();
+                    return "Đã thêm mới";
+                }
+
+                db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
+                db.SaveChanges();
+                return "Thông tin đã được cập nhật";
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        public string Delete(DashboardDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                if (dto.Id > 0)
+                {
+                    var myCollType = Convert.ToInt32(dto.Id);
+                    var ChildItem = db.Dashboards.Where(x => x.Id == myCollType).FirstOrDefault();
+                    db.Dashboards.Remove(ChildItem);
+                    db.SaveChanges();
+                    return "Deleted from db";
+                }
+                else
+                {
+                    return "Invalid item";
+                }
+            }
+            else
+            {
+                return "Guest user";
+            }
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.Linq;
+using WaterResource.Data.Dto;
+using WaterResource.Data.Entity;
+
+namespace WaterResource.Service
+{
+    public class FunctionService
+    {
+        private Entities db = new Entities();
+
+        public PageResponseDto<FunctionDto> GetAll()
+        {
+            var result = 0;
+            var query = db.Functions.OrderBy(t => t.DisplayOrder);
+
+            var list = query.ToList().Select(s => new FunctionDto(s, false)).ToList();
+
+            return new PageResponseDto<FunctionDto>(list, result);
+        }
+
+        public FunctionDto GetById(int Id)
+        {
+            var query = db.Functions.Where(x => x.Id == Id).FirstOrDefault();
+            return new FunctionDto(query, true);
+        }
+
+        public string Save(FunctionDto dto)
+        {
+            var IsNew = false;
+
+            if (dto.Id > 0)
+            {
+                IsNew = true;
+            }
+
+            var entity = new Function();
+            entity = dto.ToFunction();
+
+            if (!IsNew)
+            {
+                db.Functions.Add(entity);
+                db.SaveChanges();
+                return "Đã thêm quốc gia mới";
+            }
+
+            db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
+            db.SaveChanges();
+            return "Thông tin quốc gia đã được cập nhật";
+        }
+
+        public string Delete(FunctionDto dto)
+        {
+            if (dto.Id > 0)
+            {
+                var myCollType = System.Convert.ToInt32(dto.Id);
+                var ChildItem = db.Functions.Where(x => x.Id == myCollType).FirstOrDefault();
+                db.Functions.Remove(ChildItem);
+                db.SaveChanges();
+                return ChildItem.PermitName + " is Deleted from db";
+            }
+            else
+            {
+                return "Invalid item";
+            }
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using WaterResource.Data.Dto;
+using WaterResource.Data.Entity;
+using System.Web;
+
+namespace WaterResource.Service
+{
+    public class BaoCaoBieuMauSoMuoiHaiService
+    {
+        private Entities db = new Entities();
+        private UserRightService userRightService = new UserRightService();
+        private readonly string user = HttpContext.Current.User.Identity.Name;
+        public PageResponseDto<BaoCaoBieuMauSoMuoiHaiDto> GetAll(bool Status, string Keyword, int PageIndex, int PageSize)
+        {
+            var count = 0;
+            var items = (from t in db.BaoCaoBieuMauSoMuoiHais
+                         orderby t.Id
+                         where t.Status == Status &&
+                         t.IsDeleted == false
+                         select t);
+            if (!string.IsNullOrEmpty(Keyword))
+            {
+                var keyword = Keyword.ToLower();
+            }
+
+            count = items.Count();
+            if (PageSize > 0)
+            {
+                if (PageIndex < 1)
+                    PageIndex = 1;
+                items = items.Skip((PageIndex - 1) * PageSize).Take(PageSize);
+            }
+            var listItems = items.ToList().Select(s => new BaoCaoBieuMauSoMuoiHaiDto(s, false)).ToList();
+            return new PageResponseDto<BaoCaoBieuMauSoMuoiHaiDto>(listItems, count);
+        }
+
+        public BaoCaoBieuMauSoMuoiHaiDto GetById(int Id)
+        {
+            var item = db.BaoCaoBieuMauSoMuoiHais.Where(x => x.Id == Id).FirstOrDefault();
+            return new BaoCaoBieuMauSoMuoiHaiDto(item, true);
+        }
+
+        public string Save(BaoCaoBieuMauSoMuoiHaiDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                bool isInsert = false;
+
+                if (ExistItem(dto))
+                {
+                    isInsert = true;
+                }
+                var item = new BaoCaoBieuMauSoMuoiHai();
+                item = dto.ToBaoCaoBieuMauSoMuoiHai();
+                if (!isInsert)
+                {
+                    item.Status = true;
+                    item.IsDeleted = false;
+                    item.CreatedTime = DateTime.Now;
+                    item.CreatedUser = System.Web.HttpContext.Current.User.Identity.Name;
+                    item.ModifiedTime = DateTime.Now;
+                    item.ModifiedUser = System.Web.HttpContext.Current.User.Identity.Name;
+                    db.BaoCaoBieuMauSoMuoiHais.Add(item);
+                    db.SaveChanges();
+                    return "Đã thêm lưu vực mới";
+                }
+                else
+                {
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
+                    db.SaveChanges();
+                    return "Thông tin lưu vực đã được cập nhật";
+                }
+            }
+            return null;
+        }
+        public string Delete(BaoCaoBieuMauSoMuoiHaiDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                if (ExistItem(dto))
+                {
+                    var Id = Convert.ToInt32(dto.Id);
+                    BaoCaoBieuMauSoMuoiHai sobanhanmuoihai = db.BaoCaoBieuMauSoMuoiHais.Where(x => x.Id == Id).FirstOrDefault();
+                    sobanhanmuoihai.Status = false;
+                    sobanhanmuoihai.IsDeleted = true;
+                    db.Entry(sobanhanmuoihai).State = System.Data.Entity.EntityState.Modified;
+                    db.SaveChanges();
+                    return "Item Deleted";
+                }
+                else
+                {
+                    return "Invalid item";
+                }
+            }
+            return "Guest user";
+        }
+
+        public bool ExistItem(BaoCaoBieuMauSoMuoiHaiDto dto)
+        {
+            return db.BaoCaoBieuMauSoMuoiHais.Any(x => x.Id == dto.Id);
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using System.Web;
+using WaterResource.Data.Dto;
+using WaterResource.Data.Entity;
+
+namespace WaterResource.Service
+{
+    public class ThongTinChatLuongNuocMatService
+    {
+        #region Properties
+
+        private Entities db = new Entities();
+        private UserRightService userRightService = new UserRightService();
+        private readonly string user = HttpContext.Current.User.Identity.Name;
+        #endregion
+
+        #region Methods
+
+        public PageResponseDto<ThongTinChatLuongNuocMatDto> GetAll(int BasinCode,int RiverCode,int StationId, bool Status)
+        {
+            var i = 0;
+            var q = db.ThongTinChatLuongNuocMats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
+            if(BasinCode > 0)
+            {
+                q = q.Where(x => x.BasinCode == BasinCode);
+            }
+            
+            if(RiverCode > 0)
+            {
+                q = q.Where(x => x.RiverCode == RiverCode);
+            }
+            if(StationId > 0)
+            {
+                q = q.Where(x => x.StationId == StationId);
+            }
+            i = q.Count();
+            var model = q.ToList().Select(s => new ThongTinChatLuongNuocMatDto(s, true)).ToList();
+            return new PageResponseDto<ThongTinChatLuongNuocMatDto>(model, i);
+        }
+
+        public ThongTinChatLuongNuocMatDto GetById(int Id)
+        {
+            var q = db.ThongTinChatLuongNuocMats.Where(x => x.Id == Id).FirstOrDefault();
+            return new ThongTinChatLuongNuocMatDto(q, true);
+        }
+        public string Save(ThongTinChatLuongNuocMatDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                var isExist = false;
+                if (ExistItem(dto))
+                {
+                    isExist = true;
+                }
+                var entity = new ThongTinChatLuongNuocMat();
+                entity = dto.ToThongTinChatLuongNuocMat();
+                if (!isExist) // Add new
+                {
+                    entity.Status = true;
+                    entity.IsDeleted = false;
+                    entity.CreatedTime = DateTime.Now;
+                    entity.CreatedUser = HttpContext.Current.User.Identity.Name;
+                    entity.ModifiedTime = DateTime.Now;
+                    entity.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                    db.ThongTinChatLuongNuocMats.Add(entity);
+                    db.SaveChanges();
+                    return "Đã thêm lưu vực mới";
+                }
+                else // Update
+                {
+                    db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
+                    db.SaveChanges();
+                    return "Thông tin lưu vực đã được cập nhật";
+                }
+            }
+            return null;
+        }
+
+        public string Delete(ThongTinChatLuongNuocMatDto dto)
+        {
+            if (!userRightService.IsGuestUser(user))
+            {
+                if (ExistItem(dto))
+                {
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.ThongTinChatLuongNuocMats.Where(x => x.Id == id).FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
+                    db.SaveChanges();
+
+                    return "Item Deleted";
+                }
+                return "Invalid item";
+            }
+            else
+            {
+                return "Guest user";
+            }
+        }
+
+        public bool ExistItem(ThongTinChatLuongNuocMatDto dto)
+        {
+            return db.ThongTinChatLuongNuocMats.Any(x => x.Id == dto.Id);
+        }
+
+
+        #endregion
+    }
+}
