@@ -19,7 +19,7 @@ namespace WaterResource.Service
         public PageResponseDto<BusinessDto> GetAll(bool Status, string Keyword, int PageIndex, int PageSize)
         {
             var totalRow = 0;
-            var query = from t in db.Businesses
+            IQueryable<Business> query = from t in db.Businesses
                         where t.Status == Status && t.IsDeleted == false
                         orderby t.Id
                         select t;
@@ -157,7 +157,7 @@ namespace WaterResource.Service
         public PageResponseDto<BasinDto> GetAll(bool Status, string Keyword, bool isDetail, int PageIndex, int PageSize)
         {
             var totalRow = 0;
-            var query = from t in db.Basins
+            IQueryable<Basin> query = from t in db.Basins
                         where t.Status == Status && t.IsDeleted == false
                         orderby t.Id
                         select t;
@@ -276,7 +276,7 @@ namespace WaterResource.Service
         public PageResponseDto<PositionDto> GetAll(string Keyword, int PageIndex, int PageSize)
         {
             var totalRow = 0;
-            var query = from t in db.Positions
+            IQueryable<Position> query = from t in db.Positions
                         where true
                         orderby t.DisplayOrder
                         select t;

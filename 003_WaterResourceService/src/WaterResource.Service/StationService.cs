@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using WaterResource.Data.Dto;
-using WaterResource.Data.Dto.Reports;
 using WaterResource.Data.Entity;
-using WaterResource.Data.Entity.Reports;
 namespace WaterResource.Service
 {
     public class StationService

@@ -15,7 +15,7 @@ namespace WaterResource.Data.Dto
         public AspNetRoleDto()
         { }
 
-        public AspNetRoleDto(AspNetRole item, bool IsDetail)
+        public AspNetRoleDto(AspNetRole item, bool IsDetail = false)
         {
             if (item == null)
                 return;

@@ -7,7 +7,7 @@ namespace WaterResource.Data.Dto
         public AspNetUserRoleDto()
         { }
 
-        public AspNetUserRoleDto(AspNetUserRole item, bool IsDetail)
+        public AspNetUserRoleDto(AspNetUserRole item, bool IsDetail = false)
         {
             if (item == null)
                 return;

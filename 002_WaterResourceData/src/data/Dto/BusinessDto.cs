@@ -16,7 +16,7 @@ namespace WaterResource.Data.Dto
             get;
             set;
         }
-        public BusinessDto (Business item, bool IsDetail)
+        public BusinessDto (Business item, bool IsDetail = false)
         {
             if (item == null)
                 return;

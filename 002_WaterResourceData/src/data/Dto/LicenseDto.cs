@@ -79,7 +79,7 @@ namespace WaterResource.Data.Dto
 
         }
 
-        public LicenseDto (License item, bool IsDetail)
+        public LicenseDto (License item, bool IsDetail = false)
         {
             if (item == null)
                 return;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Web;
 
 using WaterResource.Data.Dto;

@@ -1,6 +1,6 @@
 using WaterResource.Data.Entity;
 
-namespace WaterResource.Data.Dto.BL11
+namespace WaterResource.Data.Dto
 {
     public class AquiferDto : Aquifer
     {

@@ -1,14 +1,14 @@
 using System.Data.Entity.Spatial;
 using WaterResource.Data.Entity;
 
-namespace WaterResource.Data.Dto.BL11
+namespace WaterResource.Data.Dto
 {
     public class LicenseKTTVStationDto : LicenseKTTVStation
     {
         public LicenseKTTVStationDto()
         { }
 
-        public LicenseKTTVStationDto(LicenseKTTVStation item, bool IsDetail)
+        public LicenseKTTVStationDto(LicenseKTTVStation item, bool IsDetail = false)
         {
             if (item == null)
                 return;

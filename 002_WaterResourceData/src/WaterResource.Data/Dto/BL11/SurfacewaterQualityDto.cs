@@ -1,7 +1,7 @@
 using System.Linq;
 using WaterResource.Data.Entity;
 
-namespace WaterResource.Data.Dto.BL11
+namespace WaterResource.Data.Dto
 {
     public class SurfacewaterQualityDto : SurfacewaterQuality
     {

@@ -7,7 +7,7 @@ namespace WaterResource.Data.Dto
         public LicenseLicenseFeeDto()
         { }
 
-        public LicenseLicenseFeeDto(LicenseLicenseFee item, bool IsDetail)
+        public LicenseLicenseFeeDto(LicenseLicenseFee item, bool IsDetail = false)
         {
             if (item == null)
                 return;

@@ -8,7 +8,7 @@ namespace WaterResource.Data.Dto
         public MiningPurposeDto()
         { }
 
-        public MiningPurposeDto(MiningPurpose item, bool IsDetail)
+        public MiningPurposeDto(MiningPurpose item, bool IsDetail = false)
         {
             if (item == null)
                 return;

@@ -8,7 +8,7 @@ namespace WaterResource.Data.Dto
         {
 
         }
-        public CommuneDto(Entity.Commune item, Boolean IsDetail)
+        public CommuneDto(Entity.Commune item, Boolean IsDetail = false)
         {
             if (item == null)
             {

@@ -50,7 +50,7 @@ namespace WaterResource.Data.Dto
         {
 
         }
-        public ConstructionDto(Entity.Construction item, Boolean IsDetail)
+        public ConstructionDto(Entity.Construction item, Boolean IsDetail = false)
         {
             if (item == null)
             {

@@ -11,7 +11,7 @@ namespace WaterResource.Data.Dto
         {
 
         }
-        public LicenseFileDto(Entity.LicenseFile item, Boolean IsDetail)
+        public LicenseFileDto(Entity.LicenseFile item, Boolean IsDetail = false)
         {
             if (item == null)
             {

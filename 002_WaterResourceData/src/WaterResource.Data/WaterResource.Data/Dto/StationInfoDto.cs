@@ -8,7 +8,7 @@ namespace WaterResource.Data.Dto
         {
 
         }
-        public StationInfoDto(Entity.StationInfo item, Boolean IsDetail)
+        public StationInfoDto(Entity.StationInfo item, Boolean IsDetail = false)
         {
             if (item == null)
             {

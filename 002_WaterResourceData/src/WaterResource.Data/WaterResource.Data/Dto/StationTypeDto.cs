@@ -13,7 +13,7 @@ namespace WaterResource.Data.Dto
         {
 
         }
-        public StationTypeDto(StationType item, Boolean IsDetail)
+        public StationTypeDto(StationType item, Boolean IsDetail = false)
         {
             if (item == null)
             {

@@ -7,7 +7,7 @@ using System.IO;
 using System.Web.Hosting;
 using System.Diagnostics;
 using Spire.Doc;
-using Spire.Doc.Documents;
+using Document = Spire.Doc.Document;
 
 namespace WaterResource.Service
 {

@@ -1,4 +1,3 @@
-using WaterResource.Data.Customize;
 using WaterResource.Data.Entity;
 using System.Collections.Generic;
 
@@ -12,7 +11,7 @@ namespace WaterResource.Data.Dto
         public InspectionDto()
         {
         }
-        public InspectionDto(Inspection item, bool IsDetail)
+        public InspectionDto(Inspection item, bool IsDetail = false)
         {
             if (item != null)
             {

@@ -1,4 +1,3 @@
-using WaterResource.Data.Customize;
 using WaterResource.Data.Entity;
 using System.Collections.Generic;
 
@@ -13,7 +12,7 @@ namespace WaterResource.Data.Dto
         public LicenseFeeDto()
         {
         }
-        public LicenseFeeDto(LicenseFee item, bool IsDetail)
+        public LicenseFeeDto(LicenseFee item, bool IsDetail = false)
         {
             if (item != null)
             {

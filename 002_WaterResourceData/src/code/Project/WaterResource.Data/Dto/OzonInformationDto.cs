@@ -1,4 +1,3 @@
-using WaterResource.Data.Customize;
 using WaterResource.Data.Entity;
 
 namespace WaterResource.Data.Dto

@@ -1,0 +1,1 @@
+<%@ Application Inherits="WaterResource.Web.WebApiApplication" Language="C#" %>

@@ -1,0 +1,21 @@
+using System;
+
+namespace WaterResource.Data.Entity
+{
+    public class District
+{
+    public int Id { get; set; }
+    public string CityId { get; set; }
+    public string CityName { get; set; }
+    public string DistrictId { get; set; }
+    public string DistrictName { get; set; }
+    public Nullable<int> DisplayOrder { get; set; }
+    public Nullable<System.DateTime> CreatedTime { get; set; }
+    public Nullable<System.DateTime> ModifiedTime { get; set; }
+    public string CreatedByUser { get; set; }
+    public string ModifiedByUser { get; set; }
+    public Nullable<bool> Status { get; set; }
+    public Nullable<bool> IsDeleted { get; set; }
+
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace WaterResource.Data.Entity
+{
+    public class Monitoring
+{
+    public int Id { get; set; }
+
+    }
+}

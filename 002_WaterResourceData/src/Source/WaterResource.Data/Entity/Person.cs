@@ -1,0 +1,9 @@
+using System;
+
+namespace WaterResource.Data.Entity
+{
+    public class Person
+{
+    public int Id { get; set; }
+    }
+}

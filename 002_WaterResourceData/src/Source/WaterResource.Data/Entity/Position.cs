@@ -1,0 +1,18 @@
+using System;
+
+namespace WaterResource.Data.Entity
+{
+    public class Position
+{
+    public int Id { get; set; }
+    public string Name { get; set; }
+    public string Description { get; set; }
+    public Nullable<int> DisplayOrder { get; set; }
+    public string CreatedByUser { get; set; }
+    public Nullable<System.DateTime> CreatedTime { get; set; }
+    public string ModifiedByUser { get; set; }
+    public Nullable<System.DateTime> ModifiedTime { get; set; }
+    public Nullable<bool> Status { get; set; }
+    public Nullable<bool> IsDeleted { get; set; }
+    }
+}

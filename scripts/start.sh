@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds WaterResource, starts PostgreSQL, then the program under fastcgi-mono-server4 behind nginx
+# on http://127.0.0.1:8080/ (for example http://127.0.0.1:8080/api/River/test).
+set -eu
+cd "$(dirname "$0")/.."
+dotnet build WaterResource.sln
+scripts/database.sh
+mkdir -p run
+[ -f run/nginx.pid ] && nginx -p "$PWD/" -c deploy/nginx.conf -s stop 2>/dev/null || true
+pkill -f fastcgi-mono-server4 2>/dev/null || true
+nohup fastcgi-mono-server4 /applications=/:"$PWD/001_Sources/" /socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &
+nginx -p "$PWD/" -c deploy/nginx.conf
+for i in $(seq 60); do curl -sf http://127.0.0.1:8080/api/River/test > /dev/null && break; sleep 2; done
+echo "WaterResource answers on http://127.0.0.1:8080/ (try http://127.0.0.1:8080/api/River/test)"

@@ -1,0 +1,42 @@
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Net.Http;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Http;
+using WaterResource.Web;
+
+namespace WaterResource.Tests
+{
+    // Gives the services the HttpContext they read the user from, and the program's routes in memory.
+    public static class WebContext
+    {
+        static WebContext()
+        {
+            // Mono's HttpRuntime points ConfigurationManager at Web.config files when it first starts;
+            // outside a web host the tests keep reading their App.config.
+            var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var appConfig = field.GetValue(null);
+            new HttpRequest("", "http://127.0.0.1/", "");
+            field.SetValue(null, appConfig);
+        }
+
+        public static void SignIn(string userName, params string[] roles)
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()))
+            {
+                User = new GenericPrincipal(new GenericIdentity(userName ?? ""), roles)
+            };
+        }
+
+        public static HttpClient Client()
+        {
+            var config = new HttpConfiguration();
+            WebApiConfig.Register(config);
+            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
+            config.EnsureInitialized();
+            return new HttpClient(new HttpServer(config)) { BaseAddress = new System.Uri("http://127.0.0.1/") };
+        }
+    }
+}
