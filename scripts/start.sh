@@ -5,6 +5,7 @@ set -eu
 cd "$(dirname "$0")/.."
 dotnet build WaterResource.sln
 scripts/database.sh
+scripts/mail.sh
 mkdir -p run
 [ -f run/nginx.pid ] && nginx -p "$PWD/" -c deploy/nginx.conf -s stop 2>/dev/null || true
 pkill -f fastcgi-mono-server4 2>/dev/null || true

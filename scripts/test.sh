@@ -3,4 +3,5 @@
 set -eu
 cd "$(dirname "$0")/.."
 scripts/database.sh
+scripts/mail.sh
 dotnet test tests/WaterResource.Tests/WaterResource.Tests.csproj

@@ -30,8 +30,8 @@ namespace WaterResource.Service
                 string strBody = strContent;
                 var smtp = new SmtpClient
                 {
-                    Host = "smtp.gmail.com",
-                    Port = 587,
+                    Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"],
+                    Port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]),
                     EnableSsl = true,
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     UseDefaultCredentials = false,

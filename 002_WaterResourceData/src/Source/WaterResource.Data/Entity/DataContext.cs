@@ -2,6 +2,7 @@ namespace WaterResource.Data.Entity
 {
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
+    using System.Linq;
     
     public class Entities : DbContext
     {
@@ -12,7 +13,10 @@ namespace WaterResource.Data.Entity
     
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            // The model comes from the entity classes; the DTOs that derive from them stay out of it.
+            modelBuilder.Ignore(typeof(Entities).Assembly.GetTypes().Where(t => t.Namespace == "WaterResource.Data.Dto"));
+            modelBuilder.Entity<AspNetUserRole>().HasKey(x => new { x.UserId, x.RoleId });
+            modelBuilder.Entity<AspNetUserLogin>().HasKey(x => new { x.LoginProvider, x.ProviderKey, x.UserId });
         }
         public virtual DbSet<ThongTinDuLieuHoSoTram> ThongTinDuLieuHoSoTrams { get; set; }
         public virtual DbSet<C__MigrationHistory> C__MigrationHistory { get; set; }
