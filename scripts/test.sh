@@ -1,7 +1,6 @@
 #!/usr/bin/env bash
-# Builds every project, starts PostgreSQL and runs the tests.
+# Builds every project, starts PostgreSQL, the mail server and the program (scripts/start.sh), then runs the tests.
 set -eu
 cd "$(dirname "$0")/.."
-scripts/database.sh
-scripts/mail.sh
+scripts/start.sh
 dotnet test tests/WaterResource.Tests/WaterResource.Tests.csproj

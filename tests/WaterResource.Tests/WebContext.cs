@@ -7,6 +7,8 @@ using System.Web;
 using System.Web.Http;
 using WaterResource.Web;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WaterResource.Tests
 {
     // Gives the services the HttpContext they read the user from, and the program's routes in memory.
