@@ -32,8 +32,8 @@ if [ ! -d stubs/MailServer/node_modules ]; then
 fi
 
 # (d) (re)start the server and wait for the port
-pkill -f "$SERVER" 2>/dev/null || true
-for i in $(seq 20); do pgrep -f "$SERVER" > /dev/null || break; sleep 0.5; done
+pkill -f "stubs/MailServer/server.js" 2>/dev/null || true
+for i in $(seq 20); do pgrep -f "stubs/MailServer/server.js" > /dev/null || break; sleep 0.5; done
 MAIL_PORT="$PORT" MAIL_DIR="$ROOT/run/mail" MAIL_KEY="$KEY" MAIL_CERT="$CERT" \
   nohup node "$SERVER" > run/mail-server.log 2>&1 &
 for i in $(seq 60); do

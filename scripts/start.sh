@@ -7,7 +7,7 @@ dotnet build WaterResource.sln
 scripts/database.sh
 scripts/mail.sh
 mkdir -p run
-[ -f run/nginx.pid ] && nginx -p "$PWD/" -c deploy/nginx.conf -s stop 2>/dev/null || true
+pkill -f "deploy/nginx.conf" 2>/dev/null || true
 pkill -f fastcgi-mono-server4 2>/dev/null || true
 nohup fastcgi-mono-server4 /applications=/:"$PWD/001_Sources/" /socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &
 nginx -p "$PWD/" -c deploy/nginx.conf
