@@ -31,6 +31,13 @@ namespace WaterResource.Tests
             return http;
         }
 
+        public static HttpResponseMessage Upload(HttpClient http, string route, string field, string fileName, string text)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(text)), field, fileName);
+            return http.PostAsync(route, form).Result;
+        }
+
         public static HttpContent Json(string json)
         {
             return new StringContent(json, Encoding.UTF8, "application/json");

@@ -77,6 +77,7 @@ namespace WaterResource.Data.Dto
                 PortalId = this.PortalId,
                 ParentId = this.ParentId,
                 TypeName = this.TypeName,
+                TypeSlug = this.TypeSlug,
                 Description = this.Description,
                 DisplayOrder = this.DisplayOrder,
                 CreatedTime = this.CreatedTime,

@@ -21,15 +21,15 @@ namespace WaterResource.Service
             //Check permission
             if (userRightService.IsInRole(user, "Construction"))
             {
-                query = query.Where(x => db.Constructions.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).ToList().Contains(x.ConstructionId.Value));
+                query = query.Where(x => db.Constructions.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).Contains(x.ConstructionId.Value));
             }
             if (userRightService.IsInRole(user, "Business"))
             {
-                query = query.Where(x => db.Businesses.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).ToList().Contains(x.BusinessId.Value));
+                query = query.Where(x => db.Businesses.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).Contains(x.BusinessId.Value));
             }
             if (userRightService.IsInRole(user, "District"))
             {
-                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == db.AspNetUsers.Where(u => u.UserName.ToLower() == this.user.ToLower()).FirstOrDefault().AccountType).Select(c => c.Id).ToList().Contains(x.ConstructionId.Value));
+                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == db.AspNetUsers.Where(u => u.UserName.ToLower() == this.user.ToLower()).FirstOrDefault().AccountType).Select(c => c.Id).Contains(x.ConstructionId.Value));
             }
 
             if (parentId > 0)
@@ -90,37 +90,37 @@ namespace WaterResource.Service
                 if (typeOfConstructionId == 1 || typeOfConstructionId == 2 || typeOfConstructionId == 3)
                 {
                     var parTypeOfConIds = db.TypeOfConstructions.Where(x => x.ParentId == typeOfConstructionId).Select(x => x.Id).ToList();
-                    query = query.Where(x => db.Constructions.Where(c => parTypeOfConIds.Contains((int)c.TypeOfConstructionId)).Select(c => c.Id).ToList().Contains((int)x.ConstructionId));
+                    query = query.Where(x => db.Constructions.Where(c => parTypeOfConIds.Contains((int)c.TypeOfConstructionId)).Select(c => c.Id).Contains((int)x.ConstructionId));
                 }
                 else
                 {
-                    query = query.Where(x => db.Constructions.Where(c => c.TypeOfConstructionId == typeOfConstructionId).Select(c => c.Id).ToList().Contains((int)x.ConstructionId));
+                    query = query.Where(x => db.Constructions.Where(c => c.TypeOfConstructionId == typeOfConstructionId).Select(c => c.Id).Contains((int)x.ConstructionId));
                 }
             }
 
             // Apply basin filter
             if (basinId > 0)
             {
-                query = query.Where(x => db.Constructions.Where(c => c.BasinId == basinId).Select(c => c.Id).ToList().Contains((int)x.ConstructionId));
+                query = query.Where(x => db.Constructions.Where(c => c.BasinId == basinId).Select(c => c.Id).Contains((int)x.ConstructionId));
             }
 
             // Apply district filter
             if (districtId > 0)
             {
-                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == districtId).Select(c => c.Id).ToList().Contains((int)x.ConstructionId));
+                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == districtId).Select(c => c.Id).Contains((int)x.ConstructionId));
             }
 
             // Apply aquifer filter
             if (aquiferId > 0)
             {
-                query = query.Where(x => db.Constructions.Where(c => c.AquiferId == aquiferId).Select(c => c.Id).ToList().Contains((int)x.ConstructionId));
+                query = query.Where(x => db.Constructions.Where(c => c.AquiferId == aquiferId).Select(c => c.Id).Contains((int)x.ConstructionId));
             }
             var all = query.ToList().Select(s =>
             {
                 var dt = new LicenseDto(s);
 
                 //License Fee
-                var licenseFeeIds = db.LicenseLicenseFees.Where(x => x.LicenseFeeId == s.Id).Select(x => x.LicenseFeeId).ToList();
+                var licenseFeeIds = db.LicenseLicenseFees.Where(x => x.LicenseId == s.Id).Select(x => x.LicenseFeeId).ToList();
                 dt.LicenseFees = db.LicenseFees.Where(x => licenseFeeIds.Contains(x.Id)).ToList().Select(lf => { return new LicenseFeeDto(lf); }).ToList();
 
                 // Business
@@ -273,15 +273,15 @@ namespace WaterResource.Service
             //Check permission
             if (userRightService.IsInRole(user, "Construction"))
             {
-                query = query.Where(x => db.Constructions.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).ToList().Contains(x.ConstructionId.Value));
+                query = query.Where(x => db.Constructions.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).Contains(x.ConstructionId.Value));
             }
             if (userRightService.IsInRole(user, "Business"))
             {
-                query = query.Where(x => db.Businesses.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).ToList().Contains(x.BusinessId.Value));
+                query = query.Where(x => db.Businesses.Where(c => c.UserName.ToLower() == this.user.ToLower()).Select(c => c.Id).Contains(x.BusinessId.Value));
             }
             if (userRightService.IsInRole(user, "District"))
             {
-                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == db.AspNetUsers.Where(u => u.UserName.ToLower() == this.user.ToLower()).FirstOrDefault().AccountType).Select(c => c.Id).ToList().Contains(x.ConstructionId.Value));
+                query = query.Where(x => db.Constructions.Where(c => c.DistrictId == db.AspNetUsers.Where(u => u.UserName.ToLower() == this.user.ToLower()).FirstOrDefault().AccountType).Select(c => c.Id).Contains(x.ConstructionId.Value));
             }
 
             var count = query.Count();
@@ -397,7 +397,7 @@ namespace WaterResource.Service
             //Check permission
             if (userRightService.IsInRole(user, "Default") || userRightService.IsInRole(user, "Construction"))
             {
-                licenses = licenses.Where(x => x.Construction.UserName.ToLower() == user.ToLower()).ToList();
+                licenses = licenses.Where(x => x.Construction.UserName?.ToLower() == user.ToLower()).ToList();
             }
             if (userRightService.IsInRole(user, "District"))
             {

@@ -58,7 +58,7 @@ namespace WaterResource.Service
                 if (user.MyRoles.Count > 0)
                 {
                     var check = user.MyRoles.Any(x => x.Name == "Super Users");
-                    ret = check;
+                    ret = ret || check;
                 }
             }
             return ret;

@@ -139,7 +139,7 @@ namespace WaterResource.Service
             dto.PermitName = function.PermitName;
             entity = dto.ToPermission();
 
-            if (IsNew)
+            if (IsNew && db.Permissions.Any(x => x.Id == entity.Id))
             {
                 db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();

@@ -171,7 +171,7 @@ namespace WaterResource.Data.Dto
             this.IsDisconnect = item.IsDisconnect;
             this.IsError = item.IsError;
             this.UserName = item.UserName;
-            this.DamTypes = item.DamType;
+            this.DamType = this.DamTypes = item.DamType;
             OperatingStatus = MinimumFlowPre < MinimumFlow ? 0 : 1;
             db.Dispose();
         }

@@ -15,6 +15,7 @@ namespace WaterResource.Data.Dto
             {
                 Id = item.Id;
                 CapSong = item.CapSong;
+                MaSong = item.MaSong;
                 MaSong0 = item.MaSong0;
                 MaSong1 = item.MaSong1;
                 MaSong2 = item.MaSong2;
@@ -49,6 +50,7 @@ namespace WaterResource.Data.Dto
             {
                 Id = this.Id,
                 CapSong = this.CapSong,
+                MaSong = this.MaSong,
                 MaSong0 = this.MaSong0,
                 MaSong1 = this.MaSong1,
                 MaSong2 = this.MaSong2,
