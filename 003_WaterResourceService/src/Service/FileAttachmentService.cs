@@ -283,6 +283,7 @@ namespace WaterResource.Service
 
 
 
+            System.IO.Directory.CreateDirectory(HostingEnvironment.MapPath("/LocalFiles/2021/"));
             FileInfo _file1 = new FileInfo(wrdFilePath);
             if (!System.IO.File.Exists(wordfilePath))
             {

@@ -55,6 +55,7 @@ namespace WaterResource.Data.Dto
             {
             Id = this.Id,
             ConstructionId = this.ConstructionId,
+            AquiferId = this.AquiferId,
             Name = this.Name,
             Location = this.Location,
             Description = this.Description,
