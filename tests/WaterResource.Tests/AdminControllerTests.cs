@@ -9,16 +9,11 @@ namespace WaterResource.Tests
 {
     public class AdminControllerTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         [Fact]
         public void SavedAspNetRoleIsListedAndFound()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new AspNetRoleController().Save(new AspNetRoleDto { Name = "Vai trò " + tag }));
 
             var role = new AspNetRoleController().GetAll().ListData.Single(x => x.Name == "Vai trò " + tag);
@@ -32,7 +27,7 @@ namespace WaterResource.Tests
         public void SavedAspNetUserRoleIsListedForItsUser()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new AspNetUserRoleController().Save(new AspNetUserRoleDto { UserId = "u" + tag, RoleId = "administrators" }));
 
             var link = Assert.Single(new AspNetUserRoleController().GetAll("u" + tag, null));
@@ -43,7 +38,7 @@ namespace WaterResource.Tests
         public void SavedAspNetUserIsListedByUserName()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new AspNetUserController().Save(new AspNetUserDto { Id = "id" + tag, UserName = "user" + tag, FullName = "Nguyễn Văn " + tag, IsApproved = true, IsDeleted = false }));
 
             var page = new AspNetUserController().GetAll(true, "USER" + tag, 1, 10);
@@ -56,7 +51,7 @@ namespace WaterResource.Tests
         public void SavedRoleManRoleIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm Role mới", new RoleManController().Save(new AspNetRoleDto { Name = "Cán bộ " + tag, DisplayOrder = 3 }));
 
             var page = new RoleManController().GetAll(tag.ToUpper(), 1, 10);
@@ -70,7 +65,7 @@ namespace WaterResource.Tests
         public void SavedUserManUserIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm người dùng mới", new UserManController().Save(new AspNetUserDto { UserName = "nv" + tag, FullName = "Trần Thị " + tag, IsApproved = true, IsDeleted = false }));
 
             var page = new UserManController().GetAll(null, true, tag, 1, 10);
@@ -85,7 +80,7 @@ namespace WaterResource.Tests
         public void SavedRoleDashboardIsListedAndFound()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new RoleDashboardController().Save(new RoleDashboardDto { RoleId = "r" + tag, RoleName = "Vai trò " + tag, DashboardId = 5, FileControl = "river", PermitAccess = true }));
 
             var saved = new RoleDashboardController().GetAll().ListData.Single(x => x.RoleId == "r" + tag);
@@ -97,7 +92,7 @@ namespace WaterResource.Tests
         public void SavedUserDashboardIsListedAndFound()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new UserDashboardController().Save(new UserDashboardDto { UserId = "u" + tag, UserName = "user" + tag, DashboardId = 7, FileControl = "basin", PermitAccess = true }));
 
             var saved = new UserDashboardController().GetAll().ListData.Single(x => x.UserId == "u" + tag);
@@ -109,7 +104,7 @@ namespace WaterResource.Tests
         public void SavedBusinessIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new BusinessController().Save(new BusinessDto { Name = "Công ty " + tag, Address = "Hà Nội" });
             Assert.True(saved.Id > 0);
 
@@ -124,7 +119,7 @@ namespace WaterResource.Tests
         public void SavedBasinIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new BasinController().Save(new BasinDto { Name = "Lưu vực " + tag, BasinCode = tag }));
 
             var page = new BasinController().GetAll(true, tag, false, 1, 10);
@@ -139,7 +134,7 @@ namespace WaterResource.Tests
         public void SavedProvinceIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new ProvinceController().Save(new ProvinceDto { CityId = tag, CityName = "Tỉnh " + tag, IsDeleted = false }));
 
             var page = new ProvinceController().GetAll(tag, 1, 10);
@@ -151,7 +146,7 @@ namespace WaterResource.Tests
         public void ReligionsAreListedAndFound()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var religion = new Religion { KEY = tag, TEN = "Tôn giáo " + tag, Status = true, IsDeleted = false };
             using (var db = new Entities())
             {
@@ -167,7 +162,7 @@ namespace WaterResource.Tests
         public void SavedCommuneIsListedByCityDistrictAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new CommuneController().Save(new CommuneDto { CityId = "c" + tag, DistrictId = "d" + tag, DistrictName = "Huyện " + tag, CommuneName = "Xã " + tag, IsDeleted = false }));
 
             var page = new CommuneController().GetAll(0, "c" + tag, "d" + tag, tag, 1, 10);

@@ -13,16 +13,11 @@ namespace WaterResource.Tests
 {
     public class CatalogueTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         [Fact]
         public void GuestIsRefusedEverySaveAndDelete()
         {
             TestUsers.SignIn("guest");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Null(new RiverController().Save(new RiverDto { Name = "Sông " + tag, BasinId = 1 }));
             Assert.Equal("Guest user", new RiverController().Delete(new RiverDto { Id = 1 }));
             Assert.Null(new DistrictController().Save(new DistrictDto { DistrictName = "Quận " + tag }));
@@ -45,7 +40,7 @@ namespace WaterResource.Tests
         public void SavingAnExistingRiverUpdatesIt()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new RiverController().Save(new RiverDto { Name = "Sông Gianh " + tag, BasinId = 5 }));
             var river = new RiverController().GetAll(5, true, tag, 1, 10).ListData.Single();
 
@@ -65,7 +60,7 @@ namespace WaterResource.Tests
         public void SavedDistrictsAreListedByCityFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             string city = "c" + tag;
             var province = new Province { CityId = city, CityName = "Tỉnh " + tag, IsDeleted = false };
             using (var db = new Entities())
@@ -98,7 +93,7 @@ namespace WaterResource.Tests
         public void SavedDepartmentsAreListedFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm phòng ban", new DepartmentController().Save(new DepartmentDto { Name = "Phòng Kế hoạch " + tag, DisplayOrder = 2 }));
             Assert.Equal("Đã thêm phòng ban", new DepartmentController().Save(new DepartmentDto { Name = "Phòng Tài nguyên " + tag, DisplayOrder = 1 }));
 
@@ -121,7 +116,7 @@ namespace WaterResource.Tests
         public void PositionsAreListedByKeywordAndFoundById()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm chức vụ mới", new PositionService().Save(new PositionDto { Name = "Trưởng phòng " + tag, DisplayOrder = 2 }));
             Assert.Equal("Đã thêm chức vụ mới", new PositionService().Save(new PositionDto { Name = "Giám đốc " + tag, DisplayOrder = 1 }));
 
@@ -143,7 +138,7 @@ namespace WaterResource.Tests
         public void EthnicsAndFunctionsAreListedWholeAndFound()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var ethnic = new Ethnic { KEY = "k" + tag, TEN = "Dân tộc " + tag, IsDeleted = false };
             var function = new Function { PermitCode = "F" + tag, PermitName = "Quyền " + tag, DisplayOrder = 1 };
             using (var db = new Entities())
@@ -174,7 +169,7 @@ namespace WaterResource.Tests
         public void SavedPermissionsAreListedReplacedUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var view = new Function { PermitCode = "V" + tag, PermitName = "Xem " + tag };
             var edit = new Function { PermitCode = "E" + tag, PermitName = "Sửa " + tag };
             var dashboard = new Dashboard { Name = "Quyền " + tag, PortalId = 9, IsDeleted = true };
@@ -217,7 +212,7 @@ namespace WaterResource.Tests
         public void SavedDashboardsAreListedFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new DashboardController().Save(new DashboardDto { Name = "Bảng điều khiển " + tag, FileControl = "f" + tag }));
             var listed = new DashboardController().GetAll(tag.ToUpper(), 1, 10).ListData.Single();
             Assert.Equal(0, listed.PortalId);
@@ -240,7 +235,7 @@ namespace WaterResource.Tests
         public void DashboardsListedForUserAndRoleCarryTheirPermits()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var dashboard = new Dashboard { Name = "Trang " + tag, FileControl = "p" + tag, PortalId = 0, IsDeleted = false };
             using (var db = new Entities())
             {
@@ -272,7 +267,7 @@ namespace WaterResource.Tests
         public void SavedDocTypesAreListedByStatusFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new DocTypeController().Save(new DocTypeDto { DocumentTypeName = "Luật " + tag, Status = 1, IsDeleted = false }));
             Assert.Equal("Đã thêm quốc gia mới", new DocTypeController().Save(new DocTypeDto { DocumentTypeName = "Nghị định " + tag, Status = 1, IsDeleted = false }));
             Assert.Equal("Đã thêm quốc gia mới", new DocTypeController().Save(new DocTypeDto { DocumentTypeName = "Thông tư " + tag, Status = 2, IsDeleted = false }));
@@ -301,7 +296,7 @@ namespace WaterResource.Tests
         public void SavedDocumentsAreListedFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new DocumentController().Save(new DocumentDto { TypeId = 4, DocCode = "QD-" + tag, DocName = "Quyết định cấp phép" });
             Assert.True(saved.Id > 0);
             Assert.Equal(true, saved.Status);
@@ -329,7 +324,7 @@ namespace WaterResource.Tests
         [Fact]
         public void DocumentFileIsUploadedAndDeletedOnTheLiveHost()
         {
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             using (var http = LiveHost.Client(true))
             {
                 var answer = http.PostAsync("api/Document/save", LiveHost.Json("{\"TypeId\":1,\"DocCode\":\"VB-" + tag + "\",\"DocName\":\"Văn bản " + tag + "\"}")).Result;

@@ -9,16 +9,11 @@ namespace WaterResource.Tests
 {
     public class ClimateControllerTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         [Fact]
         public void SavedBaoCaoBieuMauKTTVIsListedByTypeAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new BaoCaoBieuMauKTTVController().Save(new BaoCaoBieuMauKTTVDto { LoaiDuLieu = 2, TenDuLieu = "Báo cáo " + tag, NgayBanHanh = new DateTime(2020, 5, 1) });
             Assert.True(saved.Id > 0);
 
@@ -33,7 +28,7 @@ namespace WaterResource.Tests
         public void SavedBaoCaoBieuMauSoBayIsListed()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new BaoCaoBieuMauSoBayController().Save(new BaoCaoBieuMauSoBayDto { LuuVucSong = "Sông Hồng " + tag, DienTich = 12.5 }));
 
             var saved = new BaoCaoBieuMauSoBayController().GetAll(true, null, 1, 0).ListData.Single(x => x.LuuVucSong == "Sông Hồng " + tag);
@@ -45,7 +40,7 @@ namespace WaterResource.Tests
         public void SavedBaoCaoBieuMauSoMuoiHaiIsListed()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new BaoCaoBieuMauSoMuoiHaiController().Save(new BaoCaoBieuMauSoMuoiHaiDto { Huyen = "Huyện " + tag, SoCT = 4 }));
 
             var saved = new BaoCaoBieuMauSoMuoiHaiController().GetAll(true, null, 1, 0).ListData.Single(x => x.Huyen == "Huyện " + tag);
@@ -57,7 +52,7 @@ namespace WaterResource.Tests
         public void SavedBaoCaoBieuMauSoTamIsListed()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new BaoCaoBieuMauSoTamController().Save(new BaoCaoBieuMauSoTamDto { TangChuaNuoc = "qh " + tag, SoLuongGiengQT = 9 }));
 
             var saved = new BaoCaoBieuMauSoTamController().GetAll(true, null, 1, 0).ListData.Single(x => x.TangChuaNuoc == "qh " + tag);
@@ -69,7 +64,7 @@ namespace WaterResource.Tests
         public void SavedBDKHDocIsListedByTypeAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new BDKHDocController().Save(new BDKHDocDto { TypeId = 3, Name = "Đề tài " + tag, Agency = "Viện KTTV" });
             Assert.True(saved.Id > 0);
 
@@ -82,7 +77,7 @@ namespace WaterResource.Tests
         public void SavedBienDoiKhiHauIsListedByTypeAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new BienDoiKhiHauController().Save(new BienDoiKhiHauDto { LoaiDuLieu = 1, TenDuLieu = "Kịch bản " + tag });
             Assert.True(saved.Id > 0);
 
@@ -95,7 +90,7 @@ namespace WaterResource.Tests
         public void SavedChuongTrinhKTTVIsListedByTypeAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new ChuongTrinhKTTVController().Save(new ChuongTrinhKTTVDto { LoaiDuLieu = 2, TenDuLieu = "Chương trình " + tag });
             Assert.True(saved.Id > 0);
 
@@ -108,7 +103,7 @@ namespace WaterResource.Tests
         public void SavedClimateChangeStandardsSetIsListedByTypeAndStation()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new ClimateChangeStandardsSetController().Save(new ClimateChangeStandardsSetDto { Station = "Trạm " + tag, TypeOfStandardsSet = 2, Jan = 16.4, Year = 23.5 }));
 
             var page = new ClimateChangeStandardsSetController().GetAll(2, true, tag, 1, 10);
@@ -122,7 +117,7 @@ namespace WaterResource.Tests
         public void SavedDuBaoKTTVIsListedByTypeKeywordAndAgency()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new DuBaoKTTVController().Save(new DuBaoKTTVDto { LoaiDuBao = 1, TenBanTinDuBao = "Bản tin " + tag, CoQuanBanHanh = "Đài KTTV " + tag, NgayGuiBanTin = new DateTime(2021, 3, 2) });
             Assert.True(saved.Id > 0);
 
@@ -135,7 +130,7 @@ namespace WaterResource.Tests
         public void SavedGreenhouseGasIsListedByKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new GreenhouseGasController().Save(new GreenhouseGasDto { Organization = "Sở TNMT " + tag, InventoryMethodology = "IPCC 2006", Year = 2020 });
             Assert.True(saved.Id > 0);
 
@@ -149,7 +144,7 @@ namespace WaterResource.Tests
         public void SavedKTTVDocIsListedByTypeAndKeyword()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new KTTVDocController().Save(new KTTVDocDto { TypeId = 3, Name = "Quyết định " + tag, DocNumber = "QD-" + tag, AgencyIssued = "Bộ TNMT" });
             Assert.True(saved.Id > 0);
 
@@ -166,7 +161,7 @@ namespace WaterResource.Tests
         public void SavedOzonInformationIsListedByAgency()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new OzonInformationController().Save(new OzonInformationDto(new OzonInformation { Agency = "Công ty " + tag }));
             Assert.True(saved.Id > 0);
 

@@ -20,7 +20,7 @@ namespace WaterResource.Tests
         public void SendDeliversTheMailToTheMailServer()
         {
             TestUsers.SignIn("tester");
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = TestUsers.Tag();
             var mail = new EmailController.Mail { MailFromName = "WaterResource", MailTo = new List<string> { "river@example.org" }, MailSubject = "Report " + tag, strContent = "Water level " + tag, IsHTMLFormat = false };
             Assert.Equal("true", new EmailController().SendMail(mail));
             string message = Assert.Single(Received(tag));
@@ -33,7 +33,7 @@ namespace WaterResource.Tests
         public void SendMultiLeavesOneMailForEachAddressAndStopsAtARefusedOne()
         {
             TestUsers.SignIn("tester");
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = TestUsers.Tag();
             var mail = new EmailController.Mail { MailFromName = "WaterResource", MailTo = new List<string> { "a@example.org", "b@example.org" }, MailSubject = "Notice " + tag, strContent = "<b>" + tag + "</b>", IsHTMLFormat = true };
             Assert.Equal("true", new EmailController().SendMultiMail(mail));
             var messages = Received(tag);

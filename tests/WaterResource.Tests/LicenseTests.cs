@@ -14,7 +14,7 @@ namespace WaterResource.Tests
     public class LicenseTests
     {
         // xunit makes a new instance for each test: one tag per test, appended to the names it saves.
-        private readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string tag = TestUsers.Tag();
 
         private ConstructionDto Construction(string name, int? type = null, int? basin = null, int? district = null, int? aquifer = null, int? start = null, string user = null)
         {

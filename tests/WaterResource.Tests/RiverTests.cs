@@ -13,7 +13,7 @@ namespace WaterResource.Tests
         public void SavedRiversAreListedFoundAndDeleted()
         {
             TestUsers.SignIn("tester");
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = TestUsers.Tag();
             var service = new RiverService();
             Assert.Equal("Đã thêm quốc gia mới", service.Save(new RiverDto { Name = "Sông Hồng " + tag, BasinId = 7 }));
             Assert.Equal("Đã thêm quốc gia mới", service.Save(new RiverDto { Name = "Sông Đà " + tag, BasinId = 7 }));
@@ -34,7 +34,7 @@ namespace WaterResource.Tests
         {
             using (var db = new Entities())
             {
-                string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+                string tag = TestUsers.Tag();
                 var river = new River { Name = "Sông Mã " + tag, BasinId = 3, Status = true, IsDeleted = false };
                 db.Rivers.Add(river);
                 db.SaveChanges();

@@ -9,7 +9,7 @@ namespace WaterResource.Tests
         [Fact]
         public void BearerTokenSignsTheUserInForSaves()
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = TestUsers.Tag();
             using (var anonymous = LiveHost.Client(false))
             using (var signedIn = LiveHost.Client(true))
             {

@@ -13,17 +13,12 @@ namespace WaterResource.Tests
 {
     public class SiteTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         [Fact]
         public void SavedAquifersAreListedFoundUpdatedAndDeleted()
         {
             TestUsers.SignIn("tester");
             Func<AquiferController> api = () => new AquiferController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", api().Save(new AquiferDto { Name = "Tầng Holocen " + tag }));
             Assert.Equal("Đã thêm lưu vực mới", api().Save(new AquiferDto { Name = "Tầng Pleistocen " + tag }));
 
@@ -72,7 +67,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormOneIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Hồng " + Tag(), TongTramBaoCao = 42, TramTVThayDoi = -3 },
+            var saved = Report(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Hồng " + TestUsers.Tag(), TongTramBaoCao = 42, TramTVThayDoi = -3 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoMotController().Save(x), (p, s) => new BaoCaoBieuMauSoMotController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoMotController().GetById(i), x => new BaoCaoBieuMauSoMotController().Delete(x));
@@ -82,7 +77,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormTwoIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Láng " + Tag(), MuaNamBaoCao = 1650.5, MuaKhoThayDoi = -12 },
+            var saved = Report(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Láng " + TestUsers.Tag(), MuaNamBaoCao = 1650.5, MuaKhoThayDoi = -12 },
                 x => x.TenTram, (x, v) => x.TenTram = v, x => x.Id,
                 x => new BaoCaoBieuMauSoHaiController().Save(x), (p, s) => new BaoCaoBieuMauSoHaiController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoHaiController().GetById(i), x => new BaoCaoBieuMauSoHaiController().Delete(x));
@@ -92,7 +87,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormThreeIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Cả " + Tag(), LuongMuaThangXII = 35.2, LuongMuaNam = 1800 },
+            var saved = Report(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Cả " + TestUsers.Tag(), LuongMuaThangXII = 35.2, LuongMuaNam = 1800 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoBaController().Save(x), (p, s) => new BaoCaoBieuMauSoBaController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoBaController().GetById(i), x => new BaoCaoBieuMauSoBaController().Delete(x));
@@ -102,7 +97,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormFourIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Mã " + Tag(), WLuBaoCao = 7.25, WCanThayDoi = -0.5 },
+            var saved = Report(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Mã " + TestUsers.Tag(), WLuBaoCao = 7.25, WCanThayDoi = -0.5 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoBonController().Save(x), (p, s) => new BaoCaoBieuMauSoBonController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoBonController().GetById(i), x => new BaoCaoBieuMauSoBonController().Delete(x));
@@ -112,7 +107,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormFiveIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Sơn Tây " + Tag(), LuuluongthangII = 410, LuuLuongBQnam = 2600.5 },
+            var saved = Report(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Sơn Tây " + TestUsers.Tag(), LuuluongthangII = 410, LuuLuongBQnam = 2600.5 },
                 x => x.TenTram, (x, v) => x.TenTram = v, x => x.Id,
                 x => new BaoCaoBieuMauSoNamController().Save(x), (p, s) => new BaoCaoBieuMauSoNamController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoNamController().GetById(i), x => new BaoCaoBieuMauSoNamController().Delete(x));
@@ -124,7 +119,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<DanhMucAoHoController> api = () => new DanhMucAoHoController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var pond = api().Save(new DanhMucAoHoDto { MaHo = "HO-" + tag, TenHoChua = "Hồ Kẻ Gỗ", Huyen = "Cẩm Xuyên" });
             Assert.True(pond.Id > 0);
             Assert.Equal(new object[] { true, false, "tester" }, new object[] { pond.Status, pond.IsDeleted, pond.CreatedUser });
@@ -150,7 +145,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<DanhMucSongNoiTinhController> api = () => new DanhMucSongNoiTinhController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var river = api().Save(new DanhMucSongNoiTinhDto
             {
                 MaSong = "S-" + tag, TenSong = "Sông Ngàn Phố", CapSong = 2, ChieuDai = 85.5, ToaDoXDau = 105.2, XaPhuongCuoi = "Sơn Giang"
@@ -179,7 +174,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<DataTransmissionController> api = () => new DataTransmissionController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var rain = api().Save(new DataTransmissionAccountDto { UserName = "TramMua" + tag, Password = "p@ss", DataType = "Rain" });
             Assert.Equal(new object[] { "trammua" + tag, "203.0.113.10", "ftp", 21, false, "tester" },
                 new object[] { rain.UserName, rain.FTPAddress, rain.Protocol, rain.Port, rain.Status, rain.CreatedUser });
@@ -208,7 +203,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<StoragePreDataController> api = () => new StoragePreDataController();
-            string code = "CT-" + Tag();
+            string code = "CT-" + TestUsers.Tag();
             var day = new DateTime(2024, 3, 1, 8, 0, 0);
             Assert.Equal("Cập nhật dữ liệu thành công!", api().Save(new List<StoragePreDataDto>
             {
@@ -234,7 +229,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<ThongTinChatLuongNuocDuoiDatController> api = () => new ThongTinChatLuongNuocDuoiDatController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var basin = new Basin { Name = "Lưu vực Cả " + tag, Status = true, IsDeleted = false };
             using (var db = new Entities())
             {
@@ -270,7 +265,7 @@ namespace WaterResource.Tests
         {
             TestUsers.SignIn("tester");
             Func<ThongTinDuLieuHoSoTramController> api = () => new ThongTinDuLieuHoSoTramController();
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var hanoi = api().Save(new ThongTinDuLieuHoSoTramDto
             {
                 TenTaiLieuCongTrinhQuanTrac = "Hồ sơ trạm Hà Nội " + tag, LoaiHoSoTram = 1, KyHieuCongTrinh = "HN-01"
@@ -296,7 +291,7 @@ namespace WaterResource.Tests
         [Fact]
         public void UploadedStationFileIsKeptAndDeleted()
         {
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             string fileName = "ho-so-" + tag + ".pdf";
             using (var anonymous = LiveHost.Client(false))
             using (var admin = LiveHost.Client(true))
@@ -322,7 +317,7 @@ namespace WaterResource.Tests
         public void GuestIsRefusedSavesAndDeletes()
         {
             TestUsers.SignIn("guest");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.All(new object[]
             {
                 new BaoCaoBieuMauSoMotController().Save(new BaoCaoBieuMauSoMotDto { LuuVucSong = tag }),

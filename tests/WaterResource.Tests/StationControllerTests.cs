@@ -9,11 +9,6 @@ namespace WaterResource.Tests
 {
     public class StationControllerTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private static int SaveLicenseKTTV(string number)
         {
             var dto = new LicenseKTTVDto(null) { LicenseNumber = number, LicenseName = "Giấy phép KTTV " + number, LicensingTypeId = 1, LicensingAuthorities = 0 };
@@ -30,7 +25,7 @@ namespace WaterResource.Tests
         public void SavedLicenseKTTVIsListedByNumber()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int id = SaveLicenseKTTV("GP-" + tag);
 
             var page = new LicenseKTTVController().GetAll(tag.ToUpper(), true, 1, 10);
@@ -46,7 +41,7 @@ namespace WaterResource.Tests
         public void SavedLicenseKTTVStationIsTheLicenceStation()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int licenseId = SaveLicenseKTTV("GP-" + tag);
             var station = SaveStation(tag);
 
@@ -76,7 +71,7 @@ namespace WaterResource.Tests
         public void SavedMiningPurposeIsListedForItsLicence()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int licenseId = new Random().Next(1000000, int.MaxValue);
             var saved = new MiningPurposeController().Save(new MiningPurposeDto { LicenseId = licenseId, ConstructionId = 5, Purpose = "Tưới tiêu " + tag, WaterExploitedFlow = 120.5 });
             Assert.True(saved.Id > 0);
@@ -90,7 +85,7 @@ namespace WaterResource.Tests
         [Fact]
         public void NotificationKTTVIsListedWithItsTypeName()
         {
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             using (var db = new Entities())
             {
                 var type = new KTTVDocType { Category = "Báo cáo", TypeName = "Khí tượng " + tag };
@@ -109,7 +104,7 @@ namespace WaterResource.Tests
         [Fact]
         public void NotificationTNNIsListedUnderItsErrorState()
         {
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             using (var db = new Entities())
             {
                 db.NotificationTNNs.Add(new NotificationTNN { NotifyTitle = "Lỗi " + tag, NotifyContent = tag, Time = DateTime.Now, IsError = true, Url = "/loi" });
@@ -126,7 +121,7 @@ namespace WaterResource.Tests
         public void SavedRainDataIsListedForItsStation()
         {
             TestUsers.SignIn("tester");
-            string code = "R" + Tag();
+            string code = "R" + TestUsers.Tag();
             Assert.Equal("Đã thêm dữ liệu mới", new RainDataController().Save(new RainDataDto { StationCode = code, Date = 12, Month = 7, Year = 2020, Value = 35.5 }));
 
             var page = new RainDataController().GetAll(code, "", false, 1, 10);
@@ -140,7 +135,7 @@ namespace WaterResource.Tests
         [Fact]
         public void StationDataIsListedAndLaidOutByDayAndMonth()
         {
-            string code = "SD" + Tag();
+            string code = "SD" + TestUsers.Tag();
             using (var db = new Entities())
             {
                 db.StationDatas.Add(new StationData { StationCode = code, ParameterName = "Lượng mưa", Value = 12.5, Unit = "mm", Time = new DateTime(2019, 3, 5, 7, 0, 0) });
@@ -165,7 +160,7 @@ namespace WaterResource.Tests
         public void SavedStationInfoIsListedForItsStation()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int stationId = new Random().Next(1000000, int.MaxValue);
             Assert.Equal("Đã thêm quốc gia mới", new StationInfoController().Save(new StationInfoDto { PortalId = 9, StationId = stationId, Name = "Mực nước " + tag, Notation = "H", MesureUnit = "cm", Frequency = 60 }));
 
@@ -179,7 +174,7 @@ namespace WaterResource.Tests
         public void SavedStationIsListedByNameOrCode()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = SaveStation(tag);
             Assert.True(saved.Id > 0);
 
@@ -194,7 +189,7 @@ namespace WaterResource.Tests
         public void SavedStationTypesAreListedWithTheirChildren()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm quốc gia mới", new StationTypeController().Save(new StationTypeDto { Name = "Trạm thủy văn " + tag, TypeSlug = "thuy-van-" + tag }));
             var parent = Assert.Single(new StationTypeController().GetAll(true, "thủy văn " + tag, 1, 10).ListData);
             Assert.Equal("Đã thêm quốc gia mới", new StationTypeController().Save(new StationTypeDto { ParentId = parent.Id, Name = "Trạm đo mưa " + tag, TypeSlug = "do-mua-" + tag }));
@@ -207,7 +202,7 @@ namespace WaterResource.Tests
         public void SavedSurfacewaterQualityIsListedByLimitType()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new SurfacewaterQualityController().Save(new SurfacewaterQualityDto { Name = "BOD5", Unit = "mg/l", LimitType = "A1-" + tag, Min = 0, Max = 4 }));
 
             var listed = Assert.Single(new SurfacewaterQualityController().GetAll("a1-" + tag).ListData);

@@ -37,6 +37,12 @@ namespace WaterResource.Tests
             }
         }
 
+        // A short unique text that marks the records one test makes in the shared database.
+        public static string Tag()
+        {
+            return System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
         public static void SignIn(string userName)
         {
             Ensure();

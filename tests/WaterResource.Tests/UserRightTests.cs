@@ -22,7 +22,7 @@ namespace WaterResource.Tests
         public void IsSuperUserFlagMakesAnAdministratorWhateverTheRole()
         {
             TestUsers.Ensure();
-            string name = "flagged-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "flagged-" + TestUsers.Tag();
             using (var db = new Entities())
             {
                 db.AspNetUsers.Add(new AspNetUser { Id = name, UserName = name, FullName = name, IsSuperUser = true, IsApproved = true, IsDeleted = false });
@@ -54,7 +54,7 @@ namespace WaterResource.Tests
         public void IsViewActionLetsAdministratorsThroughAndOthersByPermission()
         {
             TestUsers.Ensure();
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = TestUsers.Tag();
             using (var db = new Entities())
             {
                 var byRole = new Dashboard { Name = "Xem " + tag, FileControl = "Role" + tag, PortalId = 9, IsDeleted = true };

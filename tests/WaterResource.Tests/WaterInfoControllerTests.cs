@@ -10,11 +10,6 @@ namespace WaterResource.Tests
 {
     public class WaterInfoControllerTests
     {
-        private static string Tag()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private static int NewCode()
         {
             return new Random().Next(1000000, int.MaxValue);
@@ -35,7 +30,7 @@ namespace WaterResource.Tests
         public void SavedConstructionDetailIsListedForItsConstruction()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int constructionId = NewCode();
             var dto = new ConstructionDetailDto { ConstructionId = constructionId, AquiferId = 4, Name = "Giếng khoan " + tag, Location = "Xã Tân Lập", MiningMaxFlow = 250, PumpCapacity = 30 };
             Assert.Equal("Thêm mới hạng mục công trình thành công!", new ConstructionDetailController().Save(dto));
@@ -51,7 +46,7 @@ namespace WaterResource.Tests
         public void SavedFileAttachmentIsListedForItsDocument()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int documentId = NewCode();
             var dto = new FileAttachmentDto { DocumentId = documentId, AttachmentType = 1, FileName = tag + ".pdf", FileDescription = "Quyết định " + tag, FileUrl = "/LocalFiles/DocumentFiles/" + tag + ".pdf" };
             Assert.Equal("Đã thêm mới", new FileAttachmentController().Save(dto));
@@ -66,7 +61,7 @@ namespace WaterResource.Tests
         [Fact]
         public void WordTemplateIsConvertedToPdfByTheLiveHost()
         {
-            string code = "SV" + Tag();
+            string code = "SV" + TestUsers.Tag();
             using (var http = LiveHost.Client(true))
             {
                 var answer = http.PostAsync("api/FileAttachment/convertwordtopdf?StudentCode=" + code, null).Result;
@@ -86,7 +81,7 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedFilePDFIsListedUnderItsType()
         {
-            string id = "page-" + Tag();
+            string id = "page-" + TestUsers.Tag();
             int type = NewCode();
             using (var db = new Entities())
             {
@@ -106,7 +101,7 @@ namespace WaterResource.Tests
         public void SavedSurveyfiguresDischargewaterIsListedByName()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new SurveyfiguresDischargewaterController().Save(new SurveyfiguresDischargewaterDto { DischargeName = "Cống xả " + tag, DischargeLocation = "Phường 3", WastewaterFlow = "120 m3/ngày" });
             Assert.True(saved.Id > 0);
 
@@ -119,7 +114,7 @@ namespace WaterResource.Tests
         public void SavedSurveyfiguresSurfacewaterIsListedByRiver()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var saved = new SurveyfiguresSurfacewaterController().Save(new SurveyfiguresSurfacewaterDto { Location = "Cầu Mới", RiverName = "Sông Cầu " + tag, RiverWidth = "80 m" });
             Assert.True(saved.Id > 0);
 
@@ -132,7 +127,7 @@ namespace WaterResource.Tests
         public void SavedThongTinChatLuongNuocMatIsListedForItsBasin()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var basin = NewBasin(tag);
             var dto = new ThongTinChatLuongNuocMatDto { BasinCode = basin.Id, RiverCode = 2, StationId = 3, ViTriQuanTrac = "Cầu Gia Bảy " + tag, BOD5Avg = 6.5 };
             Assert.Equal("Đã thêm lưu vực mới", new ThongTinChatLuongNuocMatController().Save(dto));
@@ -147,7 +142,7 @@ namespace WaterResource.Tests
         public void SavedThongTinDanhGiaTiemNangNuocIsListedByAquifer()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new ThongTinDanhGiaTiemNangNuocController().Save(new ThongTinDanhGiaTiemNangNuocDto { TangChuaNuoc = "qp " + tag, DienTich = 152.3, TruLuongDong = 41000 }));
 
             var listed = Assert.Single(new ThongTinDanhGiaTiemNangNuocController().GetAll(tag, true, 1, 10).ListData);
@@ -159,7 +154,7 @@ namespace WaterResource.Tests
         public void SavedThongTinKhaoSatDiaChatIsListedForItsSubzone()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int tieuVung = NewCode();
             Assert.Equal("Đã thêm lưu vực mới", new ThongTinKhaoSatDiaChatController().Save(new ThongTinKhaoSatDiaChatDto { TieuVung = tieuVung, VungDieuTra = "Vùng Đồng Hỷ " + tag, SoHieuLoKhoan = "LK-" + tag, ChieuSau = 45 }));
 
@@ -172,7 +167,7 @@ namespace WaterResource.Tests
         public void SavedThongTinSoLuongNuocDuoiDatIsListedForItsBasin()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var basin = NewBasin(tag);
             Assert.Equal("Đã thêm lưu vực mới", new ThongTinSoLuongNuocDuoiDatController().Save(new ThongTinSoLuongNuocDuoiDatDto { BasinCode = basin.Id, WaterLayerCode = 1, SoLuongGiengQuanTrac = "12", MucNuocTBKyBaoCao = 8.4 }));
 
@@ -186,7 +181,7 @@ namespace WaterResource.Tests
         public void SavedThongTinSoLuongNuocMatIsListedForItsBasinRiverAndStation()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             var basin = NewBasin(tag);
             Assert.Equal("Đã thêm lưu vực mới", new ThongTinSoLuongNuocMatController().Save(new ThongTinSoLuongNuocMatDto { BasinCode = basin.Id, RiverCode = 5, StationId = 6, WNamTB = 1250, DuLieuThuThap = "Trạm Gia Bảy " + tag }));
 
@@ -200,7 +195,7 @@ namespace WaterResource.Tests
         public void SavedTieuVungTNNIsListedByName()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new TieuVungTNNController().Save(new TieuVungTNNDto { TenTieuVung = "tiểu vùng " + tag, DienTich = 320.5, LoaiTNN = "Nước mặt" }));
 
             var page = new TieuVungTNNController().GetAll(true, tag, true, 1, 10);
@@ -213,7 +208,7 @@ namespace WaterResource.Tests
         public void SavedWaterResourcePlanningIsListedForItsType()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             int typeId = NewCode();
             var saved = new WaterResourcePlanningController().Save(new WaterResourcePlanningDto { TypeId = typeId, Basin = "sông công " + tag, I = 10, XII = 12, AverageYear = 11 });
             Assert.True(saved.Id > 0);
@@ -228,7 +223,7 @@ namespace WaterResource.Tests
         public void SavedWaterResourcesDataIsListed()
         {
             TestUsers.SignIn("tester");
-            string tag = Tag();
+            string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm lưu vực mới", new WaterResourcesDataController().Save(new WaterResourcesDataDto { ZoningPlanning = "Vùng " + tag, AdministrativeArena = "Đại Từ", Area = 574.3, Flow = 21.5 }));
 
             var listed = new WaterResourcesDataController().GetAll(true, null, false, 1, 0).ListData.Single(x => x.ZoningPlanning == "Vùng " + tag);
