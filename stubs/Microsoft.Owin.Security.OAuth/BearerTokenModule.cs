@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
-using WaterResource.Data.Entity;
+using WaterResource.Data.Dto;
 
 namespace Microsoft.Owin.Security.OAuth
 {
@@ -35,12 +35,8 @@ namespace Microsoft.Owin.Security.OAuth
 
         public static string[] RoleNames(string userName)
         {
-            using (var db = new Entities())
-            {
-                var userIds = db.AspNetUsers.Where(x => x.UserName == userName).Select(x => x.Id).ToList();
-                var roleIds = db.AspNetUserRoles.Where(x => userIds.Contains(x.UserId)).Select(x => x.RoleId).ToList();
-                return db.AspNetRoles.Where(x => roleIds.Contains(x.Id)).Select(x => x.Name).ToArray();
-            }
+            var roles = new UserInfoDto(userName, true).MyRoles;
+            return roles == null ? new string[0] : roles.Select(x => x.Name).ToArray();
         }
     }
 }
