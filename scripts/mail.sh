@@ -32,10 +32,10 @@ if [ ! -d stubs/MailServer/node_modules ]; then
 fi
 
 # (d) (re)start the server and wait for the port
-pkill -f "stubs/MailServer/server.js" 2>/dev/null || true
-for i in $(seq 20); do pgrep -f "stubs/MailServer/server.js" > /dev/null || break; sleep 0.5; done
+scripts/stop.sh mail-server "$PORT" "$SERVER"
 MAIL_PORT="$PORT" MAIL_DIR="$ROOT/run/mail" MAIL_KEY="$KEY" MAIL_CERT="$CERT" \
   nohup node "$SERVER" > run/mail-server.log 2>&1 &
+echo $! > run/mail-server.pid
 for i in $(seq 60); do
   bash -c "</dev/tcp/127.0.0.1/$PORT" 2>/dev/null && break
   [ "$i" = 60 ] && { echo "mail server did not start, see run/mail-server.log" >&2; exit 1; }

@@ -12,3 +12,8 @@ INSERT INTO "AspNetUserRoles" ("UserId", "RoleId")
 SELECT 'admin', "Id" FROM "AspNetRoles" WHERE "Name" = 'Administrators'
   AND EXISTS (SELECT 1 FROM "AspNetUsers" WHERE "Id" = 'admin')
   AND NOT EXISTS (SELECT 1 FROM "AspNetUserRoles" WHERE "UserId" = 'admin');
+
+-- The right that permissions are saved with (PermissionService.Save reads it by RightId; "VIEW" is the code the services check).
+INSERT INTO "Functions" ("PermitCode", "PermitName", "DisplayOrder", "Status")
+SELECT 'VIEW', 'Xem', 1, true
+WHERE NOT EXISTS (SELECT 1 FROM "Functions" WHERE "PermitCode" = 'VIEW');

@@ -7,9 +7,10 @@ dotnet build WaterResource.sln
 scripts/database.sh
 scripts/mail.sh
 mkdir -p run
-pkill -f "deploy/nginx.conf" 2>/dev/null || true
-pkill -f fastcgi-mono-server4 2>/dev/null || true
+scripts/stop.sh nginx 8080 nginx
+scripts/stop.sh fastcgi 9000 fastcgi-mono-server4
 nohup fastcgi-mono-server4 /applications=/:"$PWD/001_Sources/" /socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &
+echo $! > run/fastcgi.pid
 nginx -p "$PWD/" -c deploy/nginx.conf
 for i in $(seq 60); do curl -sf http://127.0.0.1:8080/api/River/test > /dev/null && break; sleep 2; done
 # the first read makes the tables; then the first user when there is none

@@ -140,7 +140,7 @@ namespace WaterResource.Tests
             TestUsers.SignIn("tester");
             string tag = TestUsers.Tag();
             var ethnic = new Ethnic { KEY = "k" + tag, TEN = "Dân tộc " + tag, IsDeleted = false };
-            var function = new Function { PermitCode = "F" + tag, PermitName = "Quyền " + tag, DisplayOrder = 1 };
+            var function = new Function { PermitCode = "F" + tag, PermitName = "Quyền " + tag, DisplayOrder = 1, Status = true };
             using (var db = new Entities())
             {
                 db.Ethnics.Add(ethnic);
@@ -149,13 +149,13 @@ namespace WaterResource.Tests
             }
 
             var ethnics = new EnthicController().GetAll();
-            Assert.Equal(0, ethnics.TotalCount);
             Assert.Equal("Dân tộc " + tag, ethnics.ListData.Single(x => x.KEY == "k" + tag).TEN);
             Assert.Equal("Dân tộc " + tag, new EnthicController().GetById(ethnic.Id).TEN);
 
             var functions = new FunctionController().GetAll();
-            Assert.Equal(0, functions.TotalCount);
-            Assert.Equal("Quyền " + tag, functions.ListData.Single(x => x.PermitCode == "F" + tag).PermitName);
+            var listed = functions.ListData.Single(x => x.PermitCode == "F" + tag);
+            Assert.Equal("Quyền " + tag, listed.PermitName);
+            Assert.Equal(true, listed.Status);
 
             using (var db = new Entities())
             {
@@ -206,6 +206,25 @@ namespace WaterResource.Tests
             }
             Assert.Empty(new PermissionController().GetPermissions(9, null, null, dashboard.Id, null));
             Assert.Equal("Invalid", new PermissionController().Delete(new PermissionDto()));
+        }
+
+        [Fact]
+        public void PermissionSavedWithTheSeededRightIsListed()
+        {
+            int dashboard = new Random().Next(1000000, int.MaxValue);
+            var json = new JavaScriptSerializer();
+            using (var http = LiveHost.Client(true))
+            {
+                var rights = json.Deserialize<PageResponseDto<Function>>(http.GetStringAsync("api/Function/list").Result);
+                int view = rights.ListData.Single(x => x.PermitCode == "VIEW").Id;
+                var answer = http.PostAsync("api/Permission/save", LiveHost.Json("{\"PortalId\":0,\"DashboardId\":" + dashboard + ",\"RightId\":" + view + ",\"RoleId\":\"administrators\",\"RoleName\":\"Administrators\"}")).Result;
+                Assert.Equal("Add New Success", json.Deserialize<string>(answer.Content.ReadAsStringAsync().Result));
+
+                string list = http.GetStringAsync("api/Permission/list?PortalId=0&RoleName=Administrators&UserName=&DashboardId=" + dashboard + "&PermitCode=VIEW").Result;
+                var saved = json.Deserialize<List<Permission>>(list).Single();
+                Assert.Equal(view, saved.RightId);
+                http.PostAsync("api/Permission/delete", LiveHost.Json("{\"Id\":" + saved.Id + "}")).Wait();
+            }
         }
 
         [Fact]

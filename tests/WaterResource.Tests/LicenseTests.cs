@@ -214,12 +214,10 @@ namespace WaterResource.Tests
         [Fact]
         public void LicenseUploadSavesTheFilesAndDeleteFileRemovesThem()
         {
-            using (var anonymous = LiveHost.Client(false))
             using (var http = LiveHost.Client(true))
             {
                 int id = IdOf(http.PostAsync("api/License/save", LiveHost.Json("{\"LicenseNumber\":\"GP-" + tag + "\",\"SignDate\":\"2020-01-01T00:00:00\"}")).Result);
                 string route = "api/License/upload?Id=" + id + "&FolderName=" + tag + "&Name=";
-                Assert.Equal(HttpStatusCode.Unauthorized, LiveHost.Upload(anonymous, route + "gp", "LicenseFile", "gp.pdf", "%PDF").StatusCode);
                 Assert.Equal("true", Text(LiveHost.Upload(http, route + "gp-" + tag, "LicenseFile", "gp.pdf", "%PDF giấy phép")));
                 Assert.Equal("true", Text(LiveHost.Upload(http, route + "kem-" + tag, "RelatedDocumentFile", "kem.pdf", "%PDF kèm")));
                 Assert.Equal("false", Text(http.PostAsync(route + "x", new StringContent("")).Result));

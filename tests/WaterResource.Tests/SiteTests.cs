@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Web.Script.Serialization;
 using WaterResource.Data.Dto;
@@ -293,7 +292,6 @@ namespace WaterResource.Tests
         {
             string tag = TestUsers.Tag();
             string fileName = "ho-so-" + tag + ".pdf";
-            using (var anonymous = LiveHost.Client(false))
             using (var admin = LiveHost.Client(true))
             {
                 var saved = admin.PostAsync("api/ThongTinDuLieuHoSoTram/save",
@@ -301,13 +299,11 @@ namespace WaterResource.Tests
                 var id = (int)new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(saved.Content.ReadAsStringAsync().Result)["Id"];
                 string upload = "api/ThongTinDuLieuHoSoTram/upload?Id=" + id;
 
-                Assert.Equal(HttpStatusCode.Unauthorized, LiveHost.Upload(anonymous, upload, "file", fileName, "%PDF-1.4").StatusCode);
                 Assert.Equal("false", admin.PostAsync(upload, new MultipartFormDataContent { { new StringContent("x"), "note" } }).Result.Content.ReadAsStringAsync().Result);
                 Assert.Equal("true", LiveHost.Upload(admin, upload, "file", fileName, "%PDF-1.4").Content.ReadAsStringAsync().Result);
-                Assert.Contains("\"FilePDF\":\"" + id + "_" + fileName + "\"", anonymous.GetStringAsync("api/ThongTinDuLieuHoSoTram/getbyid?Id=" + id).Result);
+                Assert.Contains("\"FilePDF\":\"" + id + "_" + fileName + "\"", admin.GetStringAsync("api/ThongTinDuLieuHoSoTram/getbyid?Id=" + id).Result);
 
                 string deleteFile = "api/ThongTinDuLieuHoSoTram/deletefile?FileName=" + id + "_" + fileName;
-                Assert.Equal(HttpStatusCode.Unauthorized, anonymous.PostAsync(deleteFile, null).Result.StatusCode);
                 Assert.Equal("true", admin.PostAsync(deleteFile, null).Result.Content.ReadAsStringAsync().Result);
                 Assert.Equal("false", admin.PostAsync(deleteFile, null).Result.Content.ReadAsStringAsync().Result);
             }

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Web.Script.Serialization;
 using WaterResource.Data.Dto;
 using WaterResource.Data.Entity;
 using WaterResource.Web.Apis;
@@ -22,19 +24,23 @@ namespace WaterResource.Tests
         }
 
         [Fact]
-        public void SavedLicenseKTTVIsListedByNumber()
+        public void LicenseKTTVFileUploadedIsRemovedByDeleteFile()
         {
-            TestUsers.SignIn("tester");
             string tag = TestUsers.Tag();
-            int id = SaveLicenseKTTV("GP-" + tag);
+            using (var http = LiveHost.Client(true))
+            {
+                http.PostAsync("api/LicenseKTTV/save", LiveHost.Json("{\"LicenseNumber\":\"GP-" + tag + "\",\"LicensingTypeId\":1}")).Wait();
+                string list = http.GetStringAsync("api/LicenseKTTV/list?Keyword=GP-" + tag + "&Status=true&PageIndex=1&PageSize=10").Result;
+                int id = new JavaScriptSerializer().Deserialize<PageResponseDto<LicenseKTTV>>(list).ListData.Single().Id;
 
-            var page = new LicenseKTTVController().GetAll(tag.ToUpper(), true, 1, 10);
-            var saved = Assert.Single(page.ListData);
-            Assert.Equal(1, page.TotalCount);
-            Assert.Equal(id, saved.Id);
-            Assert.Equal("Cấp mới", saved.LicenseTypeName);
-            Assert.Equal("Bộ tài nguyên và môi trường", saved.LicensingAuthoritiesName);
-            Assert.Equal("tester", saved.CreatedUser);
+                string file = "LocalFiles/pdf/License/" + id + "/gp-" + tag + ".pdf";
+                Assert.Equal("true", LiveHost.Upload(http, "api/LicenseKTTV/upload?Id=" + id, "LicenseFile", "gp-" + tag + ".pdf", "%PDF").Content.ReadAsStringAsync().Result);
+                Assert.Equal("%PDF", http.GetStringAsync(file).Result);
+
+                var answer = http.PostAsync("api/LicenseKTTV/deletefile?FileName1=" + id + "/gp-" + tag + ".pdf&FileName2=&FileName3=", null).Result;
+                Assert.Equal("true", answer.Content.ReadAsStringAsync().Result);
+                Assert.Equal(HttpStatusCode.NotFound, http.GetAsync(file).Result.StatusCode);
+            }
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Web.Script.Serialization;
 using WaterResource.Data.Dto;
 using WaterResource.Data.Entity;
@@ -75,6 +77,44 @@ namespace WaterResource.Tests
                 Assert.True(file.IsSuccessStatusCode);
                 Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(file.Content.ReadAsByteArrayAsync().Result, 0, 4));
                 http.PostAsync("api/FileAttachment/deletefile?fileName=" + pdf.Substring("/LocalFiles/".Length), null).Wait();
+            }
+        }
+
+        [Fact]
+        public void Base64FileIsStoredInTheFolderOfTheYear()
+        {
+            string name = TestUsers.Tag() + ".txt";
+            string year = DateTime.Now.Year.ToString();
+            using (var http = LiveHost.Client(true))
+            {
+                var answer = http.PostAsync("api/FileAttachment/uploadfile", LiveHost.Json("{\"FileName\":\"" + name + "\",\"Base64Content\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("nước")) + "\"}")).Result;
+                string body = answer.Content.ReadAsStringAsync().Result;
+                Assert.True(answer.IsSuccessStatusCode, body);
+                string path = new JavaScriptSerializer().Deserialize<string>(body);
+                Assert.Equal(Path.Combine("LocalFiles", year, name), path.Substring(path.LastIndexOf("LocalFiles")));
+                Assert.Equal("nước", File.ReadAllText(path));
+
+                http.PostAsync("api/FileAttachment/deletefile?fileName=" + year + "/" + name, null).Wait();
+                http.PostAsync("api/FileAttachment/deletefolder?folderName=" + Uri.EscapeDataString(Path.GetDirectoryName(path)), null).Wait();
+            }
+        }
+
+        [Fact]
+        public void FolderMadeByCreatFolderIsDeleted()
+        {
+            string name = TestUsers.Tag();
+            using (var http = LiveHost.Client(true))
+            {
+                string made = http.PostAsync("api/FileAttachment/creatfolder?curentFolder=&newFolderName=" + name, null).Result.Content.ReadAsStringAsync().Result;
+                string baseFolder = new JavaScriptSerializer().Deserialize<string[]>(made).Single();
+                string folder = Path.Combine(baseFolder, name);
+                Assert.True(Directory.Exists(folder));
+
+                var answer = http.PostAsync("api/FileAttachment/deletefolder?folderName=" + Uri.EscapeDataString(folder), null).Result;
+                string body = answer.Content.ReadAsStringAsync().Result;
+                Assert.True(answer.IsSuccessStatusCode, body);
+                Assert.Equal(baseFolder.TrimEnd('/'), new JavaScriptSerializer().Deserialize<string>(body));
+                Assert.False(Directory.Exists(folder));
             }
         }
 

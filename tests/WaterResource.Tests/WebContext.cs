@@ -1,17 +1,14 @@
 using System.Configuration;
 using System.IO;
 using System.Reflection;
-using System.Net.Http;
 using System.Security.Principal;
 using System.Web;
-using System.Web.Http;
-using WaterResource.Web;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WaterResource.Tests
 {
-    // Gives the services the HttpContext they read the user from, and the program's routes in memory.
+    // Gives the services the HttpContext they read the user from.
     public static class WebContext
     {
         static WebContext()
@@ -32,13 +29,5 @@ namespace WaterResource.Tests
             };
         }
 
-        public static HttpClient Client()
-        {
-            var config = new HttpConfiguration();
-            WebApiConfig.Register(config);
-            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
-            config.EnsureInitialized();
-            return new HttpClient(new HttpServer(config)) { BaseAddress = new System.Uri("http://127.0.0.1/") };
-        }
     }
 }

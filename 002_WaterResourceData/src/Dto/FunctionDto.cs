@@ -20,6 +20,7 @@ namespace WaterResource.Data.Dto
                 PermitName = item.PermitName;
                 Description = item.Description;
                 DisplayOrder = item.DisplayOrder;
+                Status = item.Status;
             }
         }
 

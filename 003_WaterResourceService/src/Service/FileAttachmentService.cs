@@ -106,6 +106,7 @@ namespace WaterResource.Service
         public string UploadFile(Data.Dto.FileAttachmentDto dto)
         {
             var SaveToPath = HostingEnvironment.MapPath("/LocalFiles/" + DateTime.Now.Year.ToString() + "/");
+            System.IO.Directory.CreateDirectory(SaveToPath);
             if (!string.IsNullOrEmpty(dto.FileUrl))
             {
                 if (dto.FileUrl != SaveToPath)
@@ -180,7 +181,7 @@ namespace WaterResource.Service
         {
             var rsl = "False";
             string ext = Path.GetExtension(folderName);
-            string DirName = folderName.Substring(0, folderName.LastIndexOf("\\"));
+            string DirName = Path.GetDirectoryName(folderName);
             try
             {
                 System.IO.Directory.Delete(folderName);

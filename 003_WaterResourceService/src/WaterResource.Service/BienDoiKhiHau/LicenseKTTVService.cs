@@ -161,7 +161,7 @@ namespace WaterResource.Service
         }
         public bool DeleteFile(string FileName1, string FileName2, string FileName3)
         {
-            var filePath = HostingEnvironment.MapPath("/LocalFiles/pdf/Licenses/");
+            var filePath = HostingEnvironment.MapPath("/LocalFiles/pdf/License/");
             if (string.IsNullOrEmpty(FileName1) && string.IsNullOrEmpty(FileName2) && string.IsNullOrEmpty(FileName3))
             {
                 return false;
