@@ -41,24 +41,14 @@ namespace Npgsql
             switch (kind)
             {
                 case PrimitiveTypeKind.String:
-                    var fixedLength = storeType.EdmType.Name == "bpchar";
                     var maxLength = storeType.EdmType.Name == "text" ? null : MaxLength(storeType);
                     return maxLength == null
-                        ? TypeUsage.CreateStringTypeUsage(edm, true, fixedLength)
-                        : TypeUsage.CreateStringTypeUsage(edm, true, fixedLength, maxLength.Value);
+                        ? TypeUsage.CreateStringTypeUsage(edm, true, false)
+                        : TypeUsage.CreateStringTypeUsage(edm, true, false, maxLength.Value);
                 case PrimitiveTypeKind.Binary:
                     return TypeUsage.CreateBinaryTypeUsage(edm, false);
-                case PrimitiveTypeKind.Decimal:
-                    var scale = ByteFacet(storeType, "Scale");
-                    return precision != null && scale != null
-                        ? TypeUsage.CreateDecimalTypeUsage(edm, precision.Value, scale.Value)
-                        : TypeUsage.CreateDecimalTypeUsage(edm);
                 case PrimitiveTypeKind.DateTime:
                     return TypeUsage.CreateDateTimeTypeUsage(edm, precision);
-                case PrimitiveTypeKind.DateTimeOffset:
-                    return TypeUsage.CreateDateTimeOffsetTypeUsage(edm, precision);
-                case PrimitiveTypeKind.Time:
-                    return TypeUsage.CreateTimeTypeUsage(edm, precision);
                 default:
                     return TypeUsage.CreateDefaultTypeUsage(edm);
             }
@@ -72,33 +62,18 @@ namespace Npgsql
             switch (primitive.PrimitiveTypeKind)
             {
                 case PrimitiveTypeKind.Boolean: return Default("bool");
-                case PrimitiveTypeKind.Byte:
-                case PrimitiveTypeKind.SByte:
-                case PrimitiveTypeKind.Int16: return Default("int2");
+                case PrimitiveTypeKind.Byte: return Default("int2");
                 case PrimitiveTypeKind.Int32: return Default("int4");
-                case PrimitiveTypeKind.Int64: return Default("int8");
-                case PrimitiveTypeKind.Single: return Default("float4");
                 case PrimitiveTypeKind.Double: return Default("float8");
-                case PrimitiveTypeKind.Guid: return Default("uuid");
                 case PrimitiveTypeKind.Binary:
                     return TypeUsage.CreateBinaryTypeUsage(Store("bytea"), false);
-                case PrimitiveTypeKind.Decimal:
-                    var scale = ByteFacet(edmType, "Scale");
-                    return precision != null
-                        ? TypeUsage.CreateDecimalTypeUsage(Store("numeric"), precision.Value, scale ?? 0)
-                        : TypeUsage.CreateDecimalTypeUsage(Store("numeric"));
                 case PrimitiveTypeKind.String:
                     var maxLength = MaxLength(edmType);
-                    var fixedLength = edmType.Facets.TryGetValue("FixedLength", false, out var f) && f.Value is bool b && b;
                     if (maxLength == null)
                         return TypeUsage.CreateStringTypeUsage(Store("text"), true, false);
-                    return TypeUsage.CreateStringTypeUsage(Store(fixedLength ? "bpchar" : "varchar"), true, fixedLength, maxLength.Value);
+                    return TypeUsage.CreateStringTypeUsage(Store("varchar"), true, false, maxLength.Value);
                 case PrimitiveTypeKind.DateTime:
                     return TypeUsage.CreateDateTimeTypeUsage(Store("timestamp"), precision);
-                case PrimitiveTypeKind.DateTimeOffset:
-                    return TypeUsage.CreateDateTimeOffsetTypeUsage(Store("timestamptz"), precision);
-                case PrimitiveTypeKind.Time:
-                    return TypeUsage.CreateTimeTypeUsage(Store("interval"), precision);
                 default:
                     throw new NotSupportedException("No PostgreSQL type for " + primitive.PrimitiveTypeKind);
             }

@@ -39,19 +39,13 @@ namespace Npgsql
         /// <summary>A SELECT being built; Row is the element, in terms of the aliases in From.</summary>
         private sealed class Sel
         {
-            public string From, Where, GroupBy, OrderBy, Limit, Offset;
+            public string From, Where, OrderBy, Limit, Offset;
             public bool Distinct, Aggregated, IsJoin;
             public Node Row;
 
             public bool Bare => Where == null && !Aggregated && OrderBy == null && Limit == null && Offset == null && !Distinct;
             public bool CanFilter => !Aggregated && !Distinct && Limit == null && Offset == null;
             public bool CanSort => !Distinct && Limit == null && Offset == null;
-            public Sel With(Node row)
-            {
-                var copy = (Sel)MemberwiseClone();
-                copy.Row = row;
-                return copy;
-            }
         }
 
         private static Node Leaf(string sql, bool isColumn = false) => new Node { Sql = sql, IsColumn = isColumn };
@@ -74,14 +68,8 @@ namespace Npgsql
 
         internal static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
 
-        /// <summary>EF's default schema "dbo" maps to the search_path (public); other schemas are kept.</summary>
-        internal static string SchemaOf(string schema) => string.IsNullOrEmpty(schema) || schema == "dbo" ? null : schema;
-
-        internal static string TableName(EntitySetBase set)
-        {
-            var schema = SchemaOf(set.Schema);
-            return (schema == null ? "" : Quote(schema) + ".") + Quote(set.Table ?? set.Name);
-        }
+        /// <summary>EF's default schema "dbo" (the only one the model has) maps to the search_path (public).</summary>
+        internal static string TableName(EntitySetBase set) => Quote(set.Table ?? set.Name);
 
         private string NextAlias() => "t" + ++_aliasCount;
 
@@ -138,67 +126,29 @@ namespace Npgsql
                     s.Distinct = true;
                     return s;
                 }
-                case DbGroupByExpression group:
+                case DbGroupByExpression group when group.Keys.Count == 0: // Count(): a group without keys
                     return GroupBy(group);
-                case DbJoinExpression join:
+                case DbJoinExpression join when join.ExpressionKind != DbExpressionKind.FullOuterJoin:
                 {
                     var (left, leftRow) = FromItem(join.Left);
                     var (right, rightRow) = FromItem(join.Right);
-                    var kind = join.ExpressionKind == DbExpressionKind.InnerJoin ? "INNER JOIN"
-                        : join.ExpressionKind == DbExpressionKind.LeftOuterJoin ? "LEFT OUTER JOIN" : "FULL OUTER JOIN";
+                    var kind = join.ExpressionKind == DbExpressionKind.InnerJoin ? "INNER JOIN" : "LEFT OUTER JOIN";
                     return new Sel
                     {
                         From = left + "\n" + kind + " " + right + " ON " + Sql(join.JoinCondition), IsJoin = true,
                         Row = Rec(new[] { Pair(join.Left.VariableName, leftRow), Pair(join.Right.VariableName, rightRow) }),
                     };
                 }
-                case DbCrossJoinExpression cross:
+                case DbUnionAllExpression set:
                 {
-                    var items = cross.Inputs.Select(b => (b.VariableName, Item: FromItem(b))).ToList();
-                    return new Sel
-                    {
-                        From = string.Join("\nCROSS JOIN ", items.Select(i => i.Item.From)), IsJoin = true,
-                        Row = Rec(items.Select(i => Pair(i.VariableName, i.Item.Row))),
-                    };
-                }
-                case DbApplyExpression apply:
-                {
-                    var (left, leftRow) = FromItem(apply.Input);
-                    var alias = NextAlias();
-                    var sql = Render(Rel(apply.Apply.Expression), out var shape);
-                    var rightRow = Qualify(shape, alias);
-                    _vars[apply.Apply.VariableName] = rightRow;
-                    var from = apply.ExpressionKind == DbExpressionKind.CrossApply
-                        ? left + "\nCROSS JOIN LATERAL (" + sql + ") AS " + alias
-                        : left + "\nLEFT JOIN LATERAL (" + sql + ") AS " + alias + " ON TRUE";
-                    return new Sel
-                    {
-                        From = from, IsJoin = true,
-                        Row = Rec(new[] { Pair(apply.Input.VariableName, leftRow), Pair(apply.Apply.VariableName, rightRow) }),
-                    };
-                }
-                case DbUnionAllExpression _:
-                case DbIntersectExpression _:
-                case DbExceptExpression _:
-                {
-                    var set = (DbBinaryExpression)e;
-                    var op = e is DbUnionAllExpression ? "UNION ALL" : e is DbIntersectExpression ? "INTERSECT" : "EXCEPT";
                     var left = Render(Rel(set.Left), out var shape);
                     var right = Render(Rel(set.Right), out _);
                     var alias = NextAlias();
-                    return new Sel { From = "((" + left + ")\n" + op + "\n(" + right + ")) AS " + alias, Row = Qualify(shape, alias) };
+                    return new Sel { From = "((" + left + ")\nUNION ALL\n(" + right + ")) AS " + alias, Row = Qualify(shape, alias) };
                 }
-                case DbNewInstanceExpression list when list.ResultType.EdmType is CollectionType collection:
-                {
-                    if (list.Arguments.Count == 0)
-                        return new Sel { Row = TypedNull(collection.TypeUsage), Where = "FALSE" };
-                    var rows = list.Arguments.Select(a => new Sel { Row = Val(a) }).ToList();
-                    if (rows.Count == 1) return rows[0];
-                    Node shape = null;
-                    var sql = string.Join("\nUNION ALL\n", rows.Select(r => "(" + Render(r, out shape) + ")"));
-                    var alias = NextAlias();
-                    return new Sel { From = "(" + sql + ") AS " + alias, Row = Qualify(shape, alias) };
-                }
+                case DbNewInstanceExpression list when list.ResultType.EdmType is CollectionType && list.Arguments.Count == 1:
+                    // EF's one-row table; a local list comes as the UNION ALL of such rows.
+                    return new Sel { Row = Val(list.Arguments[0]) };
                 default:
                     throw new NotSupportedException(e.ExpressionKind + " is not supported as a query source by the Npgsql provider stand-in.");
             }
@@ -242,13 +192,6 @@ namespace Npgsql
             _vars[group.Input.GroupVariableName] = s.Row;
             var names = ((RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType).Properties.Select(p => p.Name).ToList();
             var fields = new List<KeyValuePair<string, Node>>();
-            var keys = new List<string>();
-            foreach (var key in group.Keys)
-            {
-                var value = Val(key);
-                keys.AddRange(value.Leaves.Select(l => NotConstant(key, l.Sql)));
-                fields.Add(Pair(names[fields.Count], value));
-            }
             foreach (var aggregate in group.Aggregates)
             {
                 if (!(aggregate is DbFunctionAggregate f))
@@ -256,7 +199,6 @@ namespace Npgsql
                 var args = (f.Distinct ? "DISTINCT " : "") + string.Join(", ", f.Arguments.Select(Sql));
                 fields.Add(Pair(names[fields.Count], Leaf(Aggregate(f.Function.Name, args, aggregate.ResultType))));
             }
-            s.GroupBy = keys.Count > 0 ? string.Join(", ", keys) : null;
             s.Aggregated = true;
             s.Row = Rec(fields);
             return s;
@@ -267,24 +209,15 @@ namespace Npgsql
             string fn;
             switch (name)
             {
-                case "Count": case "BigCount": fn = "count"; break;
-                case "Sum": case "Avg": case "Min": case "Max": fn = name.ToLowerInvariant(); break;
-                case "StDev": fn = "stddev_samp"; break;
-                case "StDevP": fn = "stddev_pop"; break;
-                case "Var": fn = "var_samp"; break;
-                case "VarP": fn = "var_pop"; break;
+                case "Count": fn = "count"; break;
                 default: throw new NotSupportedException("Aggregate " + name + " is not supported by the Npgsql provider stand-in.");
             }
             return "CAST(" + fn + "(" + args + ") AS " + PgType(resultType) + ")";
         }
 
-        /// <summary>PostgreSQL reads a bare constant in GROUP BY / ORDER BY as a column position; cast it.</summary>
-        private static string NotConstant(DbExpression e, string sql) =>
-            e is DbConstantExpression || e is DbNullExpression ? "CAST(" + sql + " AS " + PgType(e.ResultType) + ")" : sql;
-
         /// <summary>Null ordering as SQL Server and LINQ to Objects have it: nulls first ascending, last descending.</summary>
         private string OrderBy(IEnumerable<DbSortClause> keys) => string.Join(", ", keys.Select(k =>
-            NotConstant(k.Expression, Sql(k.Expression)) + (k.Ascending ? " NULLS FIRST" : " DESC NULLS LAST")));
+            Sql(k.Expression) + (k.Ascending ? " NULLS FIRST" : " DESC NULLS LAST")));
 
         /// <summary>The SELECT text; <paramref name="shape"/> is its row with column names as leaves.</summary>
         private string Render(Sel s, out Node shape)
@@ -297,7 +230,6 @@ namespace Npgsql
             sql.Append(columns.Count > 0 ? string.Join(", ", columns) : "1");
             if (s.From != null) sql.Append("\nFROM ").Append(s.From);
             if (s.Where != null) sql.Append("\nWHERE ").Append(s.Where);
-            if (s.GroupBy != null) sql.Append("\nGROUP BY ").Append(s.GroupBy);
             if (s.OrderBy != null) sql.Append("\nORDER BY ").Append(s.OrderBy);
             if (s.Limit != null) sql.Append("\nLIMIT ").Append(s.Limit);
             if (s.Offset != null) sql.Append("\nOFFSET ").Append(s.Offset);
@@ -336,9 +268,6 @@ namespace Npgsql
                 case DbOrExpression o: return Leaf("(" + Sql(o.Left) + " OR " + Sql(o.Right) + ")");
                 case DbNotExpression n: return Leaf("(NOT " + Sql(n.Argument) + ")");
                 case DbIsNullExpression n: return Leaf("(" + string.Join(" AND ", Val(n.Argument).Leaves.Select(l => l.Sql + " IS NULL")) + ")");
-                case DbArithmeticExpression a:
-                    if (a.ExpressionKind == DbExpressionKind.UnaryMinus) return Leaf("(- " + Sql(a.Arguments[0]) + ")");
-                    return Leaf("(" + Sql(a.Arguments[0]) + " " + Arithmetic(a.ExpressionKind) + " " + Sql(a.Arguments[1]) + ")");
                 case DbLikeExpression l:
                     return Leaf("(" + Sql(l.Argument) + " LIKE " + Sql(l.Pattern)
                         + (l.Escape is DbNullExpression ? "" : " ESCAPE " + Sql(l.Escape)) + ")");
@@ -347,11 +276,6 @@ namespace Npgsql
                 case DbInExpression i:
                     return Leaf(i.List.Count == 0 ? "FALSE" : "(" + Sql(i.Item) + " IN (" + string.Join(", ", i.List.Select(Sql)) + "))");
                 case DbFunctionExpression f: return Leaf(Function(f));
-                case DbElementExpression element:
-                {
-                    var s = Rel(element.Argument);
-                    return s.Row.Map(leaf => Leaf("(" + Render(s.With(leaf), out _) + ")"));
-                }
                 case DbIsEmptyExpression empty: return Leaf("(NOT EXISTS (" + Render(Rel(empty.Argument), out _) + "))");
                 default:
                     throw new NotSupportedException(e.ExpressionKind + " is not supported by the Npgsql provider stand-in.");
@@ -360,8 +284,6 @@ namespace Npgsql
 
         private static Node Case(List<string> whens, List<Node> thens, Node otherwise)
         {
-            if (otherwise.Sql == null)
-                return Rec(otherwise.Fields.Select((f, i) => Pair(f.Key, Case(whens, thens.Select(t => t.Fields[i].Value).ToList(), f.Value))));
             var sql = new StringBuilder("CASE");
             for (var i = 0; i < whens.Count; i++) sql.Append(" WHEN ").Append(whens[i]).Append(" THEN ").Append(thens[i].Sql);
             return Leaf(sql.Append(" ELSE ").Append(otherwise.Sql).Append(" END").ToString());
@@ -373,9 +295,7 @@ namespace Npgsql
             : type is ComplexType complex ? complex.Properties
             : throw new NotSupportedException("Type " + type.FullName + " is not supported by the Npgsql provider stand-in.");
 
-        private static Node TypedNull(TypeUsage type) =>
-            Kind(type) != null ? Leaf("CAST(NULL AS " + PgType(type) + ")")
-            : Rec(Properties(type.EdmType).Select(p => Pair(p.Name, TypedNull(p.TypeUsage))));
+        private static Node TypedNull(TypeUsage type) => Leaf("CAST(NULL AS " + PgType(type) + ")");
 
         private static string Comparison(DbExpressionKind kind)
         {
@@ -390,18 +310,6 @@ namespace Npgsql
             }
         }
 
-        private static string Arithmetic(DbExpressionKind kind)
-        {
-            switch (kind)
-            {
-                case DbExpressionKind.Plus: return "+";
-                case DbExpressionKind.Minus: return "-";
-                case DbExpressionKind.Multiply: return "*";
-                case DbExpressionKind.Divide: return "/";
-                default: return "%";
-            }
-        }
-
         private static PrimitiveTypeKind? Kind(TypeUsage type) =>
             type.EdmType is EnumType e ? e.UnderlyingType.PrimitiveTypeKind : (type.EdmType as PrimitiveType)?.PrimitiveTypeKind;
 
@@ -411,18 +319,11 @@ namespace Npgsql
             switch (Kind(type))
             {
                 case PrimitiveTypeKind.Boolean: return "bool";
-                case PrimitiveTypeKind.Byte: case PrimitiveTypeKind.SByte: case PrimitiveTypeKind.Int16: return "int2";
+                case PrimitiveTypeKind.Byte: return "int2";
                 case PrimitiveTypeKind.Int32: return "int4";
-                case PrimitiveTypeKind.Int64: return "int8";
-                case PrimitiveTypeKind.Single: return "float4";
                 case PrimitiveTypeKind.Double: return "float8";
-                case PrimitiveTypeKind.Decimal: return "numeric";
                 case PrimitiveTypeKind.String: return "text";
-                case PrimitiveTypeKind.Binary: return "bytea";
                 case PrimitiveTypeKind.DateTime: return "timestamp";
-                case PrimitiveTypeKind.DateTimeOffset: return "timestamptz";
-                case PrimitiveTypeKind.Time: return "interval";
-                case PrimitiveTypeKind.Guid: return "uuid";
                 default: throw new NotSupportedException("No PostgreSQL type for " + type.EdmType.FullName);
             }
         }
@@ -435,113 +336,25 @@ namespace Npgsql
                 case bool b: return b ? "TRUE" : "FALSE";
                 case string s: return "'" + s.Replace("'", "''") + "'";
                 case int i: return i < 0 ? "(" + i.ToString(Inv) + ")" : i.ToString(Inv);
-                case byte _: case sbyte _: case short _: return "CAST(" + Convert.ToString(c.Value, Inv) + " AS int2)";
-                case long l: return "CAST(" + l.ToString(Inv) + " AS int8)";
-                case decimal d: return "CAST(" + d.ToString(Inv) + " AS numeric)";
-                case double d: return "CAST('" + d.ToString("R", Inv) + "' AS float8)";
-                case float f: return "CAST('" + f.ToString("R", Inv) + "' AS float4)";
-                case DateTime d: return "TIMESTAMP '" + d.ToString("yyyy-MM-dd HH:mm:ss.ffffff", Inv) + "'";
-                case DateTimeOffset d: return "TIMESTAMPTZ '" + d.ToString("yyyy-MM-dd HH:mm:ss.ffffffzzz", Inv) + "'";
-                case TimeSpan t: return "CAST('" + (t.Ticks / 10).ToString(Inv) + " microseconds' AS interval)";
-                case Guid g: return "CAST('" + g.ToString("D") + "' AS uuid)";
-                case byte[] bytes: return "decode('" + string.Concat(bytes.Select(x => x.ToString("x2"))) + "', 'hex')";
                 default: throw new NotSupportedException("Constant of type " + c.Value.GetType() + " is not supported by the Npgsql provider stand-in.");
             }
         }
 
-        private string Cast(DbCastExpression c)
-        {
-            var arg = Sql(c.Argument);
-            var to = Kind(c.ResultType);
-            var from = Kind(c.Argument.ResultType);
-            if (to == PrimitiveTypeKind.String && from == PrimitiveTypeKind.Boolean)
-                return "CASE WHEN " + arg + " THEN 'True' WHEN NOT " + arg + " THEN 'False' END";
-            var toInteger = to == PrimitiveTypeKind.Byte || to == PrimitiveTypeKind.Int16 || to == PrimitiveTypeKind.Int32 || to == PrimitiveTypeKind.Int64;
-            if (toInteger && (from == PrimitiveTypeKind.Decimal || from == PrimitiveTypeKind.Double || from == PrimitiveTypeKind.Single))
-                arg = "trunc(" + arg + ")"; // .NET casts truncate, PostgreSQL's round
-            return "CAST(" + arg + " AS " + PgType(c.ResultType) + ")";
-        }
+        private string Cast(DbCastExpression c) => "CAST(" + Sql(c.Argument) + " AS " + PgType(c.ResultType) + ")";
 
         private string Function(DbFunctionExpression f)
         {
             var fn = f.Function;
             var args = f.Arguments;
-            if (fn.NamespaceName != "Edm")
-            {
-                var schema = SchemaOf(fn.Schema);
-                var name = fn.BuiltInAttribute ? fn.StoreFunctionNameAttribute ?? fn.Name
-                    : (schema == null ? "" : Quote(schema) + ".") + Quote(fn.StoreFunctionNameAttribute ?? fn.Name);
-                return fn.NiladicFunctionAttribute ? name : name + "(" + string.Join(", ", args.Select(Sql)) + ")";
-            }
             string A(int i) => Sql(args[i]);
             switch (fn.Name)
             {
                 case "ToLower": return "lower(" + A(0) + ")";
-                case "ToUpper": return "upper(" + A(0) + ")";
-                case "Trim": return "btrim(" + A(0) + ")";
-                case "LTrim": return "ltrim(" + A(0) + ")";
-                case "RTrim": return "rtrim(" + A(0) + ")";
-                case "Length": return "char_length(" + A(0) + ")";
-                case "Reverse": return "reverse(" + A(0) + ")";
                 case "Concat": return "(" + A(0) + " || " + A(1) + ")";
-                case "Contains": return "(strpos(" + A(0) + ", " + A(1) + ") > 0)";
-                case "StartsWith": return "starts_with(" + A(0) + ", " + A(1) + ")";
-                case "EndsWith": return "(right(" + A(0) + ", char_length(" + A(1) + ")) = " + A(1) + ")";
+                // string.Contains with a computed argument becomes IndexOf(argument, target) > 0.
                 case "IndexOf": return "strpos(" + A(1) + ", " + A(0) + ")";
-                case "Substring": return "substr(" + A(0) + ", " + A(1) + ", " + A(2) + ")";
-                case "Left": return "left(" + A(0) + ", " + A(1) + ")";
-                case "Right": return "right(" + A(0) + ", " + A(1) + ")";
-                case "Replace": return "replace(" + A(0) + ", " + A(1) + ", " + A(2) + ")";
-                case "Year": case "Month": case "Day": case "Hour": case "Minute":
-                    return "CAST(date_part('" + fn.Name.ToLowerInvariant() + "', " + A(0) + ") AS int4)";
-                case "Second": return "CAST(floor(date_part('second', " + A(0) + ")) AS int4)";
-                case "Millisecond": return "(CAST(floor(date_part('milliseconds', " + A(0) + ")) AS int4) % 1000)";
-                case "DayOfYear": return "CAST(date_part('doy', " + A(0) + ") AS int4)";
-                case "TruncateTime": return "date_trunc('day', " + A(0) + ")";
+                case "Year": return "CAST(date_part('year', " + A(0) + ") AS int4)";
                 case "CurrentDateTime": return "LOCALTIMESTAMP";
-                case "CurrentUtcDateTime": return "(now() AT TIME ZONE 'UTC')";
-                case "CurrentDateTimeOffset": return "now()";
-                case "AddYears": case "AddMonths": case "AddDays": case "AddHours": case "AddMinutes":
-                case "AddSeconds": case "AddMilliseconds": case "AddMicroseconds":
-                    return "(" + A(0) + " + " + A(1) + " * INTERVAL '1 " + fn.Name.Substring(3).TrimEnd('s').ToLowerInvariant() + "')";
-                case "DiffYears": return "CAST(date_part('year', " + A(1) + ") - date_part('year', " + A(0) + ") AS int4)";
-                case "DiffMonths":
-                    return "CAST((date_part('year', " + A(1) + ") - date_part('year', " + A(0) + ")) * 12 + date_part('month', "
-                        + A(1) + ") - date_part('month', " + A(0) + ") AS int4)";
-                case "DiffDays": return "(CAST(" + A(1) + " AS date) - CAST(" + A(0) + " AS date))";
-                case "DiffHours": case "DiffMinutes": case "DiffSeconds":
-                {
-                    var unit = fn.Name.Substring(4).TrimEnd('s').ToLowerInvariant();
-                    var seconds = unit == "hour" ? "3600" : unit == "minute" ? "60" : "1";
-                    return "CAST(date_part('epoch', date_trunc('" + unit + "', " + A(1) + ") - date_trunc('" + unit + "', " + A(0) + ")) / "
-                        + seconds + " AS int4)";
-                }
-                case "Abs": return "abs(" + A(0) + ")";
-                case "Floor": return "floor(" + A(0) + ")";
-                case "Ceiling": return "ceil(" + A(0) + ")";
-                case "Power": return "power(" + A(0) + ", " + A(1) + ")";
-                case "Round": case "Truncate":
-                {
-                    var name = fn.Name == "Round" ? "round" : "trunc";
-                    return args.Count == 1 ? name + "(" + A(0) + ")"
-                        : "CAST(" + name + "(CAST(" + A(0) + " AS numeric), " + A(1) + ") AS " + PgType(f.ResultType) + ")";
-                }
-                case "NewGuid": return "gen_random_uuid()";
-                case "BitwiseAnd": return "(" + A(0) + " & " + A(1) + ")";
-                case "BitwiseOr": return "(" + A(0) + " | " + A(1) + ")";
-                case "BitwiseXor": return "(" + A(0) + " # " + A(1) + ")";
-                case "BitwiseNot": return "(~ " + A(0) + ")";
-                case "Count": case "BigCount": case "Sum": case "Avg": case "Min": case "Max":
-                case "StDev": case "StDevP": case "Var": case "VarP":
-                {
-                    // An aggregate over a collection argument: a scalar subquery.
-                    var s = Rel(args[0]);
-                    if (!s.CanFilter) s = Wrap(s);
-                    s.OrderBy = null;
-                    s.Aggregated = true;
-                    var value = s.Row.Leaves.First().Sql;
-                    return "(" + Render(s.With(Leaf(Aggregate(fn.Name, value, f.ResultType))), out _) + ")";
-                }
                 default:
                     throw new NotSupportedException("Canonical function Edm." + fn.Name + " is not supported by the Npgsql provider stand-in.");
             }
@@ -580,8 +393,8 @@ namespace Npgsql
         {
             var table = Target(tree);
             var clauses = tree.SetClauses.Cast<DbSetClause>().ToList();
-            var sql = "INSERT INTO " + table + (clauses.Count == 0 ? " DEFAULT VALUES"
-                : " (" + string.Join(", ", clauses.Select(Column)) + ")\nVALUES (" + string.Join(", ", clauses.Select(Value)) + ")");
+            var sql = "INSERT INTO " + table
+                + " (" + string.Join(", ", clauses.Select(Column)) + ")\nVALUES (" + string.Join(", ", clauses.Select(Value)) + ")";
             return sql + Returning(tree.Returning);
         }
 
@@ -589,12 +402,6 @@ namespace Npgsql
         {
             var table = Target(tree);
             var sets = tree.SetClauses.Cast<DbSetClause>().Select(c => Column(c) + " = " + Value(c)).ToList();
-            if (sets.Count == 0)
-            {
-                // Nothing to set (EF checks the row or reads server values): a no-op assignment still counts the row.
-                var key = Quote(((DbScanExpression)tree.Target.Expression).Target.ElementType.KeyMembers[0].Name);
-                sets.Add(key + " = " + key);
-            }
             return "UPDATE " + table + " SET " + string.Join(", ", sets) + "\nWHERE " + Sql(tree.Predicate) + Returning(tree.Returning);
         }
 
