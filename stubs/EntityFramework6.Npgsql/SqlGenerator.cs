@@ -206,13 +206,9 @@ namespace Npgsql
 
         private string Aggregate(string name, string args, TypeUsage resultType)
         {
-            string fn;
-            switch (name)
-            {
-                case "Count": fn = "count"; break;
-                default: throw new NotSupportedException("Aggregate " + name + " is not supported by the Npgsql provider stand-in.");
-            }
-            return "CAST(" + fn + "(" + args + ") AS " + PgType(resultType) + ")";
+            if (name != "Count")
+                throw new NotSupportedException("Aggregate " + name + " is not supported by the Npgsql provider stand-in.");
+            return "CAST(count(" + args + ") AS " + PgType(resultType) + ")";
         }
 
         /// <summary>Null ordering as SQL Server and LINQ to Objects have it: nulls first ascending, last descending.</summary>
