@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/Aquifer/save"), Authorize]
+        [HttpPost, Route("api/Aquifer/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(AquiferDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/Aquifer/delete"), Authorize]
+        [HttpPost, Route("api/Aquifer/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(AquiferDto dto)
         {
             return _service.Delete(dto);

@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoBa/save"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoBa/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(BaoCaoBieuMauSoBaDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoBa/delete"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoBa/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(BaoCaoBieuMauSoBaDto dto)
         {
             return _service.Delete(dto);

@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoBon/save"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoBon/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(BaoCaoBieuMauSoBonDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoBon/delete"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoBon/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(BaoCaoBieuMauSoBonDto dto)
         {
             return _service.Delete(dto);

@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoHai/save"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoHai/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(BaoCaoBieuMauSoHaiDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoHai/delete"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoHai/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(BaoCaoBieuMauSoHaiDto dto)
         {
             return _service.Delete(dto);

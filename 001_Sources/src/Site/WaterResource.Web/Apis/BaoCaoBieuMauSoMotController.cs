@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoMot/save"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoMot/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(BaoCaoBieuMauSoMotDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoMot/delete"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoMot/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(BaoCaoBieuMauSoMotDto dto)
         {
             return _service.Delete(dto);

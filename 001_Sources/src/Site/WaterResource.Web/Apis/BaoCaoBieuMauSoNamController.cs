@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoNam/save"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoNam/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(BaoCaoBieuMauSoNamDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/BaoCaoBieuMauSoNam/delete"), Authorize]
+        [HttpPost, Route("api/BaoCaoBieuMauSoNam/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(BaoCaoBieuMauSoNamDto dto)
         {
             return _service.Delete(dto);

@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/DanhMucAoHo/save"), Authorize]
+        [HttpPost, Route("api/DanhMucAoHo/save"), Authorize(Roles = "Administrators, Super Users")]
         public DanhMucAoHoDto Save(DanhMucAoHoDto dto)
         {
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/DanhMucAoHo/delete"), Authorize]
+        [HttpPost, Route("api/DanhMucAoHo/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(DanhMucAoHoDto dto)
         {
             return _service.Delete(dto);

@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/DanhMucSongNoiTinh/save"), Authorize]
+        [HttpPost, Route("api/DanhMucSongNoiTinh/save"), Authorize(Roles = "Administrators, Super Users")]
         public DanhMucSongNoiTinhDto Save(DanhMucSongNoiTinhDto dto)
         {
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/DanhMucSongNoiTinh/delete"), Authorize]
+        [HttpPost, Route("api/DanhMucSongNoiTinh/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(DanhMucSongNoiTinhDto dto)
         {
             return _service.Delete(dto);

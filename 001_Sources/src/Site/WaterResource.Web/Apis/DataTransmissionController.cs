@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/DataTransmission/save"), Authorize]
+        [HttpPost, Route("api/DataTransmission/save"), Authorize(Roles = "Administrators, Super Users")]
         public DataTransmissionAccountDto Save(DataTransmissionAccountDto dto)
         {
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/DataTransmission/delete"), Authorize]
+        [HttpPost, Route("api/DataTransmission/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(DataTransmissionAccountDto dto)
         {
             return _service.Delete(dto);

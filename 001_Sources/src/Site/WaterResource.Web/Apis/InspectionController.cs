@@ -34,25 +34,25 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/Inspection/save"), Authorize]
+        [HttpPost, Route("api/Inspection/save"), Authorize(Roles = "Administrators, Super Users")]
         public InspectionDto Save(InspectionDto dto)
         {
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/Inspection/delete"), Authorize]
+        [HttpPost, Route("api/Inspection/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(InspectionDto dto)
         {
             return _service.Delete(dto);
         }
 
-        [HttpPost, Route("api/Inspection/upload"), Authorize]
+        [HttpPost, Route("api/Inspection/upload"), Authorize(Roles = "Administrators, Super Users")]
         public bool Upload(int Id, string FolderName)
         {
             return _service.Upload(Id, FolderName);
         }
 
-        [HttpPost, Route("api/Inspection/deletefile"), Authorize]
+        [HttpPost, Route("api/Inspection/deletefile"), Authorize(Roles = "Administrators, Super Users")]
         public bool DeleteFile(string FileName, string FolderName)
         {
             return _service.DeleteFile(FileName, FolderName);

@@ -34,25 +34,25 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/LicenseFee/save"), Authorize]
+        [HttpPost, Route("api/LicenseFee/save"), Authorize(Roles = "Administrators, Super Users")]
         public LicenseFeeDto Save(LicenseFeeDto dto, int LicenseId)
         {
             return _service.Save(dto, LicenseId);
         }
 
-        [HttpPost, Route("api/LicenseFee/delete"), Authorize]
+        [HttpPost, Route("api/LicenseFee/delete"), Authorize(Roles = "Administrators, Super Users")]
         public bool Delete(LicenseFeeDto dto)
         {
             return _service.Delete(dto);
         }
 
-        [HttpPost, Route("api/LicenseFee/upload"), Authorize]
+        [HttpPost, Route("api/LicenseFee/upload"), Authorize(Roles = "Administrators, Super Users")]
         public bool Upload(int Id, string Name)
         {
             return _service.Upload(Id, Name);
         }
 
-        [HttpPost, Route("api/LicenseFee/deletefile"), Authorize]
+        [HttpPost, Route("api/LicenseFee/deletefile"), Authorize(Roles = "Administrators, Super Users")]
         public bool DeleteFile(string FileName)
         {
             return _service.DeleteFile(FileName);

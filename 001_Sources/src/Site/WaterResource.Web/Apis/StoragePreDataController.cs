@@ -30,7 +30,7 @@ namespace WaterResource.Web.Apis
             return _service.GetAll(ConstructionCode, StartDate, EndDate, PageIndex, PageSize);
         }
 
-        [HttpPost, Route("api/StoragePreData/save"), Authorize]
+        [HttpPost, Route("api/StoragePreData/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(List<StoragePreDataDto> dtos)
         {           
             return _service.Save(dtos);

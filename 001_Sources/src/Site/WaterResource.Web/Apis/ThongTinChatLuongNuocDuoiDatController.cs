@@ -34,13 +34,13 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/ThongTinChatLuongNuocDuoiDat/save"), Authorize]
+        [HttpPost, Route("api/ThongTinChatLuongNuocDuoiDat/save"), Authorize(Roles = "Administrators, Super Users")]
         public string Save(ThongTinChatLuongNuocDuoiDatDto dto)
         {           
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/ThongTinChatLuongNuocDuoiDat/delete"), Authorize]
+        [HttpPost, Route("api/ThongTinChatLuongNuocDuoiDat/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(ThongTinChatLuongNuocDuoiDatDto dto)
         {
             return _service.Delete(dto);

@@ -34,25 +34,25 @@ namespace WaterResource.Web.Apis
             return _service.GetById(Id);
         }
 
-        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/save"), Authorize]
+        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/save"), Authorize(Roles = "Administrators, Super Users")]
         public ThongTinDuLieuHoSoTramDto Save(ThongTinDuLieuHoSoTramDto dto)
         {
             return _service.Save(dto);
         }
 
-        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/delete"), Authorize]
+        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/delete"), Authorize(Roles = "Administrators, Super Users")]
         public string Delete(ThongTinDuLieuHoSoTramDto dto)
         {
             return _service.Delete(dto);
         }
 
-        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/upload"), Authorize]
+        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/upload"), Authorize(Roles = "Administrators, Super Users")]
         public bool Upload(int Id)
         {
             return _service.Upload(Id);
         }
 
-        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/deletefile"), Authorize]
+        [HttpPost, Route("api/ThongTinDuLieuHoSoTram/deletefile"), Authorize(Roles = "Administrators, Super Users")]
         public bool DeleteFile(string FileName)
         {
             return _service.DeleteFile(FileName);

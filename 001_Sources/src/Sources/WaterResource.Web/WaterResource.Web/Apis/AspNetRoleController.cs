@@ -48,7 +48,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetRole/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(AspNetRoleDto dto)
         {
@@ -56,7 +56,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetRole/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(AspNetRoleDto dto)
         {

@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetUser/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(AspNetUserDto dto)
         {
@@ -55,7 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetUser/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(AspNetUserDto dto)
         {

@@ -32,7 +32,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetUserRole/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(AspNetUserRoleDto dto)
         {
@@ -40,7 +40,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/AspNetUserRole/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(AspNetUserRoleDto dto)
         {

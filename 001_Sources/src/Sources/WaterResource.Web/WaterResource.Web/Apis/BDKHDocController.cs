@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BDKHDoc/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public BDKHDocDto Save(BDKHDocDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BDKHDoc/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BDKHDocDto dto)
         {
@@ -58,7 +58,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/BDKHDoc/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -66,7 +66,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BDKHDoc/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string fileName, string FolderName)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauKTTV/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public BaoCaoBieuMauKTTVDto Save(BaoCaoBieuMauKTTVDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauKTTV/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BaoCaoBieuMauKTTVDto dto)
         {
@@ -58,7 +58,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/BaoCaoBieuMauKTTV/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -66,7 +66,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauKTTV/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string fileName, string FolderName)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoBay/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(BaoCaoBieuMauSoBayDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoBay/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BaoCaoBieuMauSoBayDto dto)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoMuoiHai/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(BaoCaoBieuMauSoMuoiHaiDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoMuoiHai/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BaoCaoBieuMauSoMuoiHaiDto dto)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoTam/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(BaoCaoBieuMauSoTamDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BaoCaoBieuMauSoTam/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BaoCaoBieuMauSoTamDto dto)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BienDoiKhiHau/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public BienDoiKhiHauDto Save(BienDoiKhiHauDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BienDoiKhiHau/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BienDoiKhiHauDto dto)
         {
@@ -58,7 +58,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/BienDoiKhiHau/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -66,7 +66,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/BienDoiKhiHau/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string fileName, string FolderName)
         {

@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Business/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public BusinessDto Save(BusinessDto dto)
         {
@@ -55,7 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Business/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(BusinessDto dto)
         {

@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/ChuongTrinhKTTV/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public ChuongTrinhKTTVDto Save(ChuongTrinhKTTVDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/ChuongTrinhKTTV/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(ChuongTrinhKTTVDto dto)
         {
@@ -58,7 +58,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/ChuongTrinhKTTV/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -66,7 +66,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/ChuongTrinhKTTV/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string fileName, string FolderName)
         {

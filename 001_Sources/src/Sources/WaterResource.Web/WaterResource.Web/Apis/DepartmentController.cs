@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Department/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(DepartmentDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Department/delete")]
-        [Authorize(Roles = "Admin")]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(DepartmentDto dto)
         {

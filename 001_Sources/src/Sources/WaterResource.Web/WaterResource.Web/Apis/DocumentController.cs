@@ -40,7 +40,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Document/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public DocumentDto Save(DocumentDto dto)
         {
@@ -48,7 +48,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Document/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(DocumentDto dto)
         {
@@ -59,7 +59,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/Document/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -67,7 +67,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Document/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string FileName, string FolderName)
         {

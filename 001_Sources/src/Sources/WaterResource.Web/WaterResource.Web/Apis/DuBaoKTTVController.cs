@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/DuBaoKTTV/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public DuBaoKTTVDto Save(DuBaoKTTVDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/DuBaoKTTV/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(DuBaoKTTVDto dto)
         {
@@ -58,7 +58,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/DuBaoKTTV/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -66,7 +66,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/DuBaoKTTV/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string fileName, string FolderName)
         {

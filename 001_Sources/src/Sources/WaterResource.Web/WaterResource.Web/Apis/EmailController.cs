@@ -18,7 +18,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Email/send")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string SendMail(Mail mail)
         {
@@ -26,7 +26,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Email/sendMulti")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string SendMultiMail(Mail mail)
         {

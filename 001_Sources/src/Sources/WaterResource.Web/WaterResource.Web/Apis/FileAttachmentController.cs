@@ -48,7 +48,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(FileAttachmentDto dto)
         {
@@ -56,7 +56,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(FileAttachmentDto dto)
         {
@@ -67,7 +67,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/FileAttachment/uploadfile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string UploadFile(FileAttachmentDto dto)
         {
@@ -75,7 +75,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/postdocumentfile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public List<FileAttachmentDto> PostDocumentFile(int DocumentId, int PortalId, byte AttachmentType)
         {
@@ -83,7 +83,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/deletefolder")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string DeleteFolder(string folderName)
         {
@@ -91,7 +91,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string DeleteFile(string fileName)
         {
@@ -99,7 +99,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/creatfolder")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public List<string> CreatFolder(string curentFolder, string newFolderName)
         {
@@ -107,7 +107,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/FileAttachment/convertwordtopdf")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string ConvertWordToPdf(string StudentCode)
         {

@@ -65,7 +65,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/License/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public LicenseDto Save(LicenseDto dto)
         {
@@ -73,7 +73,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/License/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(LicenseDto dto)
         {
@@ -84,7 +84,7 @@ namespace WaterResource.Web.Apis
         /// upload file
         /// </summary>
         [Route("api/License/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName, string Name)
         {
@@ -92,7 +92,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/License/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string FileName1 = "", string FileName2 = "", string FolderName = "")
         {

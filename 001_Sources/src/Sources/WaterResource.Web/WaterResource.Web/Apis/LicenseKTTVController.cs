@@ -39,7 +39,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTV/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(LicenseKTTVDto dto)
         {
@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTV/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(LicenseKTTVDto dto)
         {
@@ -55,7 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTV/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id)
         {
@@ -63,7 +63,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTV/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string FileName1, string FileName2, string FileName3)
         {

@@ -23,7 +23,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTVStation/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public LicenseKTTVStationDto Save(LicenseKTTVStationDto dto)
         {
@@ -31,7 +31,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseKTTVStation/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Delete(LicenseKTTVStationDto dto)
         {

@@ -23,7 +23,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseLicenseFee/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public LicenseLicenseFeeDto Save(LicenseLicenseFeeDto dto)
         {
@@ -31,7 +31,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/LicenseLicenseFee/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Delete(LicenseLicenseFeeDto dto)
         {

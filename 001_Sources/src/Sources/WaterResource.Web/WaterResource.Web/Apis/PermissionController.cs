@@ -40,7 +40,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Permission/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(PermissionDto dto)
         {
@@ -48,7 +48,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Permission/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(PermissionDto dto)
         {

@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Construction/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public ConstructionDto Save(ConstructionDto dto)
         {
@@ -55,6 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Construction/delete")]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(ConstructionDto dto)
         {

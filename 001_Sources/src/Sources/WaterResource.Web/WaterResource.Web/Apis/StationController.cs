@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Station/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public StationDto Save(StationDto dto)
         {
@@ -55,7 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Station/delete")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(StationDto dto)
         {
@@ -71,7 +71,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Station/upload")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool Upload(int Id, string FolderName)
         {
@@ -79,7 +79,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/Station/deletefile")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public bool DeleteFile(string FileName1, string FileName2, string FolderName)
         {

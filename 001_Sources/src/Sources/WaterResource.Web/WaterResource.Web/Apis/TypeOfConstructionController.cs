@@ -47,7 +47,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/TypeOfConstruction/save")]
-        [Authorize]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Save(TypeOfConstructionDto dto)
         {
@@ -55,6 +55,7 @@ namespace WaterResource.Web.Apis
         }
 
         [Route("api/TypeOfConstruction/delete")]
+        [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
         public string Delete(TypeOfConstructionDto dto)
         {
