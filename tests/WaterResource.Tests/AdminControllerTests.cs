@@ -16,7 +16,9 @@ namespace WaterResource.Tests
             string tag = TestUsers.Tag();
             Assert.Equal("Đã thêm mới", new AspNetRoleController().Save(new AspNetRoleDto { Name = "Vai trò " + tag }));
 
-            var role = new AspNetRoleController().GetAll().ListData.Single(x => x.Name == "Vai trò " + tag);
+            var roles = new AspNetRoleController().GetAll();
+            Assert.Equal(roles.ListData.Count, roles.TotalCount);
+            var role = roles.ListData.Single(x => x.Name == "Vai trò " + tag);
             Assert.True(Guid.TryParse(role.Id, out _));
             Assert.Equal(false, role.IsDefault);
             Assert.Equal(0, role.DisplayOrder);
@@ -170,6 +172,7 @@ namespace WaterResource.Tests
             var commune = page.ListData.Single();
             Assert.Equal("Xã " + tag, commune.CommuneName);
             Assert.Equal("Xã " + tag, new CommuneController().GetById(commune.Id).CommuneName);
+            Assert.Equal(commune.Id, new CommuneController().GetAll(0, null, null, "Xã " + tag, 1, 10).ListData.Single().Id);
         }
     }
 }

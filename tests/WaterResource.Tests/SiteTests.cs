@@ -106,11 +106,15 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormFiveIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Sơn Tây " + TestUsers.Tag(), LuuluongthangII = 410, LuuLuongBQnam = 2600.5 },
+            string tag = TestUsers.Tag();
+            var saved = Report(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Sơn Tây " + tag, LuuluongthangII = 410, LuuLuongBQnam = 2600.5 },
                 x => x.TenTram, (x, v) => x.TenTram = v, x => x.Id,
                 x => new BaoCaoBieuMauSoNamController().Save(x), (p, s) => new BaoCaoBieuMauSoNamController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoNamController().GetById(i), x => new BaoCaoBieuMauSoNamController().Delete(x));
             Assert.Equal(410, saved.LuuluongthangII);
+            new BaoCaoBieuMauSoNamController().Save(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Hòa Bình " + tag });
+            new BaoCaoBieuMauSoNamController().Save(new BaoCaoBieuMauSoNamDto { TenTram = "Trạm Lai Châu " + TestUsers.Tag() });
+            Assert.Equal("Trạm Hòa Bình " + tag, new BaoCaoBieuMauSoNamController().GetAll(true, tag.ToUpper(), 1, 10).ListData.Single().TenTram);
         }
 
         [Fact]
@@ -244,6 +248,7 @@ namespace WaterResource.Tests
             var all = api().GetAll(basin.Id, 0, 1, true);
             Assert.Equal(2, all.TotalCount);
             Assert.All(all.ListData, x => Assert.Equal("Lưu vực Cả " + tag, x.BasinName));
+            Assert.Equal(1, api().GetAll(basin.Id, 1, 0, true).TotalCount);
             var one = api().GetAll(basin.Id, 1, 0, true).ListData.Single();
             Assert.Equal("Giếng QT1 " + tag, one.ViTriQuanTrac);
 

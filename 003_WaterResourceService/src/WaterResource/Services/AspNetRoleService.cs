@@ -15,6 +15,7 @@ namespace WaterResource.Service
         {
             int totalCount = 0;
             var query = db.AspNetRoles.Where(x => true);
+            totalCount = query.Count();
 
             var posts = query.ToList().Select(s =>
             {

@@ -44,7 +44,7 @@ namespace WaterResource.Service
             if (!string.IsNullOrEmpty(Keyword))
             {
                 var mykeyword = Keyword.ToLower();
-                query = query.Where(x => x.DistrictName.ToLower().Contains(mykeyword));
+                query = query.Where(x => x.CommuneName.ToLower().Contains(mykeyword));
             }
 
             totalRecords = query.Count();

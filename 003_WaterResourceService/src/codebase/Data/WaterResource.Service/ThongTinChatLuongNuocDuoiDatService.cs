@@ -30,10 +30,7 @@ namespace WaterResource.Service
             {
                 q = q.Where(x => x.RiverCode == RiverCode);
             }
-            if (StationId > 0)
-            {
-                i = q.Count();
-            }
+            i = q.Count();
 
             var model =  q.ToList().Select(s => new ThongTinChatLuongNuocDuoiDatDto(s, true)).ToList();
             return new PageResponseDto<ThongTinChatLuongNuocDuoiDatDto>(model, i);
