@@ -68,7 +68,11 @@ namespace WaterResource.Service
             }
             else //update
             {
+                Aquifer.ModifiedTime = DateTime.Now;
+                Aquifer.ModifiedUser = HttpContext.Current.User.Identity.Name;
                 db.Entry(Aquifer).State = EntityState.Modified;
+                db.Entry(Aquifer).Property(x => x.CreatedTime).IsModified = false;
+                db.Entry(Aquifer).Property(x => x.CreatedUser).IsModified = false;
                 db.SaveChanges();
                 return "Thông tin lưu vực đã được cập nhật";
 

@@ -63,7 +63,7 @@ namespace WaterResource.Tests
             int licenseId = new Random().Next(1000000, int.MaxValue);
             var saved = new LicenseLicenseFeeController().Save(new LicenseLicenseFeeDto { LicenseId = licenseId, LicenseFeeId = 17 });
             Assert.True(saved.Id > 0);
-            Assert.Equal(0, new LicenseLicenseFeeController().Save(new LicenseLicenseFeeDto { LicenseId = licenseId, LicenseFeeId = 17 }).Id);
+            Assert.Equal(saved.Id, new LicenseLicenseFeeController().Save(new LicenseLicenseFeeDto { LicenseId = licenseId, LicenseFeeId = 17 }).Id);
 
             using (var db = new Entities())
             {

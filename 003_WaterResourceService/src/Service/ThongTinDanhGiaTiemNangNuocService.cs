@@ -72,6 +72,8 @@ namespace WaterResource.Service
                 }
                 else
                 {
+                    item.ModifiedTime = DateTime.Now;
+                    item.ModifiedUser = HttpContext.Current.User.Identity.Name;
                     db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return ("Thông tin lưu vực đã được cập nhật");

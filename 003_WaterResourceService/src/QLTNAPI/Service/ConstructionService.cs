@@ -211,6 +211,12 @@ namespace WaterResource.Service
 
                 notificationTNN.NotifyContent = HttpContext.Current.User.Identity.Name + " đã cập nhật " + Construction.ConstructionName;
             }
+            notificationTNN.IsError = false;
+            notificationTNN.Time = DateTime.Now;
+            notificationTNN.Url = "/cong-trinh/" + GetUrl(dto.ParentConstructionId) + "?" + Construction.ConstructionName;
+            notificationTNN.NotifyTitle = Construction.ConstructionName;
+            db.NotificationTNNs.Add(notificationTNN);
+            db.SaveChanges();
 
             db.Dispose();
             return new ConstructionDto(Construction, false);

@@ -12,6 +12,7 @@ namespace WaterResource.Service
         {
             var result = 0;
             var query = db.Functions.OrderBy(t => t.DisplayOrder);
+            result = query.Count();
 
             var list = query.ToList().Select(s => new FunctionDto(s, false)).ToList();
 

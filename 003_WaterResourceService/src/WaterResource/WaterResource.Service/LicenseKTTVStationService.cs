@@ -16,7 +16,7 @@ namespace WaterResource.Service
         public LicenseKTTVStationDto Save(LicenseKTTVStationDto dto)
         {
             var lccexist = db.LicenseKTTVStations.FirstOrDefault(cls => cls.StationId == dto.StationId && cls.LicenseId == dto.LicenseId);
-            LicenseKTTVStation data = new LicenseKTTVStation();
+            LicenseKTTVStation data = lccexist;
             if (lccexist == null)
             {
                 data = dto.ToLicenseKTTVStation();

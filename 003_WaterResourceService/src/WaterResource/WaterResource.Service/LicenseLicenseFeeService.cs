@@ -16,7 +16,7 @@ namespace WaterResource.Service
         public LicenseLicenseFeeDto Save(LicenseLicenseFeeDto dto)
         {
             var lccexist = db.LicenseLicenseFees.FirstOrDefault(llf => llf.LicenseId == dto.LicenseId && llf.LicenseFeeId == dto.LicenseFeeId);
-            LicenseLicenseFee data = new LicenseLicenseFee();
+            LicenseLicenseFee data = lccexist;
             if (lccexist == null)
             {
                 data = dto.ToLicenseLicenseFee();
