@@ -109,12 +109,67 @@ namespace WaterResource.Tests
                 string baseFolder = new JavaScriptSerializer().Deserialize<string[]>(made).Single();
                 string folder = Path.Combine(baseFolder, name);
                 Assert.True(Directory.Exists(folder));
+                http.PostAsync("api/FileAttachment/creatfolder?curentFolder=" + Uri.EscapeDataString(folder) + "&newFolderName=con", null).Wait();
+                Assert.True(Directory.Exists(Path.Combine(folder, "con")));
+                Directory.Delete(Path.Combine(folder, "con"));
 
                 var answer = http.PostAsync("api/FileAttachment/deletefolder?folderName=" + Uri.EscapeDataString(folder), null).Result;
                 string body = answer.Content.ReadAsStringAsync().Result;
                 Assert.True(answer.IsSuccessStatusCode, body);
                 Assert.Equal(baseFolder.TrimEnd('/'), new JavaScriptSerializer().Deserialize<string>(body));
                 Assert.False(Directory.Exists(folder));
+            }
+        }
+
+        // Names and folders that climb out of a route's folder write, make and delete nothing outside it.
+        [Fact]
+        public void FileRoutesKeepToTheirFolders()
+        {
+            string tag = TestUsers.Tag();
+            Func<int, string> up = n => string.Concat(Enumerable.Repeat("../", n));
+            using (var http = LiveHost.Client(true))
+            {
+                string made = http.PostAsync("api/FileAttachment/creatfolder?curentFolder=&newFolderName=" + up(1) + tag, null).Result.Content.ReadAsStringAsync().Result;
+                Assert.Equal(new[] { "Thư mục không hợp lệ !" }, new JavaScriptSerializer().Deserialize<string[]>(made));
+                string stored = new JavaScriptSerializer().Deserialize<string>(http.PostAsync("api/FileAttachment/uploadfile",
+                    LiveHost.Json("{\"FileName\":\"" + tag + ".txt\",\"Base64Content\":\"\"}")).Result.Content.ReadAsStringAsync().Result);
+                File.Delete(stored);
+                string sources = Path.GetFullPath(Path.Combine(stored, "..", "..", ".."));
+                Assert.False(Directory.Exists(Path.Combine(sources, tag)));
+                Assert.Equal("\"False\"", http.PostAsync("api/FileAttachment/uploadfile", LiveHost.Json("{\"FileName\":\"" + up(2) + tag + ".txt\",\"Base64Content\":\"\"}")).Result.Content.ReadAsStringAsync().Result);
+
+                string outside = Path.Combine(sources, tag + ".pdf");
+                File.WriteAllText(outside, "%PDF");
+                Directory.CreateDirectory(Path.Combine(sources, tag));
+                http.PostAsync("api/FileAttachment/deletefolder?folderName=" + Uri.EscapeDataString(Path.Combine(sources, tag)), null).Wait();
+                Assert.True(Directory.Exists(Path.Combine(sources, tag)));
+                Directory.Delete(Path.Combine(sources, tag));
+                foreach (string route in new[]
+                {
+                    "FileAttachment/deletefile?fileName=" + up(1), "FilePDF/deletefile?fileName=" + up(2), "LicenseFee/deletefile?FileName=" + up(3),
+                    "ThongTinDuLieuHoSoTram/deletefile?FileName=" + up(3), "GreenhouseGas/deletefile?fileName=" + up(4),
+                    "LicenseKTTV/deletefile?FileName2=&FileName3=&FileName1=" + up(3), "Station/deletefile?FileName2=&FolderName=&FileName1=" + up(3),
+                    "License/deletefile?FileName2=&FolderName=&FileName1=" + up(3), "KTTVDoc/deletefile?FolderName=&fileName=" + up(3),
+                    "DuBaoKTTV/deletefile?FolderName=&fileName=" + up(3), "BDKHDoc/deletefile?FolderName=&fileName=" + up(3),
+                    "BienDoiKhiHau/deletefile?FolderName=&fileName=" + up(3), "BaoCaoBieuMauKTTV/deletefile?FolderName=&fileName=" + up(3)
+                })
+                {
+                    http.PostAsync("api/" + route + tag + ".pdf", null).Wait();
+                    Assert.True(File.Exists(outside), route);
+                }
+                File.Delete(outside);
+
+                foreach (string route in new[] { "BaoCaoBieuMauKTTV", "BDKHDoc", "KTTVDoc", "DuBaoKTTV", "BienDoiKhiHau", "Station", "License" })
+                {
+                    Assert.Equal("false", LiveHost.Upload(http, "api/" + route + "/upload?Id=0&Name=x&FolderName=" + up(3) + tag, "file", "x.pdf", "%PDF").Content.ReadAsStringAsync().Result);
+                    Assert.False(Directory.Exists(Path.Combine(sources, tag)), route);
+                }
+                foreach (var (route, depth) in new[] { ("ThongTinDuLieuHoSoTram/upload?Id=0", 5), ("GreenhouseGas/upload?Id=0", 6), ("LicenseKTTV/upload?Id=0", 4),
+                    ("OzonInformation/upload?Id=0", 5), ("FileAttachment/postdocumentfile?DocumentId=0&PortalId=0&AttachmentType=1", 4) })
+                {
+                    LiveHost.Upload(http, "api/" + route, "file", up(depth) + tag + ".pdf", "%PDF").Dispose();
+                    Assert.False(File.Exists(outside), route);
+                }
             }
         }
 

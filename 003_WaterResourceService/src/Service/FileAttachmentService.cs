@@ -113,6 +113,7 @@ namespace WaterResource.Service
                     SaveToPath = dto.FileUrl;
             }
             SaveToPath = FilePath.Combine(SaveToPath, dto.FileName);
+            if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/"), SaveToPath)) return "False";
             cmm.Base64ToFile(dto.Base64Content, SaveToPath);
             return SaveToPath;
         }
@@ -140,14 +141,14 @@ namespace WaterResource.Service
 
                         string tenfile = "";
                         tenfile = DocumentId.ToString() + "_" + AttachmentType.ToString() + "_";
-                        var fileSavePath = Path.Combine(HostingEnvironment.MapPath(SubPath), tenfile + file.FileName);
+                        var fileSavePath = Path.Combine(HostingEnvironment.MapPath(SubPath), tenfile + Path.GetFileName(file.FileName));
 
                         dtl.DocumentId = DocumentId;
                         dtl.AttachmentType = AttachmentType;
                         dtl.ContentType = file.ContentType;
-                        dtl.FileName = tenfile + file.FileName;
+                        dtl.FileName = tenfile + Path.GetFileName(file.FileName);
 
-                        dtl.FileUrl = SubPath + "/" + tenfile + file.FileName;
+                        dtl.FileUrl = SubPath + "/" + tenfile + Path.GetFileName(file.FileName);
                         dtl.CreatedUser = System.Web.HttpContext.Current.User.Identity.Name;
 
                         dtl.FileSize = file.ContentLength.ToString();
@@ -182,6 +183,7 @@ namespace WaterResource.Service
             var rsl = "False";
             string ext = Path.GetExtension(folderName);
             string DirName = Path.GetDirectoryName(folderName);
+            if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/"), folderName)) return rsl;
             try
             {
                 System.IO.Directory.Delete(folderName);
@@ -201,7 +203,7 @@ namespace WaterResource.Service
 
             string ext = Path.GetExtension(fileName);
             var rsl = "False";
-            if (!string.IsNullOrEmpty(fileName))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(filePath, FilePath.Combine(filePath, fileName)))
             {
                 System.IO.File.Delete(FilePath.Combine(filePath, fileName));
             }
@@ -222,11 +224,16 @@ namespace WaterResource.Service
 
             if (string.IsNullOrEmpty(curentFolder)) curentFolder = BasePath;
 
-            if (!IsFile(BasePath)) BasePath = FilePath.Combine(BasePath, newFolderName);
+            if (!IsFile(curentFolder)) BasePath = FilePath.Combine(curentFolder, newFolderName);
             else
             {
-                curentFolder = curentFolder.Substring(0, curentFolder.LastIndexOf("\\"));
+                curentFolder = Path.GetDirectoryName(curentFolder);
                 BasePath = FilePath.Combine(curentFolder, newFolderName);
+            }
+            if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/"), BasePath))
+            {
+                Msg = "Thư mục không hợp lệ !"; Folder.Add(Msg);
+                return Folder;
             }
 
             System.IO.Directory.CreateDirectory(BasePath);

@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Collections.Generic;
 using System.Linq;
 using WaterResource.Data.Dto;
@@ -103,7 +104,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName)
         {
             var path = HostingEnvironment.MapPath("/LocalFiles/pdf/");
-            if (!String.IsNullOrEmpty(fileName) && File.Exists(Path.Combine(path, fileName)))
+            if (!String.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(path, Path.Combine(path, fileName)) && File.Exists(Path.Combine(path, fileName)))
             {
                 File.Delete(Path.Combine(path, fileName));
                 return true;

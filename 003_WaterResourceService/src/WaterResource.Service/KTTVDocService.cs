@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Data.Entity;
 using System.IO;
 using System.Linq;
@@ -179,11 +180,12 @@ namespace WaterResource.Service
 
                 if (file.ContentLength == 0 || file == null) return false;
                 var folderReport = "/LocalFiles/pdf/DuBaoKTTV/" + FolderName;
+                if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/DuBaoKTTV/"), HostingEnvironment.MapPath(folderReport))) return false;
                 if (!Directory.Exists(HostingEnvironment.MapPath(folderReport)))
                 {
                     Directory.CreateDirectory(HostingEnvironment.MapPath(folderReport));
                 }
-                var fileName = Id.ToString() + "_" + file.FileName;
+                var fileName = Id.ToString() + "_" + Path.GetFileName(file.FileName);
 
                 var path = Path.Combine(HostingEnvironment.MapPath(folderReport), fileName);
 
@@ -210,7 +212,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName, string FolderName)
         {
             string folderReport = HostingEnvironment.MapPath("/LocalFiles/pdf/DuBaoKTTV/" + FolderName);
-            if (!string.IsNullOrEmpty(fileName))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/DuBaoKTTV/"), Path.Combine(folderReport, fileName)))
             {
                 if (File.Exists(Path.Combine(folderReport, fileName)))
                 {

@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.IO;
@@ -220,6 +221,7 @@ namespace WaterResource.Service
                 var fileName = Name + ".pdf";
 
                 var path = Path.Combine(HostingEnvironment.MapPath(folderReport), fileName);
+                if (!CommonClass.IsInFolder(HostingEnvironment.MapPath(folderReport), path)) return false;
 
                 file.SaveAs(path);
 
@@ -244,7 +246,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName)
         {
             string folderReport = HostingEnvironment.MapPath("/LocalFiles/pdf/LicenseFee/");
-            if (!string.IsNullOrEmpty(fileName))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(folderReport, Path.Combine(folderReport, fileName)))
             {
                 if (File.Exists(Path.Combine(folderReport, fileName)))
                 {

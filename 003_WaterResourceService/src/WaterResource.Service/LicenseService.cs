@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -550,12 +551,14 @@ namespace WaterResource.Service
                     {
                         //get the path to save uploaded files            
                         var subPath = "/LocalFiles/pdf/Licenses/" + FolderName;
+                        if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/Licenses/"), HostingEnvironment.MapPath(subPath))) return false;
                         bool exists = System.IO.Directory.Exists(HostingEnvironment.MapPath(subPath));
                         if (!exists)
                             System.IO.Directory.CreateDirectory(HostingEnvironment.MapPath(subPath));
                         // set filename and combine it with path
                         var fileName = Name + ".pdf";
                         var path = System.IO.Path.Combine(HostingEnvironment.MapPath(subPath), fileName);
+                        if (!CommonClass.IsInFolder(HostingEnvironment.MapPath(subPath), path)) return false;
 
                         //save file
                         postedFile.SaveAs(path);
@@ -587,12 +590,12 @@ namespace WaterResource.Service
                 return false;
             }
 
-            if (System.IO.File.Exists(System.IO.Path.Combine(serverFolder, FileName1)))
+            if (!string.IsNullOrEmpty(FileName1) && CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/Licenses/"), System.IO.Path.Combine(serverFolder, FileName1)) && System.IO.File.Exists(System.IO.Path.Combine(serverFolder, FileName1)))
             {
                 System.IO.File.Delete(System.IO.Path.Combine(serverFolder, FileName1));
             }
 
-            if (System.IO.File.Exists(System.IO.Path.Combine(serverFolder, FileName2)))
+            if (!string.IsNullOrEmpty(FileName2) && CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/Licenses/"), System.IO.Path.Combine(serverFolder, FileName2)) && System.IO.File.Exists(System.IO.Path.Combine(serverFolder, FileName2)))
             {
                 System.IO.File.Delete(System.IO.Path.Combine(serverFolder, FileName2));
             }

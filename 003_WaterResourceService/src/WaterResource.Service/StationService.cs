@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -213,11 +214,12 @@ namespace WaterResource.Service
                     if (myFile.ContentLength != 0 && myFile != null)
                     {
                         string directoryUrl = "/LocalFiles/pdf/HoSoCacTram/" + FolderName;
+                        if (!CommonClass.IsInFolder(System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/HoSoCacTram/"), System.Web.Hosting.HostingEnvironment.MapPath(directoryUrl))) return false;
                         if (!System.IO.Directory.Exists(System.Web.Hosting.HostingEnvironment.MapPath(directoryUrl)))
                         {
                             System.IO.Directory.CreateDirectory(System.Web.Hosting.HostingEnvironment.MapPath(directoryUrl));
                         }
-                        string _FileName = Id.ToString() + "_" + myFile.FileName;
+                        string _FileName = Id.ToString() + "_" + System.IO.Path.GetFileName(myFile.FileName);
                         var _path = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath(directoryUrl), _FileName);
                         myFile.SaveAs(_path);
 
@@ -249,12 +251,12 @@ namespace WaterResource.Service
                 return false;
             }
 
-            if (!string.IsNullOrEmpty(FileName1) && System.IO.File.Exists(System.IO.Path.Combine(basepath, FileName1)))
+            if (!string.IsNullOrEmpty(FileName1) && CommonClass.IsInFolder(System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/HoSoCacTram/"), System.IO.Path.Combine(basepath, FileName1)) && System.IO.File.Exists(System.IO.Path.Combine(basepath, FileName1)))
             {
                 System.IO.File.Delete(System.IO.Path.Combine(basepath, FileName1));
             }
 
-            if (!string.IsNullOrEmpty(FileName2) && System.IO.File.Exists(System.IO.Path.Combine(basepath, FileName2)))
+            if (!string.IsNullOrEmpty(FileName2) && CommonClass.IsInFolder(System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/HoSoCacTram/"), System.IO.Path.Combine(basepath, FileName2)) && System.IO.File.Exists(System.IO.Path.Combine(basepath, FileName2)))
             {
                 System.IO.File.Delete(System.IO.Path.Combine(basepath, FileName2));
             }

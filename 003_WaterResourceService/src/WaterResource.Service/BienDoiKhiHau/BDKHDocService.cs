@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Linq;
 using WaterResource.Data.Entity;
 using WaterResource.Data.Dto;
@@ -124,11 +125,15 @@ namespace WaterResource.Service
                     return false;
                 }
                 var modulePath = "/LocalFiles/pdf/BienDoiKhiHau/" + FolderName;
+                if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/BienDoiKhiHau/"), HostingEnvironment.MapPath(modulePath)))
+                {
+                    return false;
+                }
                 if (!Directory.Exists(HostingEnvironment.MapPath(modulePath)))
                 {
                     Directory.CreateDirectory(HostingEnvironment.MapPath(modulePath));
                 }
-                var fileName = Id.ToString() + "_" + postedFiles.FileName;
+                var fileName = Id.ToString() + "_" + Path.GetFileName(postedFiles.FileName);
                 var fileSavePath = Path.Combine(HostingEnvironment.MapPath(modulePath), fileName);
 
                 postedFiles.SaveAs(fileSavePath);
@@ -148,7 +153,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName, string FolderName)
         {
             var filePath = HostingEnvironment.MapPath("/LocalFiles/pdf/BienDoiKhiHau/" + FolderName);
-            if (!string.IsNullOrEmpty(fileName) && File.Exists(Path.Combine(filePath, fileName)))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/pdf/BienDoiKhiHau/"), Path.Combine(filePath, fileName)) && File.Exists(Path.Combine(filePath, fileName)))
             {
                 File.Delete(Path.Combine(filePath, fileName));
                 return true;

@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Linq;
 using WaterResource.Data.Entity;
 using WaterResource.Data.Dto;
@@ -128,7 +129,7 @@ namespace WaterResource.Service
                         {
                             Directory.CreateDirectory(HostingEnvironment.MapPath(modulePath));
                         }
-                        var fileName = postedFiles.FileName;
+                        var fileName = Path.GetFileName(postedFiles.FileName);
                         var fileSavePath = Path.Combine(HostingEnvironment.MapPath(modulePath), fileName);
 
                         postedFiles.SaveAs(fileSavePath);
@@ -166,15 +167,15 @@ namespace WaterResource.Service
             {
                 return false;
             }
-            if (!string.IsNullOrEmpty(FileName1) && File.Exists(Path.Combine(filePath, FileName1)))
+            if (!string.IsNullOrEmpty(FileName1) && CommonClass.IsInFolder(filePath, Path.Combine(filePath, FileName1)) && File.Exists(Path.Combine(filePath, FileName1)))
             {
                 File.Delete(Path.Combine(filePath, FileName1));
             }
-            if (!string.IsNullOrEmpty(FileName2) && File.Exists(Path.Combine(filePath, FileName2)))
+            if (!string.IsNullOrEmpty(FileName2) && CommonClass.IsInFolder(filePath, Path.Combine(filePath, FileName2)) && File.Exists(Path.Combine(filePath, FileName2)))
             {
                 File.Delete(Path.Combine(filePath, FileName2));
             }
-            if (!string.IsNullOrEmpty(FileName3) && File.Exists(Path.Combine(filePath, FileName3)))
+            if (!string.IsNullOrEmpty(FileName3) && CommonClass.IsInFolder(filePath, Path.Combine(filePath, FileName3)) && File.Exists(Path.Combine(filePath, FileName3)))
             {
                 File.Delete(Path.Combine(filePath, FileName3));
             }

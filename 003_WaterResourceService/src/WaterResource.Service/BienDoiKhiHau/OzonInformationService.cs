@@ -127,7 +127,7 @@ namespace WaterResource.Service
                         {
                             Directory.CreateDirectory(HostingEnvironment.MapPath(modulePath));
                         }
-                        var fileName = postedFiles.FileName;
+                        var fileName = Path.GetFileName(postedFiles.FileName);
                         var fileSavePath = Path.Combine(HostingEnvironment.MapPath(modulePath), fileName);
 
                         postedFiles.SaveAs(fileSavePath);

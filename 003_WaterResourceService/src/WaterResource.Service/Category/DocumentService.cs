@@ -126,6 +126,10 @@ namespace WaterResource.Service
                 {
                     Directory.CreateDirectory(HostingEnvironment.MapPath(folder));
                 }
+                if (!db.Documents.Any(x => x.Id == Id))
+                {
+                    return false;
+                }
                 file.SaveAs(path);
 
                 Document item = db.Documents.Where(x => x.Id == Id).FirstOrDefault();

@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Data.Entity;
 using System.Linq;
 using System.Web;
@@ -134,7 +135,7 @@ namespace WaterResource.Service
                 }
 
                 //Save file PDF
-                var fileName = Id.ToString() + "_" + file.FileName;
+                var fileName = Id.ToString() + "_" + System.IO.Path.GetFileName(file.FileName);
                 var path = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath(reportDir), fileName);
                 file.SaveAs(path);
 
@@ -157,7 +158,7 @@ namespace WaterResource.Service
 
             var filePath = System.Web.Hosting.HostingEnvironment.MapPath(reportDir);
 
-            if (!String.IsNullOrEmpty(fileName) && System.IO.File.Exists(System.IO.Path.Combine(filePath, fileName)))
+            if (!String.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(filePath, System.IO.Path.Combine(filePath, fileName)) && System.IO.File.Exists(System.IO.Path.Combine(filePath, fileName)))
             {
                 System.IO.File.Delete(System.IO.Path.Combine(filePath, fileName));
                 return true;

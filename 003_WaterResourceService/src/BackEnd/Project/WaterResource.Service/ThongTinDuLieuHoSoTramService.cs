@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -116,6 +117,10 @@ namespace WaterResource.Service
 
         public bool Upload(int Id)
         {
+            if (userRightService.IsGuestUser(user))
+            {
+                return false;
+            }
             var httpRequest = HttpContext.Current;
             if (httpRequest.Request.Files.Count > 0)
             {
@@ -130,7 +135,7 @@ namespace WaterResource.Service
                 {
                     Directory.CreateDirectory(HostingEnvironment.MapPath(folderPath));
                 }
-                var fileName = Id.ToString() + "_" + file.FileName;
+                var fileName = Id.ToString() + "_" + Path.GetFileName(file.FileName);
                 var path = Path.Combine(HostingEnvironment.MapPath(folderPath), fileName);
                 file.SaveAs(path);
 
@@ -149,7 +154,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName)
         {
             var folderPath = "/LocalFiles/pdf/StationFile/";
-            if (!string.IsNullOrEmpty(fileName) && File.Exists(Path.Combine(HostingEnvironment.MapPath(folderPath), fileName)))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(HostingEnvironment.MapPath(folderPath), Path.Combine(HostingEnvironment.MapPath(folderPath), fileName)) && File.Exists(Path.Combine(HostingEnvironment.MapPath(folderPath), fileName)))
             {
                 System.IO.File.Delete(Path.Combine(HostingEnvironment.MapPath(folderPath), fileName));
                 return true;

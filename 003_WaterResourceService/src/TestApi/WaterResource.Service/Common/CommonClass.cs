@@ -124,6 +124,13 @@ namespace WaterResource.Service.Common
             while (value >= limit);
             return (int)(value % (uint)max);
         }
+        // Whether a path stays inside a folder once "..", "." and rooted parts are resolved
+        public static bool IsInFolder(string folderPath, string path)
+        {
+            char[] separators = { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
+            string root = Path.GetFullPath(folderPath).TrimEnd(separators) + Path.DirectorySeparatorChar;
+            return (Path.GetFullPath(path).TrimEnd(separators) + Path.DirectorySeparatorChar).StartsWith(root, StringComparison.OrdinalIgnoreCase);
+        }
         public List<string> ReturnFilesArray(string ModulePath)
         {
             try

@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.Linq;
 using System.Web;
 using WaterResource.Data.Dto;
@@ -114,11 +115,12 @@ namespace WaterResource.Service
                 var FileObj = HttpContext.Current.Request.Files[0];
                 if (FileObj.ContentLength == 0 || FileObj == null) return false;
                 string _FolderPath = "/LocalFiles/pdf/BaoCaoBieuMauKTTV/" + FolderName;
+                if (!CommonClass.IsInFolder(System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/BaoCaoBieuMauKTTV/"), System.Web.Hosting.HostingEnvironment.MapPath(_FolderPath))) return false;
                 if (!System.IO.Directory.Exists(System.Web.Hosting.HostingEnvironment.MapPath(_FolderPath)))
                 {
                     System.IO.Directory.CreateDirectory(System.Web.Hosting.HostingEnvironment.MapPath(_FolderPath));
                 }
-                var strName = Id.ToString() + "_" + FileObj.FileName;
+                var strName = Id.ToString() + "_" + System.IO.Path.GetFileName(FileObj.FileName);
                 var fullPath = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath(_FolderPath), strName);
                 FileObj.SaveAs(fullPath);
                 var item = db.BaoCaoBieuMauKTTVs.Where(x => x.Id == Id).FirstOrDefault();
@@ -134,7 +136,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName,string FolderName)
         {
             var folderFile = System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/BaoCaoBieuMauKTTV/" + FolderName);
-            if (!string.IsNullOrEmpty(fileName))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/BaoCaoBieuMauKTTV/"), System.IO.Path.Combine(folderFile, fileName)))
             {
                 if (System.IO.File.Exists(System.IO.Path.Combine(folderFile, fileName)))
                 {

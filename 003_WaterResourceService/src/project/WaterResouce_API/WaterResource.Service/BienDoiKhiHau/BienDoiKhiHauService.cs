@@ -1,4 +1,5 @@
 using System;
+using WaterResource.Service.Common;
 using System.IO;
 using System.Linq;
 using System.Web;
@@ -123,13 +124,17 @@ namespace WaterResource.Service
                     return false;
                 }
                 string docfile = @"/LocalFiles/pdf/BienDoiKhiHau/" + FolderName;
+                if (!CommonClass.IsInFolder(HostingEnvironment.MapPath(@"/LocalFiles/pdf/BienDoiKhiHau/"), HostingEnvironment.MapPath(docfile)))
+                {
+                    return false;
+                }
 
                 //kiểm tra xem đã tồn tại thư mục chứa file chưa, nếu chưa có thì tạo mới
                 if (!Directory.Exists(HostingEnvironment.MapPath(docfile)))
                 {
                     Directory.CreateDirectory(HostingEnvironment.MapPath(docfile));
                 }
-                var fileName =  Id.ToString() + '_' + file.FileName ;
+                var fileName =  Id.ToString() + '_' + Path.GetFileName(file.FileName) ;
                 var path = Path.Combine(HostingEnvironment.MapPath(docfile), fileName);
                 #region handle file
                 file.SaveAs(path);
@@ -148,7 +153,7 @@ namespace WaterResource.Service
         public bool DeleteFile(string fileName, string FolderName)
         {
             string path = HostingEnvironment.MapPath(@"/LocalFiles/pdf/BienDoiKhiHau/" + FolderName + "");
-            if (!string.IsNullOrEmpty(fileName))
+            if (!string.IsNullOrEmpty(fileName) && CommonClass.IsInFolder(HostingEnvironment.MapPath(@"/LocalFiles/pdf/BienDoiKhiHau/"), Path.Combine(path, fileName)))
             {
                 if (File.Exists(Path.Combine(path, fileName)))
                 {
