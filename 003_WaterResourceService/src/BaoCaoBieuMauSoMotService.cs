@@ -28,6 +28,7 @@ namespace WaterResource.Service
             if (!string.IsNullOrEmpty(Keyword))
             {
                 string mykeyword = Keyword.ToLower();
+                _list = _list.Where(x => x.LuuVucSong.ToLower().Contains(mykeyword));
             }
 
             totalCount = _list.Count();

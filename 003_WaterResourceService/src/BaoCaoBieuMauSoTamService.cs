@@ -27,6 +27,7 @@ namespace WaterResource.Service
             if (!string.IsNullOrEmpty(Keyword))
             {
                 string mykeyword = Keyword.ToLower();
+                _list = _list.Where(x => x.TangChuaNuoc.ToLower().Contains(mykeyword));
             }
 
             totalCount = _list.Count();

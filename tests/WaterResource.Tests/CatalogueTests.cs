@@ -248,6 +248,7 @@ namespace WaterResource.Tests
             Assert.Equal("Deleted from db", new DashboardController().Delete(new DashboardDto { Id = listed.Id }));
             Assert.Equal(0, new DashboardController().GetAll(tag, 1, 10).TotalCount);
             Assert.Equal("Invalid item", new DashboardController().Delete(new DashboardDto { Id = 0 }));
+            Assert.Equal("Invalid item", new DashboardController().Delete(new DashboardDto { Id = listed.Id }));
         }
 
         [Fact]
@@ -277,6 +278,8 @@ namespace WaterResource.Tests
             var forAdmins = new DashboardController().GetAllForRole(0, "Administrators").Single(x => x.DashboardId == dashboard.Id);
             Assert.Equal(false, forAdmins.PermitAccess);
             Assert.Equal("administrators", forAdmins.RoleId);
+            Assert.DoesNotContain(new DashboardController().GetAllForUser(9, "tester"), x => x.DashboardId == dashboard.Id);
+            Assert.DoesNotContain(new DashboardController().GetAllForRole(9, "Guest"), x => x.DashboardId == dashboard.Id);
 
             Assert.Equal("Deleted from db", new DashboardController().Delete(new DashboardDto { Id = dashboard.Id }));
             Assert.DoesNotContain(new DashboardController().GetAllForRole(0, "Guest"), x => x.DashboardId == dashboard.Id);

@@ -46,6 +46,8 @@ namespace WaterResource.Tests
             var saved = new BaoCaoBieuMauSoMuoiHaiController().GetAll(true, null, 1, 0).ListData.Single(x => x.Huyen == "Huyện " + tag);
             Assert.Equal(4, saved.SoCT);
             Assert.Equal("Huyện " + tag, new BaoCaoBieuMauSoMuoiHaiController().GetById(saved.Id).Huyen);
+            new BaoCaoBieuMauSoMuoiHaiController().Save(new BaoCaoBieuMauSoMuoiHaiDto { Huyen = "Huyện " + TestUsers.Tag() });
+            Assert.Equal(saved.Id, new BaoCaoBieuMauSoMuoiHaiController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Single().Id);
         }
 
         [Fact]
@@ -58,6 +60,8 @@ namespace WaterResource.Tests
             var saved = new BaoCaoBieuMauSoTamController().GetAll(true, null, 1, 0).ListData.Single(x => x.TangChuaNuoc == "qh " + tag);
             Assert.Equal(9, saved.SoLuongGiengQT);
             Assert.Equal("tester", saved.CreatedUser);
+            new BaoCaoBieuMauSoTamController().Save(new BaoCaoBieuMauSoTamDto { TangChuaNuoc = "qp " + TestUsers.Tag() });
+            Assert.Equal(saved.Id, new BaoCaoBieuMauSoTamController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Single().Id);
         }
 
         [Fact]
@@ -111,6 +115,7 @@ namespace WaterResource.Tests
             var saved = page.ListData.Single();
             Assert.Equal(16.4, saved.Jan);
             Assert.Equal("tester", saved.CreatedUser);
+            Assert.Equal(0, new ClimateChangeStandardsSetController().GetAll(2, false, tag, 1, 10).TotalCount);
         }
 
         [Fact]

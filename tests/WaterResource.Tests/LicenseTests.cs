@@ -262,6 +262,13 @@ namespace WaterResource.Tests
         }
 
         [Fact]
+        public void LicenseFileSettingKeepsItsNotationWhenConvertedBack()
+        {
+            var setting = new LicenseFileSettingDto(new LicenseFileSetting { Id = 1, LicenseFileId = 1, Notation = "Mẫu " + tag }, true);
+            Assert.Equal("Mẫu " + tag, setting.ToLicenseFileSetting().Notation);
+        }
+
+        [Fact]
         public void SavedLicensingTypesAreListedFoundAndDeleted()
         {
             TestUsers.SignIn("tester");

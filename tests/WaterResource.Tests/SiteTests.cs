@@ -66,21 +66,29 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormOneIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Hồng " + TestUsers.Tag(), TongTramBaoCao = 42, TramTVThayDoi = -3 },
+            string tag = TestUsers.Tag();
+            var saved = Report(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Hồng " + tag, TongTramBaoCao = 42, TramTVThayDoi = -3 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoMotController().Save(x), (p, s) => new BaoCaoBieuMauSoMotController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoMotController().GetById(i), x => new BaoCaoBieuMauSoMotController().Delete(x));
             Assert.Equal(new int?[] { 42, -3 }, new[] { saved.TongTramBaoCao, saved.TramTVThayDoi });
+            new BaoCaoBieuMauSoMotController().Save(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Đà " + tag });
+            new BaoCaoBieuMauSoMotController().Save(new BaoCaoBieuMauSoMotDto { LuuVucSong = "Sông Lô " + TestUsers.Tag() });
+            Assert.Equal(new[] { "Sông Đà " + tag }, new BaoCaoBieuMauSoMotController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Select(x => x.LuuVucSong));
         }
 
         [Fact]
         public void SavedReportFormTwoIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Láng " + TestUsers.Tag(), MuaNamBaoCao = 1650.5, MuaKhoThayDoi = -12 },
+            string tag = TestUsers.Tag();
+            var saved = Report(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Láng " + tag, MuaNamBaoCao = 1650.5, MuaKhoThayDoi = -12 },
                 x => x.TenTram, (x, v) => x.TenTram = v, x => x.Id,
                 x => new BaoCaoBieuMauSoHaiController().Save(x), (p, s) => new BaoCaoBieuMauSoHaiController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoHaiController().GetById(i), x => new BaoCaoBieuMauSoHaiController().Delete(x));
             Assert.Equal(1650.5, saved.MuaNamBaoCao);
+            new BaoCaoBieuMauSoHaiController().Save(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Hà Đông " + tag });
+            new BaoCaoBieuMauSoHaiController().Save(new BaoCaoBieuMauSoHaiDto { TenTram = "Trạm Sơn Tây " + TestUsers.Tag() });
+            Assert.Equal(new[] { "Trạm Hà Đông " + tag }, new BaoCaoBieuMauSoHaiController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Select(x => x.TenTram));
         }
 
         [Fact]

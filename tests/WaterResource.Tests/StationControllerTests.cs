@@ -136,6 +136,8 @@ namespace WaterResource.Tests
             Assert.Equal(35.5, listed.Value);
             Assert.Equal(7, listed.Month);
             Assert.Equal(35.5, new RainDataController().GetById(listed.Id).Value);
+            Assert.Equal("Item Deleted", new RainDataController().Delete(new RainDataDto { Id = listed.Id }));
+            Assert.Equal(0, new RainDataController().GetAll(code, "", false, 1, 10).TotalCount);
         }
 
         [Fact]

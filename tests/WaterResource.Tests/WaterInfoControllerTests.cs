@@ -269,6 +269,8 @@ namespace WaterResource.Tests
             var listed = new WaterResourcesDataController().GetAll(true, null, false, 1, 0).ListData.Single(x => x.ZoningPlanning == "Vùng " + tag);
             Assert.Equal(574.3, listed.Area);
             Assert.Equal("Đại Từ", new WaterResourcesDataController().GetById(listed.Id).AdministrativeArena);
+            new WaterResourcesDataController().Save(new WaterResourcesDataDto { ZoningPlanning = "Vùng " + TestUsers.Tag(), AdministrativeArena = "Phú Lương" });
+            Assert.Equal(listed.Id, new WaterResourcesDataController().GetAll(true, tag.ToUpper(), false, 1, 0).ListData.Single().Id);
         }
     }
 }

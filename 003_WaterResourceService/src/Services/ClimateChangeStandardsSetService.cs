@@ -16,7 +16,7 @@ namespace WaterResource.Service
         public PageResponseDto<ClimateChangeStandardsSetDto> GetAll(int TypeOfStandardsSet, bool Status, string Keyword, int PageIndex, int PageSize)
         {
             int totalCount = 0;
-            var query = db.ClimateChangeStandardsSets.OrderBy(t => t.Id).Where(x => x.Status == true && x.IsDeleted == false);
+            var query = db.ClimateChangeStandardsSets.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
             if (TypeOfStandardsSet > 0)
             {
                 query = query.Where(x => x.TypeOfStandardsSet == TypeOfStandardsSet);

@@ -73,7 +73,7 @@ namespace WaterResource.Service
                 {
                     var cauHinhId = Convert.ToInt32(dto.Id);
                     var isExist = db.RainDatas.Where(x => x.Id == cauHinhId).FirstOrDefault();
-                    db.Entry(isExist).State = System.Data.Entity.EntityState.Modified;
+                    db.RainDatas.Remove(isExist);
                     db.SaveChanges();
                     return "Item Deleted";
                 }

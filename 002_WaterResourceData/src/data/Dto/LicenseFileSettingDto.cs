@@ -37,7 +37,10 @@ namespace WaterResource.Data.Dto
 
         public LicenseFileSetting ToLicenseFileSetting()
         {
-            this.Notation = db.LicenseFiles.Where(x => x.Id == this.LicenseFileId).FirstOrDefault().FileTemp;
+            if (string.IsNullOrEmpty(this.Notation))
+            {
+                this.Notation = db.LicenseFiles.Where(x => x.Id == this.LicenseFileId).FirstOrDefault().FileTemp;
+            }
             var _data = new LicenseFileSetting
             {
             Id = this.Id,

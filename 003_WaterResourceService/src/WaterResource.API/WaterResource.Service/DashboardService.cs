@@ -41,14 +41,14 @@ namespace WaterResource.Service
 
         public List<UserDashboardDto> GetAllForUser(int PortalId, string UserName)
         {
-            var query = db.Dashboards.Where(x => x.PortalId==0 & x.IsDeleted == false);
+            var query = db.Dashboards.Where(x => x.PortalId==PortalId & x.IsDeleted == false);
 
             return query.ToList().Select(s => new UserDashboardDto(s, UserName)).ToList();
         }
 
         public List<RoleDashboardDto> GetAllForRole(int PortalId, string RoleName)
         {
-            var query = db.Dashboards.Where(x => x.PortalId == 0 & x.IsDeleted == false);
+            var query = db.Dashboards.Where(x => x.PortalId == PortalId & x.IsDeleted == false);
 
             return query.ToList().Select(s => new RoleDashboardDto(s, RoleName)).ToList();
         }
@@ -102,7 +102,7 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                if (dto.Id > 0)
+                if (dto.Id > 0 && db.Dashboards.Any(x => x.Id == dto.Id))
                 {
                     var myCollType = Convert.ToInt32(dto.Id);
                     var ChildItem = db.Dashboards.Where(x => x.Id == myCollType).FirstOrDefault();

@@ -20,6 +20,11 @@ namespace WaterResource.Service
         {
             var recordCount = 0;
             var data = db.WaterResourcesDatas.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
+            if (!String.IsNullOrEmpty(Keyword))
+            {
+                string mykeyword = Keyword.ToLower();
+                data = data.Where(x => x.ZoningPlanning.ToLower().Contains(mykeyword) || x.AdministrativeArena.ToLower().Contains(mykeyword));
+            }
             recordCount = data.Count();
             if (PageSize > 0)
             {

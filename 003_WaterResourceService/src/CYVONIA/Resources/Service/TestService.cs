@@ -41,7 +41,7 @@ namespace WaterResource.Service
             Document Doc = new Document();
             Doc.LoadFromFile(filePath2);
             Doc.SaveToFile(OutPutFileName, FileFormat.PDF);
-            Process.Start("toPDF.PDF");
+            Process.Start(OutPutFileName);
             System.IO.File.Delete(filePath);
             return @"/LocalFiles/2021/" + fileNameOutput;
         }
