@@ -50,6 +50,7 @@ namespace WaterResource.Data.Dto
             {
                 this.CommuneName = commune.CommuneName;
             }
+            db.Dispose();
         }
 
         public TieuVungTnn ToTieuVungTNN()

@@ -42,6 +42,7 @@ namespace WaterResource.Data.Dto
                 {
                     this.CommuneName = com.CommuneName;
                 }
+                db.Dispose();
             }
         }
 
