@@ -150,6 +150,7 @@ namespace WaterResource.Tests
 
             var ethnics = new EnthicController().GetAll();
             Assert.Equal("Dân tộc " + tag, ethnics.ListData.Single(x => x.KEY == "k" + tag).TEN);
+            Assert.Equal(ethnics.ListData.Count, ethnics.TotalCount);
             Assert.Equal("Dân tộc " + tag, new EnthicController().GetById(ethnic.Id).TEN);
 
             var functions = new FunctionController().GetAll();

@@ -23,7 +23,7 @@ namespace WaterResource.Tests
             Assert.Equal("Báo cáo " + tag, new BaoCaoBieuMauKTTVController().GetById(saved.Id).TenDuLieu);
         }
 
-        // The list takes a Keyword but filters on nothing with it: the saved row is picked out of the whole list.
+        // The list filters on the river basin's name with its Keyword.
         [Fact]
         public void SavedBaoCaoBieuMauSoBayIsListed()
         {
@@ -34,6 +34,8 @@ namespace WaterResource.Tests
             var saved = new BaoCaoBieuMauSoBayController().GetAll(true, null, 1, 0).ListData.Single(x => x.LuuVucSong == "Sông Hồng " + tag);
             Assert.Equal(12.5, saved.DienTich);
             Assert.Equal("tester", saved.CreatedUser);
+            new BaoCaoBieuMauSoBayController().Save(new BaoCaoBieuMauSoBayDto { LuuVucSong = "Sông Đà " + TestUsers.Tag() });
+            Assert.Equal(saved.Id, new BaoCaoBieuMauSoBayController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Single().Id);
         }
 
         [Fact]

@@ -94,21 +94,29 @@ namespace WaterResource.Tests
         [Fact]
         public void SavedReportFormThreeIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Cả " + TestUsers.Tag(), LuongMuaThangXII = 35.2, LuongMuaNam = 1800 },
+            string tag = TestUsers.Tag();
+            var saved = Report(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Cả " + tag, LuongMuaThangXII = 35.2, LuongMuaNam = 1800 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoBaController().Save(x), (p, s) => new BaoCaoBieuMauSoBaController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoBaController().GetById(i), x => new BaoCaoBieuMauSoBaController().Delete(x));
             Assert.Equal(35.2, saved.LuongMuaThangXII);
+            new BaoCaoBieuMauSoBaController().Save(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Đà " + tag });
+            new BaoCaoBieuMauSoBaController().Save(new BaoCaoBieuMauSoBaDto { LuuVucSong = "Sông Lô " + TestUsers.Tag() });
+            Assert.Equal(new[] { "Sông Đà " + tag }, new BaoCaoBieuMauSoBaController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Select(x => x.LuuVucSong));
         }
 
         [Fact]
         public void SavedReportFormFourIsListedFoundAndDeleted()
         {
-            var saved = Report(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Mã " + TestUsers.Tag(), WLuBaoCao = 7.25, WCanThayDoi = -0.5 },
+            string tag = TestUsers.Tag();
+            var saved = Report(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Mã " + tag, WLuBaoCao = 7.25, WCanThayDoi = -0.5 },
                 x => x.LuuVucSong, (x, v) => x.LuuVucSong = v, x => x.Id,
                 x => new BaoCaoBieuMauSoBonController().Save(x), (p, s) => new BaoCaoBieuMauSoBonController().GetAll(true, null, p, s),
                 i => new BaoCaoBieuMauSoBonController().GetById(i), x => new BaoCaoBieuMauSoBonController().Delete(x));
             Assert.Equal(-0.5, saved.WCanThayDoi);
+            new BaoCaoBieuMauSoBonController().Save(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Đà " + tag });
+            new BaoCaoBieuMauSoBonController().Save(new BaoCaoBieuMauSoBonDto { LuuVucSong = "Sông Lô " + TestUsers.Tag() });
+            Assert.Equal(new[] { "Sông Đà " + tag }, new BaoCaoBieuMauSoBonController().GetAll(true, tag.ToUpper(), 1, 0).ListData.Select(x => x.LuuVucSong));
         }
 
         [Fact]

@@ -22,6 +22,7 @@ namespace WaterResource.Service
             if (!string.IsNullOrEmpty(Keyword))
             {
                 var keyword = Keyword.ToLower();
+                items = items.Where(x => x.LuuVucSong.ToLower().Contains(keyword));
             }
 
             count = items.Count();

@@ -14,6 +14,7 @@ namespace WaterResource.Service
             int totalRecords = 0;
             var query = db.Ethnics.Where(x =>
               true);
+            totalRecords = query.Count();
 
             var response = query.ToList().Select(s => new EthnicDto(s, false)).ToList();
             return new PageResponseDto<EthnicDto>(response, totalRecords);

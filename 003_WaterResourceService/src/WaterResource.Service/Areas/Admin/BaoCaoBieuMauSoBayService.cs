@@ -18,6 +18,7 @@ namespace WaterResource.Service
             if (!string.IsNullOrEmpty(Keyword))
             {
                 var mykeyword = Keyword.ToLower();
+                query = query.Where(x => x.LuuVucSong.ToLower().Contains(mykeyword));
             }
             vTotalRecord = query.Count();
             if (PageSize > 0)
