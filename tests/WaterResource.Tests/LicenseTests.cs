@@ -230,6 +230,9 @@ namespace WaterResource.Tests
                 Assert.Equal("true", Text(http.PostAsync("api/License/deletefile?FileName1=gp-" + tag + ".pdf&FileName2=kem-" + tag + ".pdf&FolderName=" + tag, null).Result));
                 Assert.Equal(HttpStatusCode.NotFound, http.GetAsync(file).Result.StatusCode);
                 Assert.Equal("false", Text(http.PostAsync("api/License/deletefile?FolderName=" + tag, null).Result));
+                LiveHost.Upload(http, route + "kem-" + tag, "RelatedDocumentFile", "kem.pdf", "%PDF kèm").Dispose();
+                Assert.Equal("true", Text(http.PostAsync("api/License/deletefile?FileName1=&FileName2=kem-" + tag + ".pdf&FolderName=" + tag, null).Result));
+                Assert.Equal(HttpStatusCode.NotFound, http.GetAsync(file.Replace("gp-", "kem-")).Result.StatusCode);
             }
         }
 
