@@ -13,12 +13,15 @@ namespace WaterResource.Data.Dto
         Entities db = new Entities();
 
         public AspNetRoleDto()
-        { }
+        { db.Dispose(); }
 
         public AspNetRoleDto(AspNetRole item, bool IsDetail = false)
         {
             if (item == null)
+            {
+                db.Dispose();
                 return;
+            }
             this.Id = item.Id;
             this.Name = item.Name;
             this.Description = item.Description;
@@ -30,8 +33,8 @@ namespace WaterResource.Data.Dto
                 this.DashboardIds = db.RoleDashboards.Where(x => x.RoleName == item.Name).Select(s => (int)s.DashboardId).ToList();
                 var dashboards = db.Dashboards.Where(x => DashboardIds.Contains(x.Id)).ToList();
                 this.dashboards = dashboards.Select(s => new DashboardDto(s, false)).ToList();
-                db.Dispose();
             }
+            db.Dispose();
         }
 
         public AspNetRole ToAspNetRole()

@@ -12,12 +12,15 @@ namespace WaterResource.Data.Dto
         Entities db = new Entities();
 
         public AspNetUserDto()
-        { }
+        { db.Dispose(); }
 
         public AspNetUserDto(AspNetUser item, bool IsDetail)
         {
             if (item == null)
+            {
+                db.Dispose();
                 return;
+            }
             this.Id = item.Id;
             this.Email = item.Email;
             this.EmailConfirmed = item.EmailConfirmed;
@@ -41,14 +44,17 @@ namespace WaterResource.Data.Dto
             {
                 var roleIds = db.AspNetUserRoles.Where(x => x.UserId == item.Id).Select(s => s.RoleId).ToList();
                 this.MyRoles = db.AspNetRoles.Where(x => roleIds.Contains(x.Id)).ToList().Select(s => new AspNetRoleDto(s, false)).ToList();
-                db.Dispose();
             }
+            db.Dispose();
         }
 
         public AspNetUserDto(IdentityUser item, bool IsDetail)
         {
             if (item == null)
+            {
+                db.Dispose();
                 return;
+            }
             this.Id = item.Id;
             this.Email = item.Email;
             this.EmailConfirmed = item.EmailConfirmed;
@@ -66,6 +72,7 @@ namespace WaterResource.Data.Dto
             this.IsSuperUser = false;
             this.IsApproved = true;
             this.IsDeleted = false;
+            db.Dispose();
         }
 
         public AspNetUser ToAspNetUser()

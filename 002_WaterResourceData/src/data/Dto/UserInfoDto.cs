@@ -23,11 +23,12 @@ namespace WaterResource.Data.Dto
         public string PhoneNumber { get; set; }
         public bool? IsSuperUser { get; set; }
         Entities db = new Entities();
-        public UserInfoDto() { }
+        public UserInfoDto() { db.Dispose(); }
         public UserInfoDto(AspNetUser item, bool IsDetail)
         {
             if (item == null)
             {
+                db.Dispose();
                 return;
             }
             this.Id = item.Id;
@@ -52,6 +53,7 @@ namespace WaterResource.Data.Dto
         {
             if (item == null)
             {
+                db.Dispose();
                 return;
             }
             this.FullName = "";
@@ -59,6 +61,7 @@ namespace WaterResource.Data.Dto
             this.UserName = item.UserName;
             this.Email = item.Email;
             this.PhoneNumber = item.PhoneNumber;
+            db.Dispose();
             return;
         }
 
@@ -66,6 +69,7 @@ namespace WaterResource.Data.Dto
         {
             if (string.IsNullOrEmpty(UserName))
             {
+                db.Dispose();
                 return;
             }
             var item = db.AspNetUsers.Where(x => x.UserName == UserName).FirstOrDefault();

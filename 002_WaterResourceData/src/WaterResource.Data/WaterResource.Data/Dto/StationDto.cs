@@ -30,12 +30,13 @@ namespace WaterResource.Data.Dto
         Entities db = new WaterResource.Data.Entity.Entities();
         public StationDto()
         {
-
+            db.Dispose();
         }
         public StationDto(Entity.Station item, Boolean IsDetail)
         {
             if (item == null)
             {
+                db.Dispose();
                 return;
             }
             this.Id = item.Id;

@@ -11,12 +11,13 @@ namespace WaterResource.Data.Dto
         Entities db = new WaterResource.Data.Entity.Entities();
         public StationTypeDto()
         {
-
+            db.Dispose();
         }
         public StationTypeDto(StationType item, Boolean IsDetail = false)
         {
             if (item == null)
             {
+                db.Dispose();
                 return;
             }
             this.Id = item.Id;
