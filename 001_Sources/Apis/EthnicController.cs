@@ -4,12 +4,12 @@ using WaterResource.Service;
 
 namespace WaterResource.Web.Apis
 {
-    public class EnthicController : ApiController
+    public class EthnicController : ApiController
     {
         private EthnicService _service = new EthnicService();
         private AuthorizeAttribute Authorize = new AuthorizeAttribute();
 
-        public EnthicController()
+        public EthnicController()
         {
             Authorize.Roles = "Admin";
         }

@@ -148,10 +148,10 @@ namespace WaterResource.Tests
                 db.SaveChanges();
             }
 
-            var ethnics = new EnthicController().GetAll();
+            var ethnics = new EthnicController().GetAll();
             Assert.Equal("Dân tộc " + tag, ethnics.ListData.Single(x => x.KEY == "k" + tag).TEN);
             Assert.Equal(ethnics.ListData.Count, ethnics.TotalCount);
-            Assert.Equal("Dân tộc " + tag, new EnthicController().GetById(ethnic.Id).TEN);
+            Assert.Equal("Dân tộc " + tag, new EthnicController().GetById(ethnic.Id).TEN);
 
             var functions = new FunctionController().GetAll();
             var listed = functions.ListData.Single(x => x.PermitCode == "F" + tag);
