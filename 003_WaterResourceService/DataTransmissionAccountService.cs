@@ -58,7 +58,7 @@ namespace WaterResource.Service
                 }
 
                 DataTransmissionAccount item = new DataTransmissionAccount();
-                item = dto.ToDataTransmission();
+                item = dto.ToDataTransmissionAccount();
                 if (existItemFlag == false)
                 {
                     // Kiểm tra xem username đã được sử dụng chưa

@@ -31,7 +31,7 @@ namespace WaterResource.Data.Dto
             Status = item.Status;
         }
 
-        public DataTransmissionAccount ToDataTransmission()
+        public DataTransmissionAccount ToDataTransmissionAccount()
         {
             DataTransmissionAccount item = new DataTransmissionAccount
             {
