@@ -54,10 +54,10 @@ namespace WaterResource.Data.Dto
                 IsDeleted = item.IsDeleted;
 
                 //Lấy thông tin trạm
-                LicenseKTTVStation _lsf = db.LicenseKTTVStations.Where(x => x.LicenseId == item.Id).FirstOrDefault();
-                if (_lsf != null)
+                LicenseKTTVStation _licenseStation = db.LicenseKTTVStations.Where(x => x.LicenseId == item.Id).FirstOrDefault();
+                if (_licenseStation != null)
                 {
-                    Station _s = db.Stations.Where(s => s.Id == _lsf.StationId && s.IsDeleted == false && s.Status == true).FirstOrDefault();
+                    Station _s = db.Stations.Where(s => s.Id == _licenseStation.StationId && s.IsDeleted == false && s.Status == true).FirstOrDefault();
                     if (_s != null)
                     {
                         this.Station = new StationDto(_s, false);

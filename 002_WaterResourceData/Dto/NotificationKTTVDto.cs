@@ -17,10 +17,10 @@ namespace WaterResource.Data.Dto
                 return;
             this.Id = item.Id;
             this.TypeId = item.TypeId;
-            var kttvDocTypes = db.KTTVDocTypes.Where(x => x.Id == item.TypeId).FirstOrDefault();
-            if(kttvDocTypes != null)
+            var kttvDocType = db.KTTVDocTypes.Where(x => x.Id == item.TypeId).FirstOrDefault();
+            if(kttvDocType != null)
             {
-                this.TypeName = kttvDocTypes.Category + " " + kttvDocTypes.TypeName;
+                this.TypeName = kttvDocType.Category + " " + kttvDocType.TypeName;
             }
             this.NotifyContent = item.NotifyContent;
             this.Time = item.Time;
