@@ -46,15 +46,15 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                bool isInsert = false;
+                bool isUpdate = false;
 
                 if (ExistItem(dto))
                 {
-                    isInsert = true;
+                    isUpdate = true;
                 }
                 var item = new BaoCaoBieuMauSoBa();
                 item = dto.ToBaoCaoBieuMauSoBa();
-                if (!isInsert)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;

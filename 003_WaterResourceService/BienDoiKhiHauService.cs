@@ -61,14 +61,14 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var status = false;
+                var isUpdate = false;
                 if (ExistItem(dto))
                 {
-                    status = true;
+                    isUpdate = true;
                 }
                 var item = new BienDoiKhiHau();
                 item = dto.ToBienDoiKhiHau();
-                if (!status)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;

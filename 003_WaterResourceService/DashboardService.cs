@@ -64,15 +64,15 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var IsNew = false;
+                var isUpdate = false;
                 if (dto.Id > 0)
                 {
-                    IsNew = true;
+                    isUpdate = true;
                 }
 
                 var entity = new Dashboard();
                 entity = dto.ToDashboard();
-                if (!IsNew)
+                if (!isUpdate)
                 {
                     entity.IsDeleted = false;
                     if (!(entity.PortalId >= 0))

@@ -50,15 +50,15 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var IsNew = false;
+                var isUpdate = false;
                 if (ExistRole(dto))
                 {
-                    IsNew = true;
+                    isUpdate = true;
                 }
 
                 var entity = new Department();
                 entity = dto.ToDepartment();
-                if (!IsNew)
+                if (!isUpdate)
                 {
                     entity.IsDeleted = false;
                     entity.CreatedTime = System.DateTime.Now;

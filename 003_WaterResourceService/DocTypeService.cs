@@ -42,16 +42,16 @@ namespace WaterResource.Service
         {
             if (userRightService.IsGuestUser(user) == false)
             {
-                bool added = false;
+                bool exist = false;
                 if (ExistItem(dto))
                 {
-                    added = true;
+                    exist = true;
 
                 }
                 DocType item = new DocType();
                 item = dto.ToDocType();
 
-                if (!added)
+                if (!exist)
                 {
                     db.DocTypes.Add(item);
                     db.SaveChanges();

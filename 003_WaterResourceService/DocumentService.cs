@@ -48,14 +48,14 @@ namespace WaterResource.Service
         {
             if (userRightService.IsGuestUser(user) == false)
             {
-                bool added = false;
+                bool exist = false;
                 if (ExistItem(dto))
                 {
-                    added = true;
+                    exist = true;
                 }
                 Document item = new Document();
                 item = dto.ToDocument();
-                if (!added)
+                if (!exist)
                 {
                     item.Status = true;
                     item.IsDeleted = false;

@@ -77,14 +77,14 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var status = false;
+                var isUpdate = false;
                 if (ExistItem(dto))
                 {
-                    status = true;
+                    isUpdate = true;
                 }
                 var item = new DuBaoKTTV();
                 item = dto.ToDuBaoKTTV();
-                if (!status)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;

@@ -27,17 +27,17 @@ namespace WaterResource.Service
 
         public string Save(FunctionDto dto)
         {
-            var IsNew = false;
+            var isUpdate = false;
 
             if (dto.Id > 0)
             {
-                IsNew = true;
+                isUpdate = true;
             }
 
             var entity = new Function();
             entity = dto.ToFunction();
 
-            if (!IsNew)
+            if (!isUpdate)
             {
                 db.Functions.Add(entity);
                 db.SaveChanges();

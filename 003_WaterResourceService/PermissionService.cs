@@ -123,13 +123,13 @@ namespace WaterResource.Service
             catch{
             }
 
-            var IsNew = false;
+            var isUpdate = false;
             var entity = new Permission();
             if (dto != null)
             {
                 if (dto.Id > 0)
                 {
-                    IsNew = true;
+                    isUpdate = true;
                 }
             }
             // Nhận các thông tin từ dto 
@@ -139,7 +139,7 @@ namespace WaterResource.Service
             dto.PermitName = function.PermitName;
             entity = dto.ToPermission();
 
-            if (IsNew && db.Permissions.Any(x => x.Id == entity.Id))
+            if (isUpdate && db.Permissions.Any(x => x.Id == entity.Id))
             {
                 db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
