@@ -93,14 +93,14 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int no = Convert.ToInt32(dto.Id);
+                    int id = Convert.ToInt32(dto.Id);
                     var query = from t in db.BDKHDocs
-                                where t.Id == no
+                                where t.Id == id
                                 select t;
-                    BDKHDoc ldvt = query.FirstOrDefault();
-                    ldvt.Status = false;
-                    ldvt.IsDeleted = true;
-                    db.Entry(ldvt).State = System.Data.Entity.EntityState.Modified;
+                    BDKHDoc item = query.FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Deleted from db";
                 }
@@ -138,13 +138,13 @@ namespace WaterResource.Service
 
                 postedFiles.SaveAs(fileSavePath);
 
-                var ifo = db.BDKHDocs.Where(x => x.Id == Id).FirstOrDefault();
+                var item = db.BDKHDocs.Where(x => x.Id == Id).FirstOrDefault();
 
-                ifo.FilePDF = fileName;
-                ifo.ModifiedTime = DateTime.Now;
-                ifo.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                item.FilePDF = fileName;
+                item.ModifiedTime = DateTime.Now;
+                item.ModifiedUser = HttpContext.Current.User.Identity.Name;
 
-                db.Entry(ifo).State = System.Data.Entity.EntityState.Modified;
+                db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return true;
             }

@@ -89,11 +89,11 @@ namespace WaterResource.Service
             if (!userRightService.IsGuestUser(user)) {
                 if (ExistItem(dto))
                 {
-                    var item = Convert.ToInt32(dto.Id);
-                    var filter = db.BaoCaoBieuMauKTTVs.Where(x => x.Id == item).FirstOrDefault();
-                    filter.Status = false;
-                    filter.IsDeleted = true;
-                    db.Entry(filter).State = System.Data.Entity.EntityState.Modified;
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.BaoCaoBieuMauKTTVs.Where(x => x.Id == id).FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Deleted from db";
                 }

@@ -82,10 +82,10 @@ namespace WaterResource.Service
                 if (ExistItem(dto))
                 {
                     var Id = Convert.ToInt32(dto.Id);
-                    BaoCaoBieuMauSoBa sonam = db.BaoCaoBieuMauSoBas.Where(x => x.Id == Id).FirstOrDefault();
-                    sonam.Status = false;
-                    sonam.IsDeleted = true;
-                    db.Entry(sonam).State = System.Data.Entity.EntityState.Modified;
+                    BaoCaoBieuMauSoBa soba = db.BaoCaoBieuMauSoBas.Where(x => x.Id == Id).FirstOrDefault();
+                    soba.Status = false;
+                    soba.IsDeleted = true;
+                    db.Entry(soba).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Item Deleted";
                 }

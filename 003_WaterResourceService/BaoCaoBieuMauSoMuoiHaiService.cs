@@ -82,10 +82,10 @@ namespace WaterResource.Service
                 if (ExistItem(dto))
                 {
                     var Id = Convert.ToInt32(dto.Id);
-                    BaoCaoBieuMauSoMuoiHai sobanhanmuoihai = db.BaoCaoBieuMauSoMuoiHais.Where(x => x.Id == Id).FirstOrDefault();
-                    sobanhanmuoihai.Status = false;
-                    sobanhanmuoihai.IsDeleted = true;
-                    db.Entry(sobanhanmuoihai).State = System.Data.Entity.EntityState.Modified;
+                    BaoCaoBieuMauSoMuoiHai somuoihai = db.BaoCaoBieuMauSoMuoiHais.Where(x => x.Id == Id).FirstOrDefault();
+                    somuoihai.Status = false;
+                    somuoihai.IsDeleted = true;
+                    db.Entry(somuoihai).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Item Deleted";
                 }

@@ -82,10 +82,10 @@ namespace WaterResource.Service
                 if (ExistItem(dto))
                 {
                     var Id = Convert.ToInt32(dto.Id);
-                    BaoCaoBieuMauSoNam sosongnam = db.BaoCaoBieuMauSoNams.Where(x => x.Id == Id).FirstOrDefault();
-                    sosongnam.Status = false;
-                    sosongnam.IsDeleted = true;
-                    db.Entry(sosongnam).State = System.Data.Entity.EntityState.Modified;
+                    BaoCaoBieuMauSoNam sonam = db.BaoCaoBieuMauSoNams.Where(x => x.Id == Id).FirstOrDefault();
+                    sonam.Status = false;
+                    sonam.IsDeleted = true;
+                    db.Entry(sonam).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Item Deleted";
                 }

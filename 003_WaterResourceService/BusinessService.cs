@@ -121,8 +121,8 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    var no = Convert.ToInt32(dto.Id);
-                    var _business = db.Businesses.Where(x => x.Id == no).FirstOrDefault();
+                    var id = Convert.ToInt32(dto.Id);
+                    var _business = db.Businesses.Where(x => x.Id == id).FirstOrDefault();
                     _business.Status = false;
                     _business.IsDeleted = true;
                     db.Entry(_business).State = System.Data.Entity.EntityState.Modified;
@@ -239,8 +239,8 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    var no = Convert.ToInt32(dto.Id);
-                    var basin = db.Basins.Where(x => x.Id == no).FirstOrDefault();
+                    var id = Convert.ToInt32(dto.Id);
+                    var basin = db.Basins.Where(x => x.Id == id).FirstOrDefault();
                     basin.Status = false;
                     basin.IsDeleted = true;
                     db.Entry(basin).State = System.Data.Entity.EntityState.Modified;

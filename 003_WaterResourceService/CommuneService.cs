@@ -66,8 +66,8 @@ namespace WaterResource.Service
 
         public CommuneDto GetById(int Id)
         {
-            var role = db.Communes.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new CommuneDto(role, true);
+            var item = db.Communes.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new CommuneDto(item, true);
             return dto;
         }
 
@@ -101,10 +101,10 @@ namespace WaterResource.Service
             {
                 if (dto.Id > 0)
                 {
-                    var s = Convert.ToInt32(dto.Id);
-                    var file = db.Communes.Where(x => x.Id == s).FirstOrDefault();
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.Communes.Where(x => x.Id == id).FirstOrDefault();
 
-                    db.Communes.Remove(file);
+                    db.Communes.Remove(item);
                     db.SaveChanges();
                     return "Deleted from db";
                 }

@@ -18,22 +18,22 @@ namespace WaterResource.Service
             var Total = 0;
 
 
-            var dbContext = db.ConstructionDetails.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
+            var query = db.ConstructionDetails.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
-            if (ConstructionId > 0) dbContext = dbContext.Where(x => x.ConstructionId == ConstructionId);
+            if (ConstructionId > 0) query = query.Where(x => x.ConstructionId == ConstructionId);
             
             if (!string.IsNullOrEmpty(Keyword))
             {
                 var mykeyword = Keyword.ToLower();
-                dbContext = dbContext.Where(x => x.Name.ToLower().Contains(mykeyword));
+                query = query.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
-            Total = dbContext.Count();
+            Total = query.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1) PageIndex = 1;
-                dbContext = dbContext.Skip((PageIndex - 1) * PageSize).Take(PageSize);
+                query = query.Skip((PageIndex - 1) * PageSize).Take(PageSize);
             }
-            var Lst = dbContext.ToList()
+            var Lst = query.ToList()
                 .Select(s => new Data.Dto.ConstructionDetailDto(s, false)).ToList();
             return new PageResponseDto<Data.Dto.ConstructionDetailDto>(Lst, Total);
         }

@@ -29,8 +29,8 @@ namespace WaterResource.Service
             }
             if (userRightService.IsInRole(user, "Business"))
             {
-                var constructionIdsWithoutBusiness = db.Licenses.Where(x => x.BusinessId == db.Businesses.FirstOrDefault(b => b.UserName == user).Id).Select(x => x.ConstructionId).ToList();
-                resultQuery = resultQuery.Where(c => constructionIdsWithoutBusiness.Contains(c.Id));
+                var constructionIdsOfBusiness = db.Licenses.Where(x => x.BusinessId == db.Businesses.FirstOrDefault(b => b.UserName == user).Id).Select(x => x.ConstructionId).ToList();
+                resultQuery = resultQuery.Where(c => constructionIdsOfBusiness.Contains(c.Id));
             }
 
             // Apply filters based on the search criteria
@@ -38,18 +38,18 @@ namespace WaterResource.Service
             {
                 if (TypeOfConstructionId == 1)
                 {
-                    var TOCparrentId = new List<int> { 04, 05, 06, 11, 12, 13, 14, 15 };
-                    resultQuery = resultQuery.Where(x => TOCparrentId.Contains(x.TypeOfConstructionId.Value));
+                    var typeOfConstructionIds = new List<int> { 04, 05, 06, 11, 12, 13, 14, 15 };
+                    resultQuery = resultQuery.Where(x => typeOfConstructionIds.Contains(x.TypeOfConstructionId.Value));
                 }
                 else if (TypeOfConstructionId == 2)
                 {
-                    var TOCparrentId = new List<int> { 8, 9, 10, 16 };
-                    resultQuery = resultQuery.Where(x => TOCparrentId.Contains(x.TypeOfConstructionId.Value));
+                    var typeOfConstructionIds = new List<int> { 8, 9, 10, 16 };
+                    resultQuery = resultQuery.Where(x => typeOfConstructionIds.Contains(x.TypeOfConstructionId.Value));
                 }
                 else if (TypeOfConstructionId == 3)
                 {
-                    var TOCparrentId = new List<int> { 17, 18, 19, 20, 21, 22, 23 };
-                    resultQuery = resultQuery.Where(x => TOCparrentId.Contains(x.TypeOfConstructionId.Value));
+                    var typeOfConstructionIds = new List<int> { 17, 18, 19, 20, 21, 22, 23 };
+                    resultQuery = resultQuery.Where(x => typeOfConstructionIds.Contains(x.TypeOfConstructionId.Value));
                 }
                 else if (TypeOfConstructionId > 3)
                 {
@@ -84,8 +84,8 @@ namespace WaterResource.Service
 
             if (LicenseId == 0)
             {
-                var constructionIdsWithoutLicenses = db.Licenses.Where(x => x.ConstructionId != 0).Select(x => x.ConstructionId).ToList();
-                resultQuery = resultQuery.Where(c => !constructionIdsWithoutLicenses.Contains(c.Id));
+                var constructionIdsWithLicenses = db.Licenses.Where(x => x.ConstructionId != 0).Select(x => x.ConstructionId).ToList();
+                resultQuery = resultQuery.Where(c => !constructionIdsWithLicenses.Contains(c.Id));
             }
 
             total = resultQuery.Count();
@@ -121,12 +121,12 @@ namespace WaterResource.Service
                 var ConstructionItem = db.ConstructionDetails.Where(x => x.ConstructionId == s.Id).ToList();
                 ConstructionDto.ConstructionItems = ConstructionItem?.Select(ci => new ConstructionDetailDto(ci, false)).ToList() ?? new List<ConstructionDetailDto>();
 
-                var Licensei = db.Licenses.Where(x => x.ConstructionId == s.Id).OrderByDescending(x => x.SignDate).ToList();
-                if (Licensei.Any())
+                var licenses = db.Licenses.Where(x => x.ConstructionId == s.Id).OrderByDescending(x => x.SignDate).ToList();
+                if (licenses.Any())
                 {
-                    ConstructionDto.Licenses = Licensei.Select(ci => new LicenseDto(ci, false)).ToList();
+                    ConstructionDto.Licenses = licenses.Select(ci => new LicenseDto(ci, false)).ToList();
 
-                    var licenseIds = Licensei.Select(l => l.Id).ToList();
+                    var licenseIds = licenses.Select(l => l.Id).ToList();
                     var licenseFeeIds = db.LicenseLicenseFees
                         .Where(x => licenseIds.Contains(x.LicenseId))
                         .Select(lf => lf.LicenseFeeId)
@@ -139,10 +139,10 @@ namespace WaterResource.Service
                     ConstructionDto.LicenseFees = licenseFees?.Select(ci => new LicenseFeeDto(ci, false)).ToList() ?? new List<LicenseFeeDto>();
                 }
 
-                var InspectionSQl = db.Inspections.Where(x => x.ConstructionId == s.Id && x.Status == true).ToList();
-                if (InspectionSQl.Any())
+                var inspections = db.Inspections.Where(x => x.ConstructionId == s.Id && x.Status == true).ToList();
+                if (inspections.Any())
                 {
-                    ConstructionDto.Inspection = InspectionSQl?.Select(i => new InspectionDto(i, false)).ToList() ?? new List<InspectionDto>();
+                    ConstructionDto.Inspection = inspections?.Select(i => new InspectionDto(i, false)).ToList() ?? new List<InspectionDto>();
                 }
 
                 var business = db.Businesses.FirstOrDefault(b => b.Id == db.Licenses.FirstOrDefault(l => l.ConstructionId == s.Id).BusinessId);

@@ -17,7 +17,7 @@ namespace WaterResource.Service
 
         public PageResponseDto<DashboardDto> GetAll(string Keyword, int PageIndex, int PageSize)
         {
-            var result = 0;
+            var total = 0;
             var query = db.Dashboards.OrderByDescending(t => t.Id).Where(x => x.IsDeleted == false);
 
             if (!string.IsNullOrEmpty(Keyword))
@@ -26,7 +26,7 @@ namespace WaterResource.Service
                 query = query.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
 
-            result = query.Count();
+            total = query.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -36,7 +36,7 @@ namespace WaterResource.Service
                 query = query.Skip((PageIndex - 1) * PageSize).Take(PageSize);
             }
             var list = query.ToList().Select(s => new DashboardDto(s, false)).ToList();
-            return new PageResponseDto<DashboardDto>(list, result);
+            return new PageResponseDto<DashboardDto>(list, total);
         }
 
         public List<UserDashboardDto> GetAllForUser(int PortalId, string UserName)
@@ -55,9 +55,9 @@ namespace WaterResource.Service
 
         public DashboardDto GetById(int Id)
         {
-            var query = db.Dashboards.Where(x => x.Id == Id).FirstOrDefault();
+            var item = db.Dashboards.Where(x => x.Id == Id).FirstOrDefault();
 
-            return new DashboardDto(query, true);
+            return new DashboardDto(item, true);
         }
 
         public string Save(DashboardDto dto)
@@ -104,9 +104,9 @@ namespace WaterResource.Service
             {
                 if (dto.Id > 0 && db.Dashboards.Any(x => x.Id == dto.Id))
                 {
-                    var myCollType = Convert.ToInt32(dto.Id);
-                    var ChildItem = db.Dashboards.Where(x => x.Id == myCollType).FirstOrDefault();
-                    db.Dashboards.Remove(ChildItem);
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.Dashboards.Where(x => x.Id == id).FirstOrDefault();
+                    db.Dashboards.Remove(item);
                     db.SaveChanges();
                     return "Deleted from db";
                 }

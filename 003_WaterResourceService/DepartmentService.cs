@@ -15,7 +15,7 @@ namespace WaterResource.Service
 
         public PageResponseDto<DepartmentDto> GetAll(string Keyword, int PageIndex, int PageSize)
         {
-            var result = 0;
+            var total = 0;
             var query = db.Departments.OrderBy(t => t.DisplayOrder).Where(x => x.IsDeleted == false);
 
             if (!string.IsNullOrEmpty(Keyword))
@@ -24,7 +24,7 @@ namespace WaterResource.Service
                 query = query.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
 
-            result = query.Count();
+            total = query.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -36,14 +36,14 @@ namespace WaterResource.Service
 
             var list = query.ToList().Select(s => new DepartmentDto(s, false)).ToList();
 
-            return new PageResponseDto<DepartmentDto>(list, result);
+            return new PageResponseDto<DepartmentDto>(list, total);
         }
 
         public DepartmentDto GetById(int Id)
         {
-            var query = db.Departments.Where(x => x.Id == Id).FirstOrDefault();
+            var item = db.Departments.Where(x => x.Id == Id).FirstOrDefault();
 
-            return new DepartmentDto(query, true);
+            return new DepartmentDto(item, true);
         }
 
         public string Save(DepartmentDto dto)
@@ -95,10 +95,10 @@ namespace WaterResource.Service
             {
             if (ExistRole(dto))
             {
-                    var ChildItem = db.Departments.Where(x => x.Id == (dto.Id)).FirstOrDefault();
-                    db.Departments.Remove(ChildItem);
+                    var item = db.Departments.Where(x => x.Id == (dto.Id)).FirstOrDefault();
+                    db.Departments.Remove(item);
                     db.SaveChanges();
-                    return ChildItem.Name + " is Deleted from db";
+                    return item.Name + " is Deleted from db";
             }
             else
             {

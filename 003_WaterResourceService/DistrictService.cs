@@ -60,8 +60,8 @@ namespace WaterResource.Service
 
         public DistrictDto GetById(int Id)
         {
-            var role = db.Districts.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new DistrictDto(role, true);
+            var item = db.Districts.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new DistrictDto(item, true);
             return dto;
         }
 
@@ -111,11 +111,11 @@ namespace WaterResource.Service
             {
                 if (ExistRole(dto))
                 {
-                    var file = db.Districts.Where(x => x.Id == dto.Id).FirstOrDefault();
+                    var item = db.Districts.Where(x => x.Id == dto.Id).FirstOrDefault();
 
-                    db.Districts.Remove(file);
+                    db.Districts.Remove(item);
                     db.SaveChanges();
-                    return file.DistrictName + " is Deleted from db";
+                    return item.DistrictName + " is Deleted from db";
                 }
                 return "Invalid item";
             }

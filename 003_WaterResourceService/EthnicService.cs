@@ -22,8 +22,8 @@ namespace WaterResource.Service
 
         public EthnicDto GetById(int Id)
         {
-            var role = db.Ethnics.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new EthnicDto(role, true);
+            var item = db.Ethnics.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new EthnicDto(item, true);
             return dto;
         }
 

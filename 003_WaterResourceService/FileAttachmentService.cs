@@ -29,21 +29,21 @@ namespace WaterResource.Service
         {
 
             var Total = 0;
-            var dbContext = db.FileAttachments.OrderByDescending(o => o.Id).Where(t => t.DocumentId == DocumentId);
+            var query = db.FileAttachments.OrderByDescending(o => o.Id).Where(t => t.DocumentId == DocumentId);
 
-            Total = dbContext.Count();
+            Total = query.Count();
 
             if (PageSize > 0)
             {
                 if (PageIndex < 1) PageIndex = 1;
 
-                dbContext = dbContext
+                query = query
                                     .Skip((PageIndex - 1) * PageSize)
                                     .Take(PageSize);
             }
 
 
-            var Lst = dbContext.ToList()
+            var Lst = query.ToList()
                 .Select(s => new Data.Dto.FileAttachmentDto(s, false)).ToList();
 
             return new PageResponseDto<Data.Dto.FileAttachmentDto>(Lst, Total);
@@ -53,9 +53,9 @@ namespace WaterResource.Service
         {
 
             var Total = 0;
-            var dbContext = db.FileAttachments.OrderByDescending(o => o.Id).Where(t => t.DocumentId == DocumentId);
+            var query = db.FileAttachments.OrderByDescending(o => o.Id).Where(t => t.DocumentId == DocumentId);
 
-            var Lst = dbContext.ToList()
+            var Lst = query.ToList()
                 .Select(s => new Data.Dto.FileAttachmentDto(s, false)).ToList();
 
             return new PageResponseDto<Data.Dto.FileAttachmentDto>(Lst, Total);

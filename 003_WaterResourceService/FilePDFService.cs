@@ -25,22 +25,22 @@ namespace WaterResource.Service
         }
         public FilePDFDto GetById(string Id, int Type)
         {
-            var User = db.FilePDFs.Where(x => x.Id == Id && x.Type == Type).FirstOrDefault();
-            return new FilePDFDto(User);
+            var item = db.FilePDFs.Where(x => x.Id == Id && x.Type == Type).FirstOrDefault();
+            return new FilePDFDto(item);
         }
 
         public FilePDFDto Save(FilePDFDto dto)
         {
             if (ExistItem(dto))
             {
-                var User = new FilePDF();
-                User = dto.ToFilePDF();
-                User.ModifiedTime = DateTime.Now;
-                User.ModifiedUser = HttpContext.Current.User.Identity.Name;
-                db.Entry(User).State = System.Data.Entity.EntityState.Modified;
+                var item = new FilePDF();
+                item = dto.ToFilePDF();
+                item.ModifiedTime = DateTime.Now;
+                item.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
 
-                return new FilePDFDto(User);
+                return new FilePDFDto(item);
             }
             else
             {

@@ -10,19 +10,19 @@ namespace WaterResource.Service
 
         public PageResponseDto<FunctionDto> GetAll()
         {
-            var result = 0;
+            var total = 0;
             var query = db.Functions.OrderBy(t => t.DisplayOrder);
-            result = query.Count();
+            total = query.Count();
 
             var list = query.ToList().Select(s => new FunctionDto(s, false)).ToList();
 
-            return new PageResponseDto<FunctionDto>(list, result);
+            return new PageResponseDto<FunctionDto>(list, total);
         }
 
         public FunctionDto GetById(int Id)
         {
-            var query = db.Functions.Where(x => x.Id == Id).FirstOrDefault();
-            return new FunctionDto(query, true);
+            var item = db.Functions.Where(x => x.Id == Id).FirstOrDefault();
+            return new FunctionDto(item, true);
         }
 
         public string Save(FunctionDto dto)
@@ -53,11 +53,11 @@ namespace WaterResource.Service
         {
             if (dto.Id > 0)
             {
-                var myCollType = System.Convert.ToInt32(dto.Id);
-                var ChildItem = db.Functions.Where(x => x.Id == myCollType).FirstOrDefault();
-                db.Functions.Remove(ChildItem);
+                var id = System.Convert.ToInt32(dto.Id);
+                var item = db.Functions.Where(x => x.Id == id).FirstOrDefault();
+                db.Functions.Remove(item);
                 db.SaveChanges();
-                return ChildItem.PermitName + " is Deleted from db";
+                return item.PermitName + " is Deleted from db";
             }
             else
             {

@@ -169,9 +169,9 @@ namespace WaterResource.Service
 
         public bool Upload(int Id, string FolderName)
         {
-            var httpPostedFile = HttpContext.Current;
+            var httpContext = HttpContext.Current;
 
-            if (httpPostedFile.Request.Files.Count > 0)
+            if (httpContext.Request.Files.Count > 0)
             {
 
 

@@ -203,9 +203,9 @@ namespace WaterResource.Service
         #region UploadFile
         public bool Upload(int Id, string Name)
         {
-            var httpPostedFile = HttpContext.Current;
+            var httpContext = HttpContext.Current;
 
-            if (httpPostedFile.Request.Files.Count > 0)
+            if (httpContext.Request.Files.Count > 0)
             {
 
 

@@ -91,14 +91,14 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int no = Convert.ToInt32(dto.Id);
+                    int id = Convert.ToInt32(dto.Id);
                     var query = from t in db.LicenseKTTVs
-                                where t.Id == no
+                                where t.Id == id
                                 select t;
-                    LicenseKTTV ldvt = query.FirstOrDefault();
-                    ldvt.Status = false;
-                    ldvt.IsDeleted = true;
-                    db.Entry(ldvt).State = System.Data.Entity.EntityState.Modified;
+                    LicenseKTTV item = query.FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Item Deleted";
                 }
@@ -134,23 +134,23 @@ namespace WaterResource.Service
 
                         postedFiles.SaveAs(fileSavePath);
 
-                        var ifo = db.LicenseKTTVs.Where(x => x.Id == Id).FirstOrDefault();
+                        var item = db.LicenseKTTVs.Where(x => x.Id == Id).FirstOrDefault();
                         if (postedFilesKeyValue.Equals("LicenseFile"))
                         {
-                            ifo.LicenseFile = fileName;
+                            item.LicenseFile = fileName;
                         }
                         if (postedFilesKeyValue.Equals("RelatedDocumentFile"))
                         {
-                            ifo.RelatedDocumentFile = fileName;
+                            item.RelatedDocumentFile = fileName;
                         }
                         if (postedFilesKeyValue.Equals("LicenseRequestFile"))
                         {
-                            ifo.LicenseRequestFile = fileName;
+                            item.LicenseRequestFile = fileName;
                         }
-                        ifo.ModifiedTime = DateTime.Now;
-                        ifo.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                        item.ModifiedTime = DateTime.Now;
+                        item.ModifiedUser = HttpContext.Current.User.Identity.Name;
 
-                        db.Entry(ifo).State = System.Data.Entity.EntityState.Modified;
+                        db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                         db.SaveChanges();
                     }
                 }

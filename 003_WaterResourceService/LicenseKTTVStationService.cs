@@ -15,9 +15,9 @@ namespace WaterResource.Service
 
         public LicenseKTTVStationDto Save(LicenseKTTVStationDto dto)
         {
-            var lccexist = db.LicenseKTTVStations.FirstOrDefault(cls => cls.StationId == dto.StationId && cls.LicenseId == dto.LicenseId);
-            LicenseKTTVStation data = lccexist;
-            if (lccexist == null)
+            var existing = db.LicenseKTTVStations.FirstOrDefault(cls => cls.StationId == dto.StationId && cls.LicenseId == dto.LicenseId);
+            LicenseKTTVStation data = existing;
+            if (existing == null)
             {
                 data = dto.ToLicenseKTTVStation();
                 db.LicenseKTTVStations.Add(data);

@@ -15,9 +15,9 @@ namespace WaterResource.Service
 
         public LicenseLicenseFeeDto Save(LicenseLicenseFeeDto dto)
         {
-            var lccexist = db.LicenseLicenseFees.FirstOrDefault(llf => llf.LicenseId == dto.LicenseId && llf.LicenseFeeId == dto.LicenseFeeId);
-            LicenseLicenseFee data = lccexist;
-            if (lccexist == null)
+            var existing = db.LicenseLicenseFees.FirstOrDefault(llf => llf.LicenseId == dto.LicenseId && llf.LicenseFeeId == dto.LicenseFeeId);
+            LicenseLicenseFee data = existing;
+            if (existing == null)
             {
                 data = dto.ToLicenseLicenseFee();
                 db.LicenseLicenseFees.Add(data);

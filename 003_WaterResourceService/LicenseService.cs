@@ -433,7 +433,7 @@ namespace WaterResource.Service
                 License item = new License();
 
                 item = dto.ToLicense();
-                NotificationTNN no = new NotificationTNN();
+                NotificationTNN notification = new NotificationTNN();
 
                 //save new row
                 if (!exist)
@@ -447,7 +447,7 @@ namespace WaterResource.Service
                     item.ModifiedUser = HttpContext.Current.User.Identity.Name;
                     db.Licenses.Add(item);
                     db.SaveChanges();
-                    no.NotifyContent = HttpContext.Current.User.Identity.Name + " đã thêm mới " + item.LicenseNumber;
+                    notification.NotifyContent = HttpContext.Current.User.Identity.Name + " đã thêm mới " + item.LicenseNumber;
                 }
                 else
                 {
@@ -455,7 +455,7 @@ namespace WaterResource.Service
                     item.ModifiedUser = HttpContext.Current.User.Identity.Name;
                     db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
-                    no.NotifyContent = HttpContext.Current.User.Identity.Name + " đã cập nhật " + item.LicenseNumber;
+                    notification.NotifyContent = HttpContext.Current.User.Identity.Name + " đã cập nhật " + item.LicenseNumber;
                 }
                 if (item.LicensingTypeId == 5) // Thu hồi giấy phép
                 {
@@ -465,11 +465,11 @@ namespace WaterResource.Service
                     db.Entry(license).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                 }
-                no.IsError = false;
-                no.NotifyTitle = "Giấy phép: " + item.LicenseNumber;
-                no.Url = "/giay-phep/" + this.GetUrl(dto.ParentConstructionType) + "?kw=" + item.LicenseNumber;
-                no.Time = DateTime.Now;
-                db.NotificationTNNs.Add(no);
+                notification.IsError = false;
+                notification.NotifyTitle = "Giấy phép: " + item.LicenseNumber;
+                notification.Url = "/giay-phep/" + this.GetUrl(dto.ParentConstructionType) + "?kw=" + item.LicenseNumber;
+                notification.Time = DateTime.Now;
+                db.NotificationTNNs.Add(notification);
                 db.SaveChanges();
                 db.Dispose();
                 return new LicenseDto(item, true);
@@ -507,7 +507,7 @@ namespace WaterResource.Service
                     item.IsDeleted = true;
                     db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
-                    NotificationTNN no = new NotificationTNN()
+                    NotificationTNN notification = new NotificationTNN()
                     {
                         IsError = false,
                         Time = DateTime.Now,
@@ -515,7 +515,7 @@ namespace WaterResource.Service
                         Url = "/giay-phep/" + this.GetUrl(dto.ParentConstructionType) + "?kw=" + item.LicenseNumber,
                         NotifyTitle = item.LicenseNumber,
                     };
-                    db.NotificationTNNs.Add(no);
+                    db.NotificationTNNs.Add(notification);
                     db.SaveChanges();
                     db.Dispose();
 

@@ -89,16 +89,16 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int no = Convert.ToInt32(dto.Id);
+                    int id = Convert.ToInt32(dto.Id);
                     var query = from t in db.OzonInformations
-                                where t.Id == no
+                                where t.Id == id
                                 select t;
-                    OzonInformation ldvt = query.FirstOrDefault();
-                    ldvt.Status = false;
-                    ldvt.IsDeleted = true;
-                    db.Entry(ldvt).State = System.Data.Entity.EntityState.Modified;
+                    OzonInformation item = query.FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
-                    return new OzonInformationDto(ldvt);
+                    return new OzonInformationDto(item);
                 }
                 else
                 {
@@ -132,20 +132,20 @@ namespace WaterResource.Service
 
                         postedFiles.SaveAs(fileSavePath);
 
-                        var ifo = db.OzonInformations.Where(x => x.Id == Id).FirstOrDefault();
+                        var item = db.OzonInformations.Where(x => x.Id == Id).FirstOrDefault();
                         switch (postedFilesKeyValue)
                         {
-                            case "0": ifo.ApplicationForm = fileName; break;
-                            case "1": ifo.UsageReport = fileName; break;
-                            case "2": ifo.ProvisionQuota = fileName; break;
-                            case "3": ifo.NoticeQuota = fileName; break;
-                            case "4": ifo.SubstanceInformation = fileName; break;
-                            case "5": ifo.CustomInformation = fileName; break;
+                            case "0": item.ApplicationForm = fileName; break;
+                            case "1": item.UsageReport = fileName; break;
+                            case "2": item.ProvisionQuota = fileName; break;
+                            case "3": item.NoticeQuota = fileName; break;
+                            case "4": item.SubstanceInformation = fileName; break;
+                            case "5": item.CustomInformation = fileName; break;
                         }
-                        ifo.ModifiedTime = DateTime.Now;
-                        ifo.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                        item.ModifiedTime = DateTime.Now;
+                        item.ModifiedUser = HttpContext.Current.User.Identity.Name;
 
-                        db.Entry(ifo).State = System.Data.Entity.EntityState.Modified;
+                        db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                         db.SaveChanges();
                     }
                 }

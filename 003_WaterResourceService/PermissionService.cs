@@ -156,9 +156,9 @@ namespace WaterResource.Service
         {
             if (dto.Id > 0)
             {
-                var myCollType = System.Convert.ToInt32(dto.Id);
-                var ChildItem = db.Permissions.Where(x => x.Id == myCollType).FirstOrDefault();
-                db.Permissions.Remove(ChildItem);
+                var id = System.Convert.ToInt32(dto.Id);
+                var item = db.Permissions.Where(x => x.Id == id).FirstOrDefault();
+                db.Permissions.Remove(item);
                 db.SaveChanges();
                 return "Đã xóa quyền";
             }

@@ -45,8 +45,8 @@ namespace WaterResource.Service
 
         public ProvinceDto GetById(int Id)
         {
-            var role = db.Provinces.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new ProvinceDto(role, true);
+            var item = db.Provinces.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new ProvinceDto(item, true);
             return dto;
         }
 
@@ -80,10 +80,10 @@ namespace WaterResource.Service
             {
                 if (dto.Id > 0)
                 {
-                    var s = Convert.ToInt32(dto.Id);
-                    var file = db.Provinces.Where(x => x.Id == s).FirstOrDefault();
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.Provinces.Where(x => x.Id == id).FirstOrDefault();
 
-                    db.Provinces.Remove(file);
+                    db.Provinces.Remove(item);
                     db.SaveChanges();
                     return "Deleted from db";
                 }

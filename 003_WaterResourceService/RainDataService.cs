@@ -31,8 +31,8 @@ namespace WaterResource.Service
         }
         public RainDataDto GetById(int Id)
         {
-            var User = db.RainDatas.Where(x => x.Id == Id).FirstOrDefault();
-            return new RainDataDto(User, true);
+            var item = db.RainDatas.Where(x => x.Id == Id).FirstOrDefault();
+            return new RainDataDto(item, true);
         }
 
         public string Save(RainDataDto dto)
@@ -44,17 +44,17 @@ namespace WaterResource.Service
                 {
                     isExist = true;
                 }
-                var User = new RainData();
-                User = dto.ToRainData();
+                var item = new RainData();
+                item = dto.ToRainData();
                 if (!isExist)
                 {
-                    db.RainDatas.Add(User);
+                    db.RainDatas.Add(item);
                     db.SaveChanges();
                     return "Đã thêm dữ liệu mới";
                 }
                 else
                 {
-                    db.Entry(User).State = System.Data.Entity.EntityState.Modified;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Dữ liệu đã được cập nhật";
                 }
@@ -71,9 +71,9 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    var cauHinhId = Convert.ToInt32(dto.Id);
-                    var isExist = db.RainDatas.Where(x => x.Id == cauHinhId).FirstOrDefault();
-                    db.RainDatas.Remove(isExist);
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.RainDatas.Where(x => x.Id == id).FirstOrDefault();
+                    db.RainDatas.Remove(item);
                     db.SaveChanges();
                     return "Item Deleted";
                 }

@@ -180,8 +180,8 @@ namespace WaterResource.Service
 
             if (StationTypeId == 0)
             {
-                var TOCparrentId = new List<int> { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 20 };
-                objList = objList.Where(x => TOCparrentId.Contains((int)x.StationTypeId));
+                var stationTypeIds = new List<int> { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 20 };
+                objList = objList.Where(x => stationTypeIds.Contains((int)x.StationTypeId));
             }
             if (!string.IsNullOrEmpty(Keyword))
             {
@@ -209,7 +209,7 @@ namespace WaterResource.Service
                 for (int i = 0; i < context.Request.Files.Count; i++)
                 {
                     var myFile = HttpContext.Current.Request.Files[i];
-                    var myFileName = HttpContext.Current.Request.Files.GetKey(i);
+                    var myFileKey = HttpContext.Current.Request.Files.GetKey(i);
 
                     if (myFile.ContentLength != 0 && myFile != null)
                     {
@@ -224,11 +224,11 @@ namespace WaterResource.Service
                         myFile.SaveAs(_path);
 
                         var item = db.Stations.Where(x => x.Id == Id).FirstOrDefault();
-                        if (myFileName.Equals("HoSoHD"))
+                        if (myFileKey.Equals("HoSoHD"))
                         {
                             item.HoSoHoatDong = _FileName;
                         }
-                        if (myFileName.Equals("HoSoTL"))
+                        if (myFileKey.Equals("HoSoTL"))
                         {
                             item.HoSoThanhLap = _FileName;
                         }

@@ -19,7 +19,7 @@ namespace WaterResource.Service
 
         public PageResponseDto<ThongTinChatLuongNuocDuoiDatDto> GetAll(int BasinCode, int RiverCode, int StationId, bool Status)
         {
-            var i = 0;
+            var total = 0;
             var q = db.ThongTinChatLuongNuocDuoiDats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
             if (BasinCode > 0)
             {
@@ -30,10 +30,10 @@ namespace WaterResource.Service
             {
                 q = q.Where(x => x.RiverCode == RiverCode);
             }
-            i = q.Count();
+            total = q.Count();
 
             var model =  q.ToList().Select(s => new ThongTinChatLuongNuocDuoiDatDto(s, true)).ToList();
-            return new PageResponseDto<ThongTinChatLuongNuocDuoiDatDto>(model, i);
+            return new PageResponseDto<ThongTinChatLuongNuocDuoiDatDto>(model, total);
         }
 
         public ThongTinChatLuongNuocDuoiDatDto GetById(int Id)

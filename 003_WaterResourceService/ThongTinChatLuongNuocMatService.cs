@@ -19,7 +19,7 @@ namespace WaterResource.Service
 
         public PageResponseDto<ThongTinChatLuongNuocMatDto> GetAll(int BasinCode,int RiverCode,int StationId, bool Status)
         {
-            var i = 0;
+            var total = 0;
             var q = db.ThongTinChatLuongNuocMats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
             if(BasinCode > 0)
             {
@@ -34,9 +34,9 @@ namespace WaterResource.Service
             {
                 q = q.Where(x => x.StationId == StationId);
             }
-            i = q.Count();
+            total = q.Count();
             var model = q.ToList().Select(s => new ThongTinChatLuongNuocMatDto(s, true)).ToList();
-            return new PageResponseDto<ThongTinChatLuongNuocMatDto>(model, i);
+            return new PageResponseDto<ThongTinChatLuongNuocMatDto>(model, total);
         }
 
         public ThongTinChatLuongNuocMatDto GetById(int Id)

@@ -19,15 +19,15 @@ namespace WaterResource.Service
 
         public PageResponseDto<ThongTinSoLuongNuocDuoiDatDto> GetAll(int BasinCode, int RiverCode, int StationId, bool Status)
         {
-            var i = 0;
+            var total = 0;
             var q = db.ThongTinSoLuongNuocDuoiDats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
             if (BasinCode > 0)
             {
                 q = q.Where(x => x.BasinCode == BasinCode);
             }
-            i = q.Count();
+            total = q.Count();
             var model = q.ToList().Select(s => new ThongTinSoLuongNuocDuoiDatDto(s, true)).ToList();
-            return new PageResponseDto<ThongTinSoLuongNuocDuoiDatDto>(model, i);
+            return new PageResponseDto<ThongTinSoLuongNuocDuoiDatDto>(model, total);
         }
 
         public ThongTinSoLuongNuocDuoiDatDto GetById(int Id)

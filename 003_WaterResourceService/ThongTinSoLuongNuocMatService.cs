@@ -21,14 +21,14 @@ namespace WaterResource.Service
         public PageResponseDto<Data.Dto.ThongTinSoLuongNuocMatDto> GetAll(int BasinCode, int RiverCode, int StationId, Boolean Status)
         {
             var Total = 0;
-            var dbContext = db.ThongTinSoLuongNuocMats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
+            var query = db.ThongTinSoLuongNuocMats.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
-            if (BasinCode > 0) dbContext = dbContext.Where(x => x.BasinCode == BasinCode);
-            if (RiverCode > 0) dbContext = dbContext.Where(x => x.RiverCode == RiverCode);
-            if (StationId > 0) dbContext = dbContext.Where(x => x.StationId == StationId);
-            Total = dbContext.Count();
+            if (BasinCode > 0) query = query.Where(x => x.BasinCode == BasinCode);
+            if (RiverCode > 0) query = query.Where(x => x.RiverCode == RiverCode);
+            if (StationId > 0) query = query.Where(x => x.StationId == StationId);
+            Total = query.Count();
 
-            var Lst = dbContext.ToList()
+            var Lst = query.ToList()
                 .Select(s => new Data.Dto.ThongTinSoLuongNuocMatDto(s, true)).ToList();
 
             return new PageResponseDto<Data.Dto.ThongTinSoLuongNuocMatDto>(Lst, Total);

@@ -36,8 +36,8 @@ namespace WaterResource.Service
         }
         public TieuVungTNNDto GetById(int Id)
         {
-            var User = db.TieuVungTnns.Where(x => x.Id == Id).FirstOrDefault();
-            return new TieuVungTNNDto(User, true);
+            var item = db.TieuVungTnns.Where(x => x.Id == Id).FirstOrDefault();
+            return new TieuVungTNNDto(item, true);
         }
 
         public string Save(TieuVungTNNDto dto)
@@ -49,17 +49,17 @@ namespace WaterResource.Service
                 {
                     isExist = true;
                 }
-                var User = new TieuVungTnn();
-                User = dto.ToTieuVungTNN();
+                var item = new TieuVungTnn();
+                item = dto.ToTieuVungTNN();
                 if (!isExist)
                 {
-                    User.Status = true;
-                    User.IsDeleted = false;
-                    User.CreatedTime = DateTime.Now;
-                    User.CreatedUser = HttpContext.Current.User.Identity.Name;
-                    User.ModifiedTime = DateTime.Now;
-                    User.ModifiedUser = HttpContext.Current.User.Identity.Name;
-                    db.TieuVungTnns.Add(User);
+                    item.Status = true;
+                    item.IsDeleted = false;
+                    item.CreatedTime = DateTime.Now;
+                    item.CreatedUser = HttpContext.Current.User.Identity.Name;
+                    item.ModifiedTime = DateTime.Now;
+                    item.ModifiedUser = HttpContext.Current.User.Identity.Name;
+                    db.TieuVungTnns.Add(item);
                     db.SaveChanges();
 
                     return "Đã thêm lưu vực mới";
@@ -67,7 +67,7 @@ namespace WaterResource.Service
                 else
                 {
 
-                    db.Entry(User).State = System.Data.Entity.EntityState.Modified;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
 
                     return "Thông tin lưu vực đã được cập nhật";
@@ -85,11 +85,11 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    var cauHinhId = Convert.ToInt32(dto.Id);
-                    var isExist = db.TieuVungTnns.Where(x => x.Id == cauHinhId).FirstOrDefault();
-                    isExist.Status = false;
-                    isExist.IsDeleted = true;
-                    db.Entry(isExist).State = System.Data.Entity.EntityState.Modified;
+                    var id = Convert.ToInt32(dto.Id);
+                    var item = db.TieuVungTnns.Where(x => x.Id == id).FirstOrDefault();
+                    item.Status = false;
+                    item.IsDeleted = true;
+                    db.Entry(item).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
 
                     return "Item Deleted";

@@ -54,14 +54,14 @@ namespace WaterResource.Service
         public TypeOfConstructionDto GetSingle(int Id, int IssueState)
         {
             var item = db.TypeOfConstructions.Where(x => x.Id == Id).FirstOrDefault();
-            var role = new TypeOfConstructionDto(item, IssueState, true);
-            return role;
+            var dto = new TypeOfConstructionDto(item, IssueState, true);
+            return dto;
         }
 
         public TypeOfConstructionDto GetById(int Id)
         {
-            var role = db.TypeOfConstructions.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new TypeOfConstructionDto(role, true);
+            var item = db.TypeOfConstructions.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new TypeOfConstructionDto(item, true);
             return dto;
         }
 
