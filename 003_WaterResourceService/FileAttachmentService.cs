@@ -210,7 +210,7 @@ namespace WaterResource.Service
             return rsl;
         }
 
-        public List<string> CreatFolder(string curentFolder, string newFolderName)
+        public List<string> CreateFolder(string currentFolder, string newFolderName)
         {
 
             var BasePath = HostingEnvironment.MapPath("/LocalFiles/");
@@ -222,13 +222,13 @@ namespace WaterResource.Service
                 return Folder;
             }
 
-            if (string.IsNullOrEmpty(curentFolder)) curentFolder = BasePath;
+            if (string.IsNullOrEmpty(currentFolder)) currentFolder = BasePath;
 
-            if (!IsFile(curentFolder)) BasePath = FilePath.Combine(curentFolder, newFolderName);
+            if (!IsFile(currentFolder)) BasePath = FilePath.Combine(currentFolder, newFolderName);
             else
             {
-                curentFolder = Path.GetDirectoryName(curentFolder);
-                BasePath = FilePath.Combine(curentFolder, newFolderName);
+                currentFolder = Path.GetDirectoryName(currentFolder);
+                BasePath = FilePath.Combine(currentFolder, newFolderName);
             }
             if (!CommonClass.IsInFolder(HostingEnvironment.MapPath("/LocalFiles/"), BasePath))
             {
@@ -238,7 +238,7 @@ namespace WaterResource.Service
 
             System.IO.Directory.CreateDirectory(BasePath);
             //-----------------
-            Msg = curentFolder;
+            Msg = currentFolder;
             Folder.Add(Msg);
             //-------------
             return Folder;
@@ -300,7 +300,7 @@ namespace WaterResource.Service
 
             //---------------------
             var FolderPath = HostingEnvironment.MapPath("/LocalFiles/2021/");
-            var saveFilenName = FolderPath + tfileName;
+            var saveFileName = FolderPath + tfileName;
 
             string fileExtension = Path.GetExtension(tfileName);
             var pdfname = tfileName.Replace(fileExtension, ".pdf");
@@ -309,7 +309,7 @@ namespace WaterResource.Service
             {
                 string pdfFilePath = FolderPath + "/" + pdfname;
                 Document document = new Document();
-                document.LoadFromFile(saveFilenName);
+                document.LoadFromFile(saveFileName);
                 document.SaveToFile(pdfFilePath, FileFormat.PDF);
             }
 

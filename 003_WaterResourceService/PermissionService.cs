@@ -11,7 +11,7 @@ namespace WaterResource.Service
     {
         private Entities db = new Entities();
         private CommonClass cmm = new CommonClass();
-        private readonly AspNetUserService _userServive = new AspNetUserService();
+        private readonly AspNetUserService _userService = new AspNetUserService();
 
         public List<PermissionDto> GetPermissions(int PortalId, string RoleName, string UserName, int DashboardId, string PermitCode)
         {
@@ -39,13 +39,13 @@ namespace WaterResource.Service
             return list;
         }
 
-        public List<int> GetItemsByUser(int PortalId, string UserName, string DasboardName)
+        public List<int> GetItemsByUser(int PortalId, string UserName, string DashboardName)
         {
             List<int> list = new List<int>();
-            var DashItem = db.Dashboards.Where(x => x.FileControl == DasboardName).FirstOrDefault();
+            var DashItem = db.Dashboards.Where(x => x.FileControl == DashboardName).FirstOrDefault();
             if (DashItem != null)
             {
-                var UserItem = _userServive.GetByUserName(UserName);
+                var UserItem = _userService.GetByUserName(UserName);
                 AspNetRoleService aspNetRoleService = new AspNetRoleService();
                 var roles = aspNetRoleService.GetRolesByUser(UserName);
                 foreach (var r in roles)

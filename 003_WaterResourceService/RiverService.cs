@@ -13,7 +13,7 @@ namespace WaterResource.Service
         private readonly string user = HttpContext.Current.User.Identity.Name;
         public PageResponseDto<RiverDto> GetAll(int BasinId, bool Status, string Keyword, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<River> objList = db.Rivers.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (BasinId > 0)
@@ -25,7 +25,7 @@ namespace WaterResource.Service
                 var mykeyword = Keyword.ToLower();
                 objList = objList.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -36,7 +36,7 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new RiverDto(s, true)).ToList();
 
-            return new PageResponseDto<RiverDto>(lst, TOtalRecords);
+            return new PageResponseDto<RiverDto>(lst, totalRecords);
         }
         public RiverDto GetById(int Id)
         {

@@ -14,7 +14,7 @@ namespace WaterResource.Service
         private readonly string user = HttpContext.Current.User.Identity.Name;
         public PageResponseDto<StationDto> GetAll(int DistrictId, int CommuneId, int StationTypeId, bool Status, string Keyword, int StartDate, int EndDate, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (DistrictId > 0)
@@ -42,7 +42,7 @@ namespace WaterResource.Service
             {
                 objList = objList.Where(x => x.EndDate <= EndDate);
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -53,11 +53,11 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false)).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public PageResponseDto<StationDto> GetAllWithMultiType(int DistrictId, int CommuneId, int[] StationTypeIds, bool Status, string Keyword, int StartDate, int EndDate, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (StationTypeIds.Length > 0)
@@ -88,7 +88,7 @@ namespace WaterResource.Service
             {
                 objList = objList.Where(x => x.EndDate <= EndDate);
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -99,7 +99,7 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false)).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public StationDto GetById(int Id)
         {
@@ -175,7 +175,7 @@ namespace WaterResource.Service
         //For Homepage
         public PageResponseDto<StationDto> GetStationsForHomepage(int StationTypeId, bool Status, string Keyword, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (StationTypeId == 0)
@@ -188,7 +188,7 @@ namespace WaterResource.Service
                 var mykeyword = Keyword.ToLower();
                 objList = objList.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -199,7 +199,7 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false) ).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public bool Upload(int Id, string FolderName)
         {

@@ -9,7 +9,7 @@ namespace WaterResource.Service
     {
         Entities db = new Entities();
         CommonClass cmm = new CommonClass();
-        public bool IsViewAction(string dasboardName, string userName, string actionName)
+        public bool IsViewAction(string dashboardName, string userName, string actionName)
         {
             bool ret = false;
             if (IsSuperUser(userName) || IsAdministrator(userName))
@@ -18,11 +18,11 @@ namespace WaterResource.Service
             }
             else
             {
-                if (dasboardName.Contains("/"))
+                if (dashboardName.Contains("/"))
                 {
-                    dasboardName = dasboardName.Replace("/", "").ToLower();
+                    dashboardName = dashboardName.Replace("/", "").ToLower();
                 }
-                var d = db.Dashboards.Where(x => x.FileControl.ToLower() == dasboardName).FirstOrDefault();
+                var d = db.Dashboards.Where(x => x.FileControl.ToLower() == dashboardName).FirstOrDefault();
                 var dashboard = new DashboardDto(d, userName, actionName);
                 if (dashboard.permission != null && dashboard.permission.Count > 0)
                 {

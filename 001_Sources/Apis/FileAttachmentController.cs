@@ -103,7 +103,7 @@ namespace WaterResource.Web.Apis
         [HttpPost]
         public List<string> CreatFolder(string curentFolder, string newFolderName)
         {
-            return _service.CreatFolder(curentFolder, newFolderName);
+            return _service.CreateFolder(curentFolder, newFolderName);
         }
 
         [Route("api/FileAttachment/convertwordtopdf")]
