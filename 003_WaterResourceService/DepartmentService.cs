@@ -51,7 +51,7 @@ namespace WaterResource.Service
             if (!userRightService.IsGuestUser(user))
             {
                 var isUpdate = false;
-                if (ExistRole(dto))
+                if (ExistItem(dto))
                 {
                     isUpdate = true;
                 }
@@ -93,7 +93,7 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-            if (ExistRole(dto))
+            if (ExistItem(dto))
             {
                     var item = db.Departments.Where(x => x.Id == (dto.Id)).FirstOrDefault();
                     db.Departments.Remove(item);
@@ -111,7 +111,7 @@ namespace WaterResource.Service
             }
         }
 
-        public bool ExistRole(DepartmentDto dto)
+        public bool ExistItem(DepartmentDto dto)
         {
             return db.Departments.Any(x => x.Id == dto.Id);
         }

@@ -70,7 +70,7 @@ namespace WaterResource.Service
             if (!userRightService.IsGuestUser(user))
             {
                 var isEdit = false;
-                if (ExistRole(dto))
+                if (ExistItem(dto))
                 {
                     isEdit = true;
                 }
@@ -109,7 +109,7 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                if (ExistRole(dto))
+                if (ExistItem(dto))
                 {
                     var item = db.Districts.Where(x => x.Id == dto.Id).FirstOrDefault();
 
@@ -122,7 +122,7 @@ namespace WaterResource.Service
             return "Guest user";
         }
 
-        public bool ExistRole(DistrictDto dto)
+        public bool ExistItem(DistrictDto dto)
         {
             return db.Districts.Any(x => x.Id == dto.Id);
         }
