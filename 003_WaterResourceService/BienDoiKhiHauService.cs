@@ -96,7 +96,7 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int id = Convert.ToInt32(((BienDoiKhiHau)dto).Id);
+                    int id = Convert.ToInt32(dto.Id);
                     BienDoiKhiHau item = db.BienDoiKhiHaus.Where(x => x.Id == id).FirstOrDefault();
                     item.Status = false;
                     item.IsDeleted = true;

@@ -106,7 +106,7 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int id = Convert.ToInt32(((DuBaoKTTV)dto).Id);
+                    int id = Convert.ToInt32(dto.Id);
                     DuBaoKTTV item = db.DuBaoKTTVs.Where(x => x.Id == id).FirstOrDefault();
                     item.Status = false;
                     item.IsDeleted = true;
