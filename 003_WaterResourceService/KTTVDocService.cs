@@ -58,9 +58,7 @@ namespace WaterResource.Service
                 query = query.Skip((PageIndex - 1) * PageSize).Take(PageSize);
 
             }
-            var test = query.ToList();
-
-            var list = test.Select(s => new KTTVDocDto(s, true)).ToList();
+            var list = query.ToList().Select(s => new KTTVDocDto(s, true)).ToList();
 
             return new PageResponseDto<KTTVDocDto>(list, totalCount);
         }

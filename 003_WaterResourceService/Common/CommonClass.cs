@@ -68,15 +68,13 @@ namespace WaterResource.Service.Common
         }
         public string DMYToMDY(string input)
         {
-            string tmp = Regex.Replace(input, @"\b(?<day>\d{1,2})/(?<month>\d{1,2})/(?<year>\d{2,4})\b", "${month}/${day}/${year}");
-            return tmp;
+            return Regex.Replace(input, @"\b(?<day>\d{1,2})/(?<month>\d{1,2})/(?<year>\d{2,4})\b", "${month}/${day}/${year}");
         }
         // Convert a file to Base64 string and send it back
         public string FileToBase64(string filePath)
         {
             byte[] bytes = System.IO.File.ReadAllBytes(filePath);
-            String file = Convert.ToBase64String(bytes);
-            return file;
+            return Convert.ToBase64String(bytes);
         }
 
         // Convert a Base64 string to a file and store it on the server
@@ -135,8 +133,7 @@ namespace WaterResource.Service.Common
         {
             try
             {
-                List<string> _tmp = Directory.GetFiles(ModulePath, "*").ToList<string>();
-                return _tmp;
+                return Directory.GetFiles(ModulePath, "*").ToList<string>();
             }
             catch
             {
