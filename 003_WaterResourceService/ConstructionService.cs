@@ -38,7 +38,7 @@ namespace WaterResource.Service
             {
                 if (TypeOfConstructionId == 1)
                 {
-                    var typeOfConstructionIds = new List<int> { 04, 05, 06, 11, 12, 13, 14, 15 };
+                    var typeOfConstructionIds = new List<int> { 4, 5, 6, 11, 12, 13, 14, 15 };
                     resultQuery = resultQuery.Where(x => typeOfConstructionIds.Contains(x.TypeOfConstructionId.Value));
                 }
                 else if (TypeOfConstructionId == 2)
