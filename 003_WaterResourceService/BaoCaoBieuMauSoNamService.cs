@@ -46,15 +46,15 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                bool isInsert = false;
+                bool isUpdate = false;
 
                 if (ExistItem(dto))
                 {
-                    isInsert = true;
+                    isUpdate = true;
                 }
                 var item = new BaoCaoBieuMauSoNam();
                 item = dto.ToBaoCaoBieuMauSoNam();
-                if (!isInsert)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;
@@ -82,10 +82,10 @@ namespace WaterResource.Service
                 if (ExistItem(dto))
                 {
                     var Id = Convert.ToInt32(dto.Id);
-                    BaoCaoBieuMauSoNam sosongnam = db.BaoCaoBieuMauSoNams.Where(x => x.Id == Id).FirstOrDefault();
-                    sosongnam.Status = false;
-                    sosongnam.IsDeleted = true;
-                    db.Entry(sosongnam).State = System.Data.Entity.EntityState.Modified;
+                    BaoCaoBieuMauSoNam sonam = db.BaoCaoBieuMauSoNams.Where(x => x.Id == Id).FirstOrDefault();
+                    sonam.Status = false;
+                    sonam.IsDeleted = true;
+                    db.Entry(sonam).State = System.Data.Entity.EntityState.Modified;
                     db.SaveChanges();
                     return "Item Deleted";
                 }

@@ -61,14 +61,14 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var status = false;
+                var isUpdate = false;
                 if (ExistItem(dto))
                 {
-                    status = true;
+                    isUpdate = true;
                 }
                 var item = new BienDoiKhiHau();
                 item = dto.ToBienDoiKhiHau();
-                if (!status)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;
@@ -96,7 +96,7 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int id = Convert.ToInt32(((BienDoiKhiHau)dto).Id);
+                    int id = Convert.ToInt32(dto.Id);
                     BienDoiKhiHau item = db.BienDoiKhiHaus.Where(x => x.Id == id).FirstOrDefault();
                     item.Status = false;
                     item.IsDeleted = true;

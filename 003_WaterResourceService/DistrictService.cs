@@ -60,8 +60,8 @@ namespace WaterResource.Service
 
         public DistrictDto GetById(int Id)
         {
-            var role = db.Districts.Where(x => x.Id == Id).FirstOrDefault();
-            var dto = new DistrictDto(role, true);
+            var item = db.Districts.Where(x => x.Id == Id).FirstOrDefault();
+            var dto = new DistrictDto(item, true);
             return dto;
         }
 
@@ -70,7 +70,7 @@ namespace WaterResource.Service
             if (!userRightService.IsGuestUser(user))
             {
                 var isEdit = false;
-                if (ExistRole(dto))
+                if (ExistItem(dto))
                 {
                     isEdit = true;
                 }
@@ -109,20 +109,20 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                if (ExistRole(dto))
+                if (ExistItem(dto))
                 {
-                    var file = db.Districts.Where(x => x.Id == dto.Id).FirstOrDefault();
+                    var item = db.Districts.Where(x => x.Id == dto.Id).FirstOrDefault();
 
-                    db.Districts.Remove(file);
+                    db.Districts.Remove(item);
                     db.SaveChanges();
-                    return file.DistrictName + " is Deleted from db";
+                    return item.DistrictName + " is Deleted from db";
                 }
                 return "Invalid item";
             }
             return "Guest user";
         }
 
-        public bool ExistRole(DistrictDto dto)
+        public bool ExistItem(DistrictDto dto)
         {
             return db.Districts.Any(x => x.Id == dto.Id);
         }

@@ -77,14 +77,14 @@ namespace WaterResource.Service
         {
             if (!userRightService.IsGuestUser(user))
             {
-                var status = false;
+                var isUpdate = false;
                 if (ExistItem(dto))
                 {
-                    status = true;
+                    isUpdate = true;
                 }
                 var item = new DuBaoKTTV();
                 item = dto.ToDuBaoKTTV();
-                if (!status)
+                if (!isUpdate)
                 {
                     item.Status = true;
                     item.IsDeleted = false;
@@ -106,7 +106,7 @@ namespace WaterResource.Service
             {
                 if (ExistItem(dto))
                 {
-                    int id = Convert.ToInt32(((DuBaoKTTV)dto).Id);
+                    int id = Convert.ToInt32(dto.Id);
                     DuBaoKTTV item = db.DuBaoKTTVs.Where(x => x.Id == id).FirstOrDefault();
                     item.Status = false;
                     item.IsDeleted = true;

@@ -58,9 +58,7 @@ namespace WaterResource.Service
                 query = query.Skip((PageIndex - 1) * PageSize).Take(PageSize);
 
             }
-            var test = query.ToList();
-
-            var list = test.Select(s => new KTTVDocDto(s, true)).ToList();
+            var list = query.ToList().Select(s => new KTTVDocDto(s, true)).ToList();
 
             return new PageResponseDto<KTTVDocDto>(list, totalCount);
         }
@@ -169,9 +167,9 @@ namespace WaterResource.Service
 
         public bool Upload(int Id, string FolderName)
         {
-            var httpPostedFile = HttpContext.Current;
+            var httpContext = HttpContext.Current;
 
-            if (httpPostedFile.Request.Files.Count > 0)
+            if (httpContext.Request.Files.Count > 0)
             {
 
 

@@ -11,7 +11,7 @@ namespace WaterResource.Service
     {
         private Entities db = new Entities();
         private CommonClass cmm = new CommonClass();
-        private readonly AspNetUserService _userServive = new AspNetUserService();
+        private readonly AspNetUserService _userService = new AspNetUserService();
 
         public List<PermissionDto> GetPermissions(int PortalId, string RoleName, string UserName, int DashboardId, string PermitCode)
         {
@@ -39,13 +39,13 @@ namespace WaterResource.Service
             return list;
         }
 
-        public List<int> GetItemsByUser(int PortalId, string UserName, string DasboardName)
+        public List<int> GetItemsByUser(int PortalId, string UserName, string DashboardName)
         {
             List<int> list = new List<int>();
-            var DashItem = db.Dashboards.Where(x => x.FileControl == DasboardName).FirstOrDefault();
+            var DashItem = db.Dashboards.Where(x => x.FileControl == DashboardName).FirstOrDefault();
             if (DashItem != null)
             {
-                var UserItem = _userServive.GetByUserName(UserName);
+                var UserItem = _userService.GetByUserName(UserName);
                 AspNetRoleService aspNetRoleService = new AspNetRoleService();
                 var roles = aspNetRoleService.GetRolesByUser(UserName);
                 foreach (var r in roles)
@@ -123,13 +123,13 @@ namespace WaterResource.Service
             catch{
             }
 
-            var IsNew = false;
+            var isUpdate = false;
             var entity = new Permission();
             if (dto != null)
             {
                 if (dto.Id > 0)
                 {
-                    IsNew = true;
+                    isUpdate = true;
                 }
             }
             // Nhận các thông tin từ dto 
@@ -139,7 +139,7 @@ namespace WaterResource.Service
             dto.PermitName = function.PermitName;
             entity = dto.ToPermission();
 
-            if (IsNew && db.Permissions.Any(x => x.Id == entity.Id))
+            if (isUpdate && db.Permissions.Any(x => x.Id == entity.Id))
             {
                 db.Entry(entity).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
@@ -156,9 +156,9 @@ namespace WaterResource.Service
         {
             if (dto.Id > 0)
             {
-                var myCollType = System.Convert.ToInt32(dto.Id);
-                var ChildItem = db.Permissions.Where(x => x.Id == myCollType).FirstOrDefault();
-                db.Permissions.Remove(ChildItem);
+                var id = System.Convert.ToInt32(dto.Id);
+                var item = db.Permissions.Where(x => x.Id == id).FirstOrDefault();
+                db.Permissions.Remove(item);
                 db.SaveChanges();
                 return "Đã xóa quyền";
             }

@@ -14,7 +14,7 @@ namespace WaterResource.Service
         private readonly string user = HttpContext.Current.User.Identity.Name;
         public PageResponseDto<StationDto> GetAll(int DistrictId, int CommuneId, int StationTypeId, bool Status, string Keyword, int StartDate, int EndDate, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (DistrictId > 0)
@@ -42,7 +42,7 @@ namespace WaterResource.Service
             {
                 objList = objList.Where(x => x.EndDate <= EndDate);
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -53,11 +53,11 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false)).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public PageResponseDto<StationDto> GetAllWithMultiType(int DistrictId, int CommuneId, int[] StationTypeIds, bool Status, string Keyword, int StartDate, int EndDate, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (StationTypeIds.Length > 0)
@@ -88,7 +88,7 @@ namespace WaterResource.Service
             {
                 objList = objList.Where(x => x.EndDate <= EndDate);
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -99,7 +99,7 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false)).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public StationDto GetById(int Id)
         {
@@ -175,20 +175,20 @@ namespace WaterResource.Service
         //For Homepage
         public PageResponseDto<StationDto> GetStationsForHomepage(int StationTypeId, bool Status, string Keyword, int PageIndex, int PageSize)
         {
-            int TOtalRecords = 0;
+            int totalRecords = 0;
             IQueryable<Station> objList = db.Stations.OrderBy(t => t.Id).Where(x => x.Status == Status && x.IsDeleted == false);
 
             if (StationTypeId == 0)
             {
-                var TOCparrentId = new List<int> { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 20 };
-                objList = objList.Where(x => TOCparrentId.Contains((int)x.StationTypeId));
+                var stationTypeIds = new List<int> { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 20 };
+                objList = objList.Where(x => stationTypeIds.Contains((int)x.StationTypeId));
             }
             if (!string.IsNullOrEmpty(Keyword))
             {
                 var mykeyword = Keyword.ToLower();
                 objList = objList.Where(x => x.Name.ToLower().Contains(mykeyword));
             }
-            TOtalRecords = objList.Count();
+            totalRecords = objList.Count();
             if (PageSize > 0)
             {
                 if (PageIndex < 1)
@@ -199,7 +199,7 @@ namespace WaterResource.Service
             }
             var lst = objList.ToList().Select(s => new StationDto(s, false) ).ToList();
 
-            return new PageResponseDto<StationDto>(lst, TOtalRecords);
+            return new PageResponseDto<StationDto>(lst, totalRecords);
         }
         public bool Upload(int Id, string FolderName)
         {
@@ -209,7 +209,7 @@ namespace WaterResource.Service
                 for (int i = 0; i < context.Request.Files.Count; i++)
                 {
                     var myFile = HttpContext.Current.Request.Files[i];
-                    var myFileName = HttpContext.Current.Request.Files.GetKey(i);
+                    var myFileKey = HttpContext.Current.Request.Files.GetKey(i);
 
                     if (myFile.ContentLength != 0 && myFile != null)
                     {
@@ -224,11 +224,11 @@ namespace WaterResource.Service
                         myFile.SaveAs(_path);
 
                         var item = db.Stations.Where(x => x.Id == Id).FirstOrDefault();
-                        if (myFileName.Equals("HoSoHD"))
+                        if (myFileKey.Equals("HoSoHD"))
                         {
                             item.HoSoHoatDong = _FileName;
                         }
-                        if (myFileName.Equals("HoSoTL"))
+                        if (myFileKey.Equals("HoSoTL"))
                         {
                             item.HoSoThanhLap = _FileName;
                         }
