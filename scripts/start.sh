@@ -9,7 +9,7 @@ scripts/mail.sh
 mkdir -p run
 scripts/stop.sh nginx 8080 nginx
 scripts/stop.sh fastcgi 9000 fastcgi-mono-server4
-nohup fastcgi-mono-server4 /applications=/:"$PWD/001_Sources/" /socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &
+nohup fastcgi-mono-server4 /applications=/:"$PWD/WaterResource.Web/" /socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &
 echo $! > run/fastcgi.pid
 nginx -p "$PWD/" -c deploy/nginx.conf
 for i in $(seq 60); do curl -sf http://127.0.0.1:8080/api/River/test > /dev/null && break; sleep 2; done
