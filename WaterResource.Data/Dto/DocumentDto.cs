@@ -41,7 +41,6 @@ namespace WaterResource.Data.Dto
         this.SignUser = item.SignUser;
         this.FilePDF = item.FilePDF;
         this.IssuedDate = item.IssuedDate;
-        this.EffectDate = item.EffectDate;
         this.NamBanHanh = item.NamBanHanh;
         this.Status = item.Status;
         this.IsDeleted = item.IsDeleted;

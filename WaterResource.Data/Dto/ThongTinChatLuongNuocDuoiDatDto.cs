@@ -105,7 +105,6 @@ namespace WaterResource.Data.Dto
             RiverCode = item.RiverCode;
             StationId = item.StationId;
             ConstructionId = item.ConstructionId;
-            StationId = item.StationId;
             ViTriQuanTrac = item.ViTriQuanTrac;
             BOD5Max = item.BOD5Max;
             BOD5Min = item.BOD5Min;
