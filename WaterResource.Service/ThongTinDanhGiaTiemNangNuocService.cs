@@ -31,7 +31,7 @@ namespace WaterResource.Service
                 list = list.Skip((PageIndex - 1) * PageSize).Take(PageSize);
             }
 
-            var data = list.ToList().ToList().Select(s => new ThongTinDanhGiaTiemNangNuocDto(s, true)).ToList();
+            var data = list.ToList().Select(s => new ThongTinDanhGiaTiemNangNuocDto(s, true)).ToList();
             var result = new PageResponseDto<ThongTinDanhGiaTiemNangNuocDto>(data, TotalCount);
             return result;
         }

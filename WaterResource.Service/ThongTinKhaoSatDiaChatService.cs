@@ -36,7 +36,7 @@ namespace WaterResource.Service
                 list = list.Skip((PageIndex - 1) * PageSize).Take(PageSize);
             }
 
-            var data = list.ToList().ToList().Select(s => new ThongTinKhaoSatDiaChatDto(s, true)).ToList();
+            var data = list.ToList().Select(s => new ThongTinKhaoSatDiaChatDto(s, true)).ToList();
             var result = new PageResponseDto<ThongTinKhaoSatDiaChatDto>(data, TotalCount);
             return result;
         }
