@@ -101,7 +101,7 @@ namespace WaterResource.Web.Apis
         [Route("api/FileAttachment/creatfolder")]
         [Authorize(Roles = "Administrators, Super Users")]
         [HttpPost]
-        public List<string> CreatFolder(string curentFolder, string newFolderName)
+        public List<string> CreateFolder(string curentFolder, string newFolderName)
         {
             return _service.CreateFolder(curentFolder, newFolderName);
         }

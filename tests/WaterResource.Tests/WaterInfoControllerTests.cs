@@ -100,7 +100,7 @@ namespace WaterResource.Tests
         }
 
         [Fact]
-        public void FolderMadeByCreatFolderIsDeleted()
+        public void FolderMadeByCreateFolderIsDeleted()
         {
             string name = TestUsers.Tag();
             using (var http = LiveHost.Client(true))
