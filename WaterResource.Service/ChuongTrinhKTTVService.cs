@@ -3,6 +3,7 @@ using WaterResource.Data.Entity;
 using System;
 using System.Linq;
 using System.Web;
+using WaterResource.Service.Common;
 
 namespace WaterResource.Service
 {
@@ -121,13 +122,13 @@ namespace WaterResource.Service
                     var rootFolder = System.Web.Hosting.HostingEnvironment.MapPath("/LocalFiles/pdf/ChuongTrinhKTTV/");
                     string pathfolder = String.Concat("/LocalFiles/pdf/ChuongTrinhKTTV/" + FolderName);
                     var physicalFolder = System.Web.Hosting.HostingEnvironment.MapPath(pathfolder);
-                    if (!IsInsideFolder(rootFolder, physicalFolder))
+                    if (!CommonClass.IsInFolder(rootFolder, physicalFolder))
                     {
                         return false;
                     }
                     var filename = Id.ToString() + "_" + System.IO.Path.GetFileName(postedFile.FileName);
                     var filePath = System.IO.Path.Combine(physicalFolder, filename);
-                    if (!IsInsideFolder(physicalFolder, filePath))
+                    if (!CommonClass.IsInFolder(physicalFolder, filePath))
                     {
                         return false;
                     }
@@ -155,7 +156,7 @@ namespace WaterResource.Service
             if (!String.IsNullOrEmpty(fileName))
             {
                 var fullPath = System.IO.Path.Combine(path, fileName);
-                if (!IsInsideFolder(rootFolder, path) || !IsInsideFolder(path, fullPath))
+                if (!CommonClass.IsInFolder(rootFolder, path) || !CommonClass.IsInFolder(path, fullPath))
                 {
                     return false;
                 }
@@ -166,13 +167,6 @@ namespace WaterResource.Service
                 }
             }
             return false;
-        }
-        private static bool IsInsideFolder(string baseFolder, string path)
-        {
-            var separators = new[] { System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar };
-            var basePath = System.IO.Path.GetFullPath(baseFolder).TrimEnd(separators) + System.IO.Path.DirectorySeparatorChar;
-            var fullPath = System.IO.Path.GetFullPath(path).TrimEnd(separators) + System.IO.Path.DirectorySeparatorChar;
-            return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
